@@ -6,7 +6,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using WelveRel.SelraZo.Gui.Control.Io.Planetarium;
 
 namespace WelveRel.SelraZo.Gui.Control
 {

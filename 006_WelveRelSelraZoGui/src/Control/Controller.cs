@@ -19,7 +19,6 @@ using WelveRel.SelraZo.Communication.Player;
 using WelveRel.SelraZo.Gui.Control.Player;
 using WelveRel.SelraZo.Gui.Control.TimelineEditor;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Model.Player;
 using WelveRel.SelraZo.I18n;
 using src.WelveRel.SelraZo.Gui.View.TimelineEditor;
 using WelveRel.SelraZo.Gui.View;

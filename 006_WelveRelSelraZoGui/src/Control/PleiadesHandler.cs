@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using System.Collections;
 using WelveRel.SelraZo.Gui.View;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Utils;
 using WelveRel.SelraZo.Communication;
-using I18n;
+using WelveRel.SelraZo.I18n;
 
 
 

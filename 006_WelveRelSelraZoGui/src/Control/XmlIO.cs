@@ -5,7 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using WelveRel.SelraZo.Gui.Model;
 using System.IO;
-using WelveRel.SelraZo.Gui.App;
 
 namespace WelveRel.SelraZo.Gui.Control 
 {

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Xml;
 using System.Xml.Serialization;
 
-using WelveRel.SelraZo.Show;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Gui.Model

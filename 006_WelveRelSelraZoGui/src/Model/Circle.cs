@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using log4net;
 using WelveRel.SelraZo.Gui;
 using WelveRel.SelraZo.Gui.Model;
-using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Media.Model.Media;
 using PropertyGridUtils;
 
 namespace WelveRel.SelraZo.Gui.Model

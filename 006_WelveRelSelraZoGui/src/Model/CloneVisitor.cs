@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Reflection;
 
-using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Media.Model.Media;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

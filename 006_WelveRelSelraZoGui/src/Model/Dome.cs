@@ -6,7 +6,6 @@ using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 using PropertyGridUtils;
 using CommunicationLibrary.source.WelveRel.SelraZo.Communication;
-using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Media.Model.Media;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

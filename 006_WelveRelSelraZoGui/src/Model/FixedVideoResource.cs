@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using WelveRel.SelraZo.Aura.General;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using PropertyGridUtils;
 

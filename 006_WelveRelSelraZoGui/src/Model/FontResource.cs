@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Xml.Serialization;
-using WelveRel.SelraZo.Aura.General;
 using PropertyGridUtils;
 
 namespace WelveRel.SelraZo.Gui.Model

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Xml.Serialization;
-using WelveRel.SelraZo.Aura.General;
-using WelveRel.SelraZo.Aura.Plugin;
 using PropertyGridUtils;
 
 namespace WelveRel.SelraZo.Gui.Model

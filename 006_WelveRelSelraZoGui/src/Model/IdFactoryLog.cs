@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using WelveRel.SelraZo.Aura.General;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

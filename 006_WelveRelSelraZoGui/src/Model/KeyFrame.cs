@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Drawing;
 using log4net;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
-using WelveRel.SelraZo.Gui.View.StylusInk;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

@@ -4,8 +4,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 using CommunicationLibrary;
-using CommunicationLibrary.Command;
-using WelveRel.SelraZo.PropertyGridUtils;
+using PropertyGridUtils;
 using System.Collections;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 

@@ -4,10 +4,8 @@ using System.Xml.Serialization;
 
 using log4net;
 
-using SharpUI.Toolbars;
 
 using PropertyGridUtils;
-using WelveRel.SelraZo.Gui.ModelManagement;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

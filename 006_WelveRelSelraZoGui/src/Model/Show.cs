@@ -3,10 +3,8 @@ using System.Collections;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Xml;
-using WelveRel.SelraZo.Gui.Helper;
 using PropertyGridUtils;
 using log4net;
-using WelveRel.Utils;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

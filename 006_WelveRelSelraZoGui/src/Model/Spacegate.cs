@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using log4net;
-using WelveRel.SelraZo.Gui.Helper;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using WelveRel.SelraZo.Aura.General;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using PropertyGridUtils;
 

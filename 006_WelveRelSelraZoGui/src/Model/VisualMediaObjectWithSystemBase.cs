@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
 using CommunicationLibrary.source.WelveRel.SelraZo.Communication;
-using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Media.Model.Media;
 using PropertyGridUtils;
 
 namespace WelveRel.SelraZo.Gui.Model

@@ -14,7 +14,6 @@ using WelveRel.SelraZo.Gui.Model;
 using DataDynamics.SharpUI;
 using DataDynamics.SharpUI.Input;
 using DataDynamics.SharpUI.Toolbars;
-using DataDynamics.PropertyGridUtils;
 using CommunicationLibrary.source.WelveRel.SelraZo.Communication;
 using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Cluster;
 

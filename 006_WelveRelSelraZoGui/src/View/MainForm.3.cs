@@ -5,16 +5,11 @@ using DataDynamics.Shared;
 using DataDynamics.SharpUI.Panels;
 using DataDynamics.SharpUI.Toolbars;
 using WelveRel.SelraZo.I18n;
-using WelveRel.SelraZo.Cluster.Resources;
-using WelveRel.SelraZo.Cluster.Player;
 using WelveRel.SelraZo.Gui.View.Player;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using WelveRel.SelraZo.Gui;
 using System.Drawing.Drawing2D;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Logging;
-using WelveRel.SelraZo.Utils;
-using WelveRel.SelraZo.Cluster.Source.Decoding;
 
 
 namespace WelveRel.SelraZo.Gui.View

@@ -7,7 +7,6 @@ using DataDynamics.SharpUI.Toolbars;
 using log4net;
 using log4net.Appender;
 
-using WelveRel.SelraZo.Gui.Player;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using WelveRel.SelraZo.Gui.Model;

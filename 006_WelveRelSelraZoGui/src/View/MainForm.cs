@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WelveRel.SelraZo.Gui.Communication;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;

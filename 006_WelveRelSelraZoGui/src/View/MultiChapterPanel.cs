@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using WelveRel.SelraZo.Communication.Network;
 using WelveRel.SelraZo.Communication.Player;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;

@@ -1,7 +1,6 @@
 using System;
 using log4net;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Player;
 
 namespace WelveRel.SelraZo.Gui.View {
 	

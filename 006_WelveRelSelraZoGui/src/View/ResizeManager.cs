@@ -1,5 +1,4 @@
 using System;
-using WelveRel.SelraZo.Gui.Player;
 using System.Windows.Forms;
 
 namespace WelveRel.SelraZo.Gui.View

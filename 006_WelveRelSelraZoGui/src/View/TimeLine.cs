@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using WelveRel.SelraZo.Gui.View.Drawing;
-using WelveRel.SelraZo.Gui.View.Logging;
 
 namespace WelveRel.SelraZo.Gui.View
 {

@@ -15,7 +15,6 @@ using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.Gui.View.Player;
 using System.Threading;
 using SpacegateLib;
-using WelveRel.CYBERO.Week.Main;
 using System.Collections.Generic;
 
 namespace WelveRel.SelraZo.Gui.Control.Player {

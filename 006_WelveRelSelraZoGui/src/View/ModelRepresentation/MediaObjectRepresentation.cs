@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Log = WelveRel.Utility.Logger;
 
 using WelveRel.SelraZo.Gui.View.Drawing;
 using DU = WelveRel.SelraZo.Gui.View.Drawing.DrawingUtils;

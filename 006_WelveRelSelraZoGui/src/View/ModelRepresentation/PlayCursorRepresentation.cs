@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using SelraZo.Con;
-using WelveRel.SelraZo.Gui.Common;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View.Drawing;
 

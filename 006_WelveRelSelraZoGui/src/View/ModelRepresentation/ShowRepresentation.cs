@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using WelveRel.SelraZo.Util;
 
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Common;
-using note = SelraZo.Util.CallstackManager;
 
 
 namespace WelveRel.SelraZo.Gui.View.ModelRepresentation

@@ -8,7 +8,6 @@ using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.Gui.View.Drawing;
-using SharpUI.Panels;
 
 namespace WelveRel.SelraZo.Gui.View.Player
 {

@@ -8,7 +8,6 @@ using DataDynamics.SharpUI.Toolbars;
 
 using WelveRel.SelraZo.Communication.Common;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Model.Events;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Control.Player;
 

@@ -8,9 +8,6 @@ namespace WelveRel.SelraZo.Gui.View.Player
 	using System.Windows.Forms;
 	using System.ComponentModel;
 	using System.Drawing.Drawing2D;
-	using WelveRel.SelraZo.Comm.DisplayCluster;
-	using WelveRel.SelraZo.Comm.Projectors;
-	using I18nApp = SelraZo.I18n.Helpers.Application;
 	using log4net;
 
 	/// <summary>

@@ -8,7 +8,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 	
 	using log4net;
 	
-	using App = WelveRel.SelraZo.Gui.Misc.App;
+	using App = WelveRel.SelraZo.Gui.App;
 	using WelveRel.SelraZo.Gui.Control.TimelineEditor;
 	using WelveRel.SelraZo.Gui.Model;
 	using WelveRel.SelraZo.Gui.View.Drawing;

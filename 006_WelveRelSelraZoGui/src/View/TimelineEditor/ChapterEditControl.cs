@@ -10,8 +10,6 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 	using WelveRel.SelraZo.Gui.Model;
 	using WelveRel.SelraZo.Gui.View.Drawing;
 	using WelveRel.SelraZo.Gui.View.ModelRepresentation;
-	using SharpUI.Panels;
-	using SharpUI.Shared;
 	#endregion
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using WelveRel.SelraZo.Shared;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Control.TimelineEditor;

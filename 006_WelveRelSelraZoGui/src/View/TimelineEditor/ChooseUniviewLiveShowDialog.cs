@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using WelveRel.SelraZo.Gui.App;
+using WelveRel.SelraZo.Gui;
 
 namespace src.WelveRel.SelraZo.Gui.View.TimelineEditor
 {
@@ -33,10 +33,10 @@ namespace src.WelveRel.SelraZo.Gui.View.TimelineEditor
 			InitializeComponent();
 
 			// Set the strings from I18n
-			label1.Text = I18nHelper.GetString("chapterpanel.new.uniview.dialog.text");
+			label1.Text = App.I18nHelper.GetString("chapterpanel.new.uniview.dialog.text");
 			// The translated strings replace the designer texts set in InitializeComponent, so
 			// they must be assigned after it has run.
-			this.Text = I18nHelper.GetString("chapterpanel.new.uniview.dialog.title");
+			this.Text = App.I18nHelper.GetString("chapterpanel.new.uniview.dialog.title");
 
 			// Only stored here; on Load they are combined with the dialog's own Size to centre it.
 			this.mainWinLoc = location;

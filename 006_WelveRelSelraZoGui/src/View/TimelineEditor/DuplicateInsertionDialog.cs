@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WelveRel.SelraZo.Gui.App;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 {
@@ -37,7 +36,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			{
 				// If the application icon cannot be obtained, the dialog falls back to the default
 				// form icon instead of failing to open.
-				this.Icon=App.App.Icon;
+				this.Icon=App.Icon;
 			}
 			catch (Exception)
 			{

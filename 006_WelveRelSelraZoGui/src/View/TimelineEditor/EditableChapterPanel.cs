@@ -7,13 +7,9 @@ using System.Collections;
 
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Control.TimelineEditor;
-using WelveRel.SelraZo.Gui.Control.UndoFramework;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Model.IO;
-using WelveRel.SelraZo.Gui.Model.Visitors;
 using WelveRel.SelraZo.Gui.View.Drawing;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
-using WelveRel.SelraZo.Gui.View.Panel;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

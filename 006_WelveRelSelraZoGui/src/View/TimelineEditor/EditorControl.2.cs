@@ -11,7 +11,6 @@ using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.I18n;
 using log4net;
 
-using WelveRel.SelraZo.Common;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 {

@@ -1,24 +1,15 @@
 using System;
 using System.Resources;
 using log4net;
-using Interop.QuartzTypeLib;
-using I18n;
+using WelveRel.SelraZo.I18n;
 using System.Drawing;
 using Rectangle=System.Drawing.Rectangle;
 using System.Windows.Forms;
 using DataDynamics.SharpUI.Input;
-using DataDynamics.Util;
 using WelveRel.SelraZo.Communication;
-using WelveRel.SelraZo.Communication.Message;
-using WelveRel.SelraZo.Communication.Message.AudioContent;
-using WelveRel.SelraZo.Communication.Message.TimeLineOperation;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Control.TimelineEditor;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Model.MediaObject;
-using WelveRel.SelraZo.Gui.Model.Timelines;
-using WelveRel.SelraZo.Gui.Model.Timelines.Tracks;
-using WelveRel.SelraZo.Gui.View.Content;
 
 /// This namespace is part of the view.
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
 using SelraZo = WelveRel.SelraZo;
-using WelveRel.SelraZo.Scene;
 using DataDynamics.SharpUI.Input;
 using DataDynamics.SharpUI.Panels;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Common;
-using WelveRel.SelraZo.Gui.View.Utility;
-using WelveRel.SelraZo.Gui.Commands;
 using System.Xml.Serialization;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

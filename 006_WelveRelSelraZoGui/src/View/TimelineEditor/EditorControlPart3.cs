@@ -3,17 +3,12 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 
-using I18n;
+using WelveRel.SelraZo.I18n;
 
 using DataDynamics.SharpUI.Toolbars;
 using DataDynamics.SharpUI.Panels;
 using DataDynamics.SharpUI.Input;
-using DataDynamics.PropertyGridUtils;
 
-using WelveRel.SelraZo.Gui.View.Resources.Icons;
-using WelveRel.SelraZo.Sched;
-using WelveRel.SelraZo.Core;
-using WelveRel.SelraZo.Util;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 {

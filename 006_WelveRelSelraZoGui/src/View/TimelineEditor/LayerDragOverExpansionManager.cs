@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.Util;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

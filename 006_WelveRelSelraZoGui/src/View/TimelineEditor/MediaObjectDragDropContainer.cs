@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
-using Composer.Composition.Media;
 using log4net;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

@@ -6,7 +6,6 @@ using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.Control.TimelineEditor;
 using log4net;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
-using WelveRel.SelraZo.Gui.View.Helper;
 using Label = WelveRel.SelraZo.Gui.Model.Label;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using WelveRel.SelraZo.Gui.Model;
-using I18n;
+using WelveRel.SelraZo.I18n;
 
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 {
