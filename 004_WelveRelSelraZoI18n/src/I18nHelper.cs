@@ -66,6 +66,15 @@ namespace WelveRel.SelraZo.I18n
 			else return retVal ;
 		}
 
+		/// <summary>
+		/// Converts a number read from the message texts (such as "zooming.factor") to a double.
+		/// The texts write numbers with a point as decimal separator in every language.
+		/// </summary>
+		public double StringToDouble(string numberText)
+		{
+			return Double.Parse(numberText, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		private ILog _log = LogManager.GetLogger(typeof(I18nHelper));     
 	
 		protected ResourceManager _resmgr = null;

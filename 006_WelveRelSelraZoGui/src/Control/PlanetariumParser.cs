@@ -98,15 +98,15 @@ namespace WelveRel.SelraZo.Gui.Control
 			}
 			else if(param.Type == typeof(float))
 			{
-				objVal = Control.SerializationHelper.XmlStringToFloat(valueAsString);
+				objVal = SerializationHelper.XmlStringToFloat(valueAsString);
 			}
 			else if(param.Type == typeof(double))
 			{
-				objVal = Control.SerializationHelper.XmlStringToDouble(valueAsString);
+				objVal = SerializationHelper.XmlStringToDouble(valueAsString);
 			}
 			else if(param.Type == typeof(Color))
 			{
-				objVal = Control.SerializationHelper.ColorFromString(valueAsString);
+				objVal = SerializationHelper.ColorFromString(valueAsString);
 			}
 			else if(param.Type == typeof(TimeSpan))
 			{

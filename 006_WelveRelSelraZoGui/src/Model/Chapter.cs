@@ -16,7 +16,7 @@ namespace WelveRel.SelraZo.Gui.Model
 	[System.Serializable()]
 	[TypeConverter(typeof(PropertyGridUtils.PropertiesDeluxeTypeConverter))]
 	[ClonableType]
-	public class Chapter : ShowObjectWithId, WelveRel.SelraZo.Gui.IHasNameProperty
+	public class Chapter : ShowObjectWithId, WelveRel.SelraZo.Gui.Model.IHasNameProperty
 	{
 		#region PropertyNames
 		public const string PROPERTY_BOOKMARKS = "Bookmarks";

@@ -79,7 +79,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// <summary>
 		/// Der Zeitpunkt innerhalb der Dauer der zugewiesenen Animation als Prozentwert.
 		/// </summary>
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.key.DisplayName", DescriptionId = "model.keyFrame.key.Description")]
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.key.DisplayName", DescriptionId = "model.keyFrame.key.Description")]
 		[System.Xml.Serialization.XmlAttribute("key")]
 		public double Key
 		{
@@ -117,7 +117,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			}
 		}
 		[System.Xml.Serialization.XmlIgnore]
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTime.DisplayName", DescriptionId = "model.keyFrame.keyTime.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTime.DisplayName", DescriptionId = "model.keyFrame.keyTime.Description"),
 			TypeConverter(typeof(TimeSpanTypeConverter))]
 		public TimeSpan KeyTime
 		{
@@ -142,7 +142,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			}
 		}
 		[System.Xml.Serialization.XmlIgnore]
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInMediaObject.DisplayName", DescriptionId = "model.keyFrame.keyTimeInMediaObject.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInMediaObject.DisplayName", DescriptionId = "model.keyFrame.keyTimeInMediaObject.Description"),
 		TypeConverter(typeof(TimeSpanTypeConverter))]
 		public TimeSpan KeyTimeInMediaObject
 		{
@@ -169,7 +169,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			}
 		}
 		[System.Xml.Serialization.XmlIgnore]
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInChapter.DisplayName", DescriptionId = "model.keyFrame.keyTimeInChapter.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInChapter.DisplayName", DescriptionId = "model.keyFrame.keyTimeInChapter.Description"),
 		TypeConverter(typeof(TimeSpanTypeConverter))]
 		public TimeSpan KeyTimeInChapter
 		{
@@ -192,7 +192,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			}
 		}
 		[System.Xml.Serialization.XmlIgnore]
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInShow.DisplayName", DescriptionId = "model.keyFrame.keyTimeInShow.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.keyFrame.keyTimeInShow.DisplayName", DescriptionId = "model.keyFrame.keyTimeInShow.Description"),
 		TypeConverter(typeof(TimeSpanTypeConverter))]
 		public TimeSpan KeyTimeInShow
 		{
@@ -222,7 +222,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// Der Wert der Position, falls <see cref="TypeOfValue"/> vom Typ <see cref="Position"/> ist,
 		/// ansonsten null.
 		/// </summary>
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.keyFrame.position.DisplayName", DescriptionId = "model.keyFrame.position.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.keyFrame.position.DisplayName", DescriptionId = "model.keyFrame.position.Description"),
 			TypeConverter(typeof(PositionTypeConverter)),
 			Editor(typeof(PositionPropertyEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[System.Xml.Serialization.XmlElement("Position")]
@@ -253,7 +253,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// Der Wert der Translation, falls <see cref="TypeOfValue"/> vom Typ <see cref="Translation"/> ist,
 		/// ansonsten null.
 		/// </summary>
-		[WelveRel.SelraZo.PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.keyFrame.translation.DisplayName", DescriptionId = "model.keyFrame.translation.Description"),
+		[PropertyGridUtils.GlobalizedPropertyAttribute(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.keyFrame.translation.DisplayName", DescriptionId = "model.keyFrame.translation.Description"),
 			TypeConverter(typeof(TranslationTypeConverter)),
 			Editor(typeof(TranslationPropertyEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[System.Xml.Serialization.XmlElement("Translation")]

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using WelveRel.SelraZo.Gui.Model;
+using WelveRel.SelraZo.Gui.Control;
 
 namespace WelveRel.SelraZo.Gui.Model
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-using MediaFacilitiesLib;
 using PropertyGridUtils;
 
 namespace WelveRel.SelraZo.Gui.Model

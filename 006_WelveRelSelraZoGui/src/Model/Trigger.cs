@@ -7,7 +7,6 @@ using PropertyGridUtils;
 
 using CommunicationLibrary.source.WelveRel.SelraZo.Communication.Cluster;
 
-using MediaFacilitiesLib;
 
 
 namespace WelveRel.SelraZo.Gui.Model

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using log4net;
-using MediaFacilitiesLib;
 using PropertyGridUtils;
 
 

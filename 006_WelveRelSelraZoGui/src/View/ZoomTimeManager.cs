@@ -4,12 +4,6 @@ using App = WelveRel.SelraZo.Gui.App;
 namespace WelveRel.SelraZo.Gui.View
 {
 	/// <summary>
-	/// The handlers receive the previous value; the new value is read from the manager.
-	/// </summary>
-	public delegate void TimePerPixelChangedHandler(object zoomManager, TimeSpan oldTimePerPixel);
-	public delegate void UserTimePositionChangedHandler(object zoomManager, TimeSpan newTime, TimeSpan oldTime);
-
-	/// <summary>
 	/// ZoomTimeManager holds the amount of time per pixel to provide an estimated
 	/// length of time per pixel wich can be used on a time line with only horizontal zoom
 	/// capabilities.

@@ -14,7 +14,6 @@ using WelveRel.SelraZo.Gui.View;
 using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.Gui.View.Player;
 using System.Threading;
-using SpacegateLib;
 using System.Collections.Generic;
 
 namespace WelveRel.SelraZo.Gui.Control.Player {
@@ -200,10 +199,10 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 			// Always broadcast the current play cursor variables
 			if (chapter != null) {
 
-				Univiewer.UniviewControl.Instance.ExecutePlayerCommandDirectly(
+				UniviewControl.Instance.ExecutePlayerCommandDirectly(
 					(String.Format( "PLAYCURSOR_SEEK {0}:{1}>{2}:{3}",
-					Univiewer.UniviewControl.Instance.PreSeekChapter,
-					Univiewer.UniviewControl.Instance.PreSeekTime.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
+					UniviewControl.Instance.PreSeekChapter,
+					UniviewControl.Instance.PreSeekTime.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
 					chapter.Id,
 					timeInChapter.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ) ) ) );
 			}
@@ -572,10 +571,10 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 				// The PLAYCURSOR_SEEK text is "fromChapter:fromSeconds>toChapter:toSeconds", with
 				// seconds in three decimals and the invariant culture so the separator is always a
 				// dot.
-				Univiewer.UniviewControl.Instance.ExecutePlayerCommandDirectly(
+				UniviewControl.Instance.ExecutePlayerCommandDirectly(
 					(String.Format( "PLAYCURSOR_SEEK {0}:{1}>{2}:{3}",
 					_curChapter.Id,
-					Univiewer.UniviewControl.Instance.PlayCursorCopy.CurrentTimeInChapter.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
+					UniviewControl.Instance.PlayCursorCopy.CurrentTimeInChapter.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
 					_curChapter.Id,
 					earlierTime.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ) ) ) );
 			}
@@ -602,10 +601,10 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					}
 				}
 
-				Univiewer.UniviewControl.Instance.ExecutePlayerCommandDirectly(
+				UniviewControl.Instance.ExecutePlayerCommandDirectly(
 					(String.Format( "PLAYCURSOR_SEEK {0}:{1}>{2}:{3}",
 					_curChapter.Id,
-					Univiewer.UniviewControl.Instance.PlayCursorCopy.CurrentTimeInChapter.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
+					UniviewControl.Instance.PlayCursorCopy.CurrentTimeInChapter.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ),
 					_curChapter.Id,
 					laterTime.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ) ) ) );
 			}
@@ -628,7 +627,7 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					// Only file-based shows need saving. With auto-save the show is always saved;
 					// otherwise it is saved only when modified, and sync stops if nothing was
 					// saved or the show has no file path.
-					if (_parent.Show.VirtualMediaType == WelveRel.SelraZo.Communication.Player.VirtualMediaType.None) {
+					if (_parent.Show.VirtualMediaType == Model.VirtualMediaType.NONE) {
 						performedSave = true;
 						if (_parent.AppConfiguration.AutoSaveForSync) {
 							// Must be computed before SaveShow, which may change ShowFilePath.
@@ -694,7 +693,7 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 						MediaStatus = MediaStatus.Pending;
 						RefreshPlayerControls();
 
-						if (_parent.Show.VirtualMediaType == WelveRel.SelraZo.Communication.Player.VirtualMediaType.None) {
+						if (_parent.Show.VirtualMediaType == Model.VirtualMediaType.NONE) {
 							_lastSynchronizedShowFilePath = _parent.ShowFilePath;
 							_isCurrentlyLoadingShow = true;
 							if (syncAlreadyExistingFile) {

@@ -5,7 +5,7 @@ using System.IO.Ports;
 
 using WelveRel.SelraZo.Gui.View;
 
-namespace WelveRel.SelraZo.Gui.Controller.CommunicationServer
+namespace WelveRel.SelraZo.Gui.Model
 {
 	/// <summary>
 	/// Drives the timecode generator over the COM port inherited from AnalogDevice; it keeps the

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace WelveRel.SelraZo.Gui.View.Drawing
 {
+	using Control = System.Windows.Forms.Control;
 	/// <summary>
 	/// Utility functions and properties related with drawing.
 	/// </summary>

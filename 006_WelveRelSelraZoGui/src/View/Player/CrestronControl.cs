@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 using System.Threading;
 using System.Text;
 using WelveRel.SelraZo.Gui.Model;

@@ -269,7 +269,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			this.dockBottom1 = new DataDynamics.SharpUI.Toolbars.Dock();
 			this.dockLeft1 = new DataDynamics.SharpUI.Toolbars.Dock();
 			this.showOverviewControl = new WelveRel.SelraZo.Gui.View.Player.ShowOverviewControl();
-			this.statusBar = new WelveRel.SelraZo.Gui.View.Player.PlayerStatusBar();
+			this.statusBar = new WelveRel.SelraZo.Gui.View.PlayerStatusBar();
 			this.playerButtonControl = new WelveRel.SelraZo.Gui.View.Player.PlayerButtonControl();
 			this.SuspendLayout();
 			// 
@@ -313,7 +313,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			this.showOverviewControl.Name = "showOverviewControl";
 			this.showOverviewControl.Size = new System.Drawing.Size(576, 349);
 			this.showOverviewControl.TabIndex = 20;
-			this.showOverviewControl.UserTimePositionChanged += new WelveRel.SelraZo.Gui.Model.Events.UserTimePositionChangedHandler(this.OnUserTimePositionChanged);
+			this.showOverviewControl.UserTimePositionChanged += new WelveRel.SelraZo.Gui.View.UserTimePositionChangedHandler(this.OnUserTimePositionChanged);
 			// 
 			// statusBar
 			// 

@@ -258,7 +258,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			
 			if (e.Button == MouseButtons.Left && this.UserMayMoveCursor(MouseEventType.MouseMove))
 			{
-                if (sender is FramedMultiChapterPanel || sender is WelveRel.SelraZo.Gui.View.Player.TimeLine)
+                if (sender is FramedMultiChapterPanel || sender is WelveRel.SelraZo.Gui.View.TimeLine)
 				{
 					this.SetPlayCursorPosition(sender as System.Windows.Forms.Control, new Point(e.X, e.Y), true);
 				}

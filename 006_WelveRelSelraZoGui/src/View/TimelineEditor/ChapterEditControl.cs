@@ -368,8 +368,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 			this._panelTop = new System.Windows.Forms.Panel();
 			this.panelTimeLine = new System.Windows.Forms.Panel();
 			this._timeLine = new WelveRel.SelraZo.Gui.View.TimelineEditor.ChapterTimeLine();
-			this._zoomControl = new WelveRel.SelraZo.Gui.View.TimelineEditor.ZoomControl();
-			this._scrollEventControl = new WelveRel.SelraZo.Gui.View.TimelineEditor.ScrollEventControl();
+			this._zoomControl = new WelveRel.SelraZo.Gui.View.ZoomControl();
+			this._scrollEventControl = new WelveRel.SelraZo.Gui.View.ScrollEventControl();
 			this._panelTop.SuspendLayout();
 			this.panelTimeLine.SuspendLayout();
 			this.SuspendLayout();

@@ -97,7 +97,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
             this.previewPanel = new System.Windows.Forms.Panel();
             this.previewControl = new WelveRel.SelraZo.Gui.View.TimelineEditor.PreviewControl();
             this.propertiesPanel = new System.Windows.Forms.Panel();
-            this.propertyGrid = new PropertyGridUtils.PropertyGridEx();
+            this.propertyGrid = new WelveRel.SelraZo.Gui.View.PropertyGridEx();
             this.goToResourcePanel = new System.Windows.Forms.Panel();
             this.goToResourceButton = new DataDynamics.SharpUI.Input.UiButton();
             this.selectObjLabel = new System.Windows.Forms.Label();
@@ -113,7 +113,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
             this.pane2 = new DataDynamics.SharpUI.Toolbars.Pane();
             this.pane3 = new DataDynamics.SharpUI.Toolbars.Pane();
             this.toolTip = new System.Windows.Forms.ToolTip( this.components );
-            this.statusBar = new WelveRel.SelraZo.Gui.View.TimelineEditor.StatusBar();
+            this.statusBar = new WelveRel.SelraZo.Gui.View.StatusBar();
             this.playerButtonControl1 = new WelveRel.SelraZo.Gui.View.Player.PlayerButtonControl();
             this.contextMenuResources = new System.Windows.Forms.ContextMenu();
             this.menuItemRemoveResource = new System.Windows.Forms.MenuItem();

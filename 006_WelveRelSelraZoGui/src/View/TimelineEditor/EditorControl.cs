@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 using System.ComponentModel;
 using DataDynamics.SharpUI.Input;
 using WelveRel.SelraZo.Gui.Model;

@@ -3,7 +3,7 @@ using System.Drawing;
 using WelveRel.SelraZo.Gui.View.Drawing;
 namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 {
-    public class ParameterGroupControl : Control
+    public class ParameterGroupControl : System.Windows.Forms.Control
     {
         private const int MARGIN_BORDER_LEFT = 2;
         private const int MARGIN_TEXT = 5;

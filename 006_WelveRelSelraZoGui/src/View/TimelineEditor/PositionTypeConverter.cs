@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.ComponentModel;
+using PropertyDescriptor = System.ComponentModel.PropertyDescriptor;
 using System.Collections;
 using System.Globalization;
 using System.ComponentModel.Design.Serialization;

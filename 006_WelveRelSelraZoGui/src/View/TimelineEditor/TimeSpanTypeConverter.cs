@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Collections;
 using System.ComponentModel;
+using PropertyDescriptor = System.ComponentModel.PropertyDescriptor;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using System.Globalization;
