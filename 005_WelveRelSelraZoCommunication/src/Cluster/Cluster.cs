@@ -387,6 +387,31 @@ namespace WelveRel.SelraZo.Communication.Cluster
         }
 
         /// <summary>
+        /// This command sends live DMX values to the master player.
+        /// </summary>
+        /// <param name="protocol">The DMX values and update string.</param>
+        public void DMXUpdate(DMXProtocol protocol)
+        {
+            Helper.HandleDispositionAsException(this.isDisposed);
+
+            HandleMissingConnectionAsException();
+
+            if (masterPlayer != null)
+            {
+                try
+                {
+                    this.masterPlayer.DMXUpdate(protocol);
+                }
+                catch (Exception ex)
+                {
+                    EnterDisconnectState();
+                    log.Error(ex.Message, ex);
+                    throw ex;
+                }
+            }
+        }
+
+        /// <summary>
         /// This command processes a manual calibration command with its arguments on the master and the cluster node clients.
         /// </summary>
         /// <param name="command"></param>
@@ -648,6 +673,7 @@ namespace WelveRel.SelraZo.Communication.Cluster
             // This handler expects every node status update to be a NodeStatusMessage. Any other
             // message type makes the 'as' cast yield null, which fails on the next access.
             NodeStatus ns = new NodeStatus(nodeStatusMessage.IpAddress, nodeStatusMessage.StateEntries, nodeStatusMessage.StateFlags);
+            ns.Message = nodeStatusMessage.Message;
             InvokeGuiEvent(OnNodeStatusChanged, ns);
         }
 

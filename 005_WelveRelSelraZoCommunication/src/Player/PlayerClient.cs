@@ -292,6 +292,16 @@ namespace WelveRel.SelraZo.Communication.Player {
         }
 
         /// <summary>
+        /// Sends live DMX values to the player.
+        /// </summary>
+        public void DMXUpdate(DMXProtocol protocol) {
+            Helper.HandleDispositionAsException(isDisposed);
+
+            DMXMessage message = new DMXMessage(protocol);
+            SendToPlayer(message);
+        }
+
+        /// <summary>
         /// Sends the specified manual-calibration command to the player.
         /// </summary>
         public void ProcessManualCalibrationCommand(ManualCalibrationCommand command, Int32 arg0, Single arg1, Single arg2, Single arg3) {
@@ -644,11 +654,11 @@ namespace WelveRel.SelraZo.Communication.Player {
                 if (logMessage != null && OnUserMessage != null) {
                     // ResultCode is compared with UserMessageType values; any code that is neither
                     // Info nor Warning is reported as an error with the code appended.
-                    if (logMessage.ResultCode == (int)UserMessageType.Info) {
+                    if (logMessage.ResultCode == (int)UserMessageLevel.Info) {
                         UserMessage info = UserMessage.Info(logMessage.Origin, logMessage.Text);
                         OnUserMessage(info);
                     }
-                    else if (logMessage.ResultCode == (int)UserMessageType.Warning) {
+                    else if (logMessage.ResultCode == (int)UserMessageLevel.Warning) {
                         UserMessage warning = UserMessage.Warning(logMessage.Origin, logMessage.Text);
                         OnUserMessage(warning);
                     }

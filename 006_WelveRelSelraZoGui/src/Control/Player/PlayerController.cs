@@ -347,8 +347,8 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 		private void OnLoadMessage( PlayerMessage message ) {
 			LoadMessage msg = message as LoadMessage;
 
-			if (IsConsoleLevelEnabled( UserMessageLevel.Informational ) || _log.IsDebugEnabled) {
-				LogToConsole( "Receiving load message url: " + msg.Path, UserMessageLevel.Informational );
+			if (IsConsoleLevelEnabled( UserMessageLevel.Info ) || _log.IsDebugEnabled) {
+				LogToConsole( "Receiving load message url: " + msg.Path, UserMessageLevel.Info );
 				_log.Debug( "Receiving load message url: " + msg.Path );
 			}
 
@@ -358,9 +358,9 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 		private void OnLoadStatusUpdate( PlayerMessage message ) {
 			LoadStatusMessage msg = message as LoadStatusMessage;
 
-			if (IsConsoleLevelEnabled( UserMessageLevel.Informational ) || _log.IsDebugEnabled) {
+			if (IsConsoleLevelEnabled( UserMessageLevel.Info ) || _log.IsDebugEnabled) {
 				string logString = CreateLogString( msg );
-				LogToConsole( logString, UserMessageLevel.Informational );
+				LogToConsole( logString, UserMessageLevel.Info );
 				_log.Debug( "Receiving load-status update: " + logString );
 			}
 
@@ -410,9 +410,9 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 		private void OnPlayStatusUpdate( PlayerMessage message ) {
 			PlayStatusMessage msg = message as PlayStatusMessage;
 
-			if (IsConsoleLevelEnabled( UserMessageLevel.Informational ) || _log.IsDebugEnabled) {
+			if (IsConsoleLevelEnabled( UserMessageLevel.Info ) || _log.IsDebugEnabled) {
 				string logString = CreateLogString( msg );
-				LogToConsole( "Receiving play-status update: " + logString, UserMessageLevel.Informational );
+				LogToConsole( "Receiving play-status update: " + logString, UserMessageLevel.Info );
 				_log.Debug( logString );
 			}
 

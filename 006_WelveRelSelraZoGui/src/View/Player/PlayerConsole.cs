@@ -176,7 +176,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			{
 				case (int) UserMessageLevel.Debug :	LogLevel = UserMessageLevel.Debug; break;
 				case (int) UserMessageLevel.Info :	LogLevel = UserMessageLevel.Info;  break;
-				case (int) UserMessageLevel.Warn :	LogLevel = UserMessageLevel.Warn;  break;
+				case (int) UserMessageLevel.Warning :	LogLevel = UserMessageLevel.Warning;  break;
 				case (int) UserMessageLevel.Error:	LogLevel = UserMessageLevel.Error; break;
 				case (int) UserMessageLevel.Fatal:	LogLevel = UserMessageLevel.Fatal; break;
 			}

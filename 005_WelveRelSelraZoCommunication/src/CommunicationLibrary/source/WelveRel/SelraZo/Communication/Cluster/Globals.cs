@@ -11,6 +11,11 @@ namespace CommunicationLibrary.source.WelveRel.SelraZo.Communication.Cluster
 		public static string univiewWindowTitle = "SCISS Uniview";
 		
 		public static bool univiewIsRunning = false;
+
+		/// <summary>
+		/// Set when the configuration names a time code reader, which enables SMPTE triggers.
+		/// </summary>
+		public static bool timecodeReaderAvailable = false;
 		
 		public static System.Collections.ArrayList analogDevices = new System.Collections.ArrayList();
 		
