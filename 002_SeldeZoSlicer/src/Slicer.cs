@@ -10,6 +10,43 @@ namespace SeldeZo.Slicer
 	public class Slicer : IDisposable
 	{
 		private unsafe Mpeg2Encoder* encoder;
+		/// <summary>
+		/// Allocates and constructs the native encoder and hands it every argument through the
+		/// setters below. MpegM and MpegN have no setter and do not reach the encoder.
+		/// </summary>
+		public unsafe Slicer(SlicerArguments arguments)
+		{
+			encoder = (Mpeg2Encoder*)Module.@new((ulong)sizeof(Mpeg2Encoder));
+			Module.Mpeg2Encoder_Construct(encoder);
+			SetVideoStartFrame(arguments.VideoStartFrame);
+			SetVideoFrameCount(arguments.VideoFrameCount);
+			SetVideoFrameRate(arguments.VideoFrameRate);
+			SetVideoBitRate(arguments.VideoBitRate);
+			SetThumbFrame(arguments.ThumbFrame);
+			SetSingleImage(arguments.SingleImage);
+			SetGenerateThumb(arguments.GenerateThumb);
+			SetGeneratePreview(arguments.GeneratePreview);
+			SetEncryption(arguments.Encryption);
+			SetFlipVertical(arguments.FlipVertical);
+			SetFlipHorizontal(arguments.FlipHorizontal);
+			SetGamma(arguments.Gamma);
+			SetYOffset(arguments.YOffset);
+			SetVideoSourcePath(arguments.VideoSourcePath);
+			SetAudioSourcePath(arguments.AudioSourcePath);
+			SetProfilePath(arguments.ProfilePath);
+		}
+		/// <summary>
+		/// Hands the slice's size, crop rectangle, destination and audio flag to the encoder.
+		/// </summary>
+		public unsafe void AddSlice(Slice slice)
+		{
+			IntPtr intPtr = Marshal.StringToHGlobalUni(slice.DestinationPath);
+			Module.Encoder_AddSlice((Encoder*)encoder, slice.VideoSize.Width, slice.VideoSize.Height,
+				slice.VideoCropRectangle.X, slice.VideoCropRectangle.Y,
+				slice.VideoCropRectangle.Width, slice.VideoCropRectangle.Height,
+				(ushort*)intPtr.ToPointer(), slice.EnableAudioMultiplexing);
+			Marshal.FreeHGlobal(intPtr);
+		}
 		public virtual unsafe void Dispose()
 		{
 			if (encoder != null)
