@@ -704,7 +704,7 @@ namespace WelveRel.SelraZo.Gui.Model
 					this.InsertEndKey ();
 				}
 			}
-			else if (ResizeBehavior == Model.ResizeBehavior.Stretching)
+			else if (ResizeBehavior == Model.ResizeBehavior.Unmodifiable)
 			{
 				// determine key frame that defines end
 				KeyFrame keyframe = null;

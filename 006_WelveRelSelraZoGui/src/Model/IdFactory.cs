@@ -90,7 +90,7 @@ namespace WelveRel.SelraZo.Gui.Model
             // same sequence.
             if(objName == typeof(ExternalCommand).Name)
             {
-                objName = typeof(Command).Name;
+                objName = "Command";
             }
             uint idNumber = 0;
             if(_storedIds.Contains(objName))

@@ -762,7 +762,7 @@ namespace WelveRel.SelraZo.Gui.Model
 							// Every member's own animations are discarded so that AddAnimation can
 							// install uniform clones without asking to overwrite.
 							while (((mediaObj as IAnimatableMediaObject).NumAnimations()) > 0)
-                                ((mediaObj as IAnimatableMediaObject).RemoveAnimation(0));
+                                (mediaObj as IAnimatableMediaObject).RemoveAnimation(0);
 						}
 					}
 

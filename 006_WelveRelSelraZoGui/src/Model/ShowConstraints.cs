@@ -113,7 +113,7 @@ namespace WelveRel.SelraZo.Gui.Model
 				{
 					// Only stretching animations must fit inside the object. Animations with other
 					// resize behaviors may end after it.
-					if((anim.ResizeBehavior == ResizeBehavior.RESIZE_STRETCH) &&
+					if((anim.ResizeBehavior == ResizeBehavior.Unmodifiable) &&
 						(newDuration < anim.EndTime))
 					{
 						return ShowConstraintResult.MediaObjectDurationShorterThanAnimation;

@@ -322,7 +322,7 @@ namespace WelveRel.SelraZo.Gui.View
 			// coordinate decides whether the point lies inside.
 			Point position = new Point (xCoord, ClientRectangle.X);
 			
-			if (position.LaysInRect (ClientRectangle, true))
+			if (DrawingUtils.LaysInRect (position, ClientRectangle, true))
 			{
 				// Pixels left of the margin map to negative times and are clamped to zero, so
 				// clicking in the margin moves the cursor to the start.
@@ -421,8 +421,8 @@ namespace WelveRel.SelraZo.Gui.View
 				
 				// Both rectangles are widened by the border pen so that antialiased edges of the
 				// old and new cursor are repainted too.
-				rect = rect.GetBoundingRect(DrawingUtils.Pens.PlayCursorBorder);
-				movedRect = movedRect.GetBoundingRect(DrawingUtils.Pens.PlayCursorBorder);
+				rect = DrawingUtils.GetBoundingRect(rect, DrawingUtils.Pens.PlayCursorBorder);
+				movedRect = DrawingUtils.GetBoundingRect(movedRect, DrawingUtils.Pens.PlayCursorBorder);
 				
 				// Only the union of the old and new cursor areas is invalidated, so the rest of
 				// the timeline is not repainted on every cursor tick.
@@ -1322,7 +1322,7 @@ namespace WelveRel.SelraZo.Gui.View
 			
 			// Clicks outside the client area are ignored so that drags past the edge do not move
 			// the cursor.
-			if (coordinates.LaysInRect(ClientRectangle, true))
+			if (DrawingUtils.LaysInRect(coordinates, ClientRectangle, true))
 			{
 				_playCursor.RepresentedPlayCursor.SetCurrentPosition(GetCursorPosition(coordinates.X));
 			}

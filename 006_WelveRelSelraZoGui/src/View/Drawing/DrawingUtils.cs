@@ -174,6 +174,23 @@ namespace WelveRel.SelraZo.Gui.View.Drawing
 		}
 
 		/// <summary>
+		/// Fills numPoints points from startIndex on, spread evenly over totalHeight from offsetY down,
+		/// alternating between the left edge (x 0) and the tip of a spike (x widthSpikes).
+		/// </summary>
+		public static void FillPointsVerticalZigZag(ref Point[] points, int startIndex, int numPoints, int totalHeight, int widthSpikes, float offsetY)
+		{
+			for (int i = 0; i < numPoints; i++)
+			{
+				float y = offsetY;
+				if (numPoints > 1)
+				{
+					y += (float)totalHeight * i / (numPoints - 1);
+				}
+				points[startIndex + i] = new Point((i % 2 == 0) ? 0 : widthSpikes, (int)Math.Round(y));
+			}
+		}
+
+		/// <summary>
 		/// Creates an ImageAttributes object with a color matrix controlling alpha values (very slow)
 		/// </summary>
 		/// <param name="alpha">0..255</param>

@@ -398,8 +398,8 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			// gradient.
 			if (WidthExclBorders > 0) {
 				if (HeightCaptionExclBorders > 0) {
-					_brushCaptionBack = new LinearGradientBrush(new Rectangle(0, 0, WidthInclBorders, HeightCaptionInclBorders), DrawingUtils.Colors.LayerCaption1, DrawingUtils.Colors.LayerCaption2, 0);
-					_brushEmptyCaptionBack = new LinearGradientBrush(new Rectangle(0, 0, WidthInclBorders, HeightCaptionInclBorders), DrawingUtils.Colors.LayerEmptyCaption1, DrawingUtils.Colors.LayerEmptyCaption2, 0);
+					_brushCaptionBack = new LinearGradientBrush(new Rectangle(0, 0, WidthInclBorders, HeightCaptionInclBorders), DrawingUtils.Colors.LayerCaption1, DrawingUtils.Colors.LayerCaption2, 0f);
+					_brushEmptyCaptionBack = new LinearGradientBrush(new Rectangle(0, 0, WidthInclBorders, HeightCaptionInclBorders), DrawingUtils.Colors.LayerEmptyCaption1, DrawingUtils.Colors.LayerEmptyCaption2, 0f);
 				}
 				// The separator gradient runs vertically across the 3 pixel strip.
 				_brushTrackBorder = new LinearGradientBrush(new Rectangle(new Point(0, 0), new Size(WidthInclBorders, 3)), DrawingUtils.Colors.TrackBorderColor1, DrawingUtils.Colors.TrackBorderColor2, -90);

@@ -192,6 +192,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				if(_height!=value)
 				{
 					_height = value;
+					CalcEndPath();
 				}
 			}
 		}
@@ -646,6 +647,26 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				g.DrawImage(icon, iconRect, srcX, srcY, srcWidth, srcHeight, GraphicsUnit.Pixel, imageAttributes);
 				g.SetClip(clipBefore, CombineMode.Replace);
 			}
+		}
+
+		/// <summary>
+		/// Builds the zigzag end of an endlessly repeating bar for the current height: the clip
+		/// path (the spikes just left of the end) and the line drawn along them, both relative
+		/// to the end point, where Draw moves them.
+		/// </summary>
+		private void CalcEndPath()
+		{
+			int numPoints = 2 * NUM_SPIKES_MEDIA_OBJECT_REPEAT_INFINITE_END_CLIP + 1;
+			Point[] points = new Point[numPoints];
+			DU.FillPointsVerticalZigZag(ref points, numPoints, _height, WIDTH_SPIKES_MEDIA_OBJECT_REPEAT_INFINITE_END_CLIP, 0);
+			for (int i = 0; i < numPoints; i++)
+			{
+				points[i].X -= WIDTH_SPIKES_MEDIA_OBJECT_REPEAT_INFINITE_END_CLIP;
+			}
+			_pathInfiniteRepeatsEndClip.Reset();
+			_pathInfiniteRepeatsEndClip.AddPolygon(points);
+			_pathInfiniteRepeatsEnd.Reset();
+			_pathInfiniteRepeatsEnd.AddLines(points);
 		}
 
 		private void OnColorsChanged(object sender, EventArgs e)

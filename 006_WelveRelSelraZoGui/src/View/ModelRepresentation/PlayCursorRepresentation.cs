@@ -28,6 +28,16 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		
 		GraphicsPath _borderPath = null;
 
+		/// <summary>
+		/// Represents the given play cursor; cursorKnobIsVisible says whether the knob on top is
+		/// drawn (the show overview draws it, the chapter panels draw only the line).
+		/// </summary>
+		public PlayCursorRepresentation(PlayCursor representedPlayCursor, bool cursorKnobIsVisible)
+		{
+			_representedPlayCursor = representedPlayCursor;
+			_cursorKnobIsVisible = cursorKnobIsVisible;
+		}
+
 		public PlayCursor RepresentedPlayCursor
 		{
 			get { return _representedPlayCursor; }

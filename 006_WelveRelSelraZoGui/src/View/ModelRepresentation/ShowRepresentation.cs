@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using WelveRel.SelraZo.Gui.Model;
+using WelveRel.SelraZo.Gui.View.Drawing;
 
 
 namespace WelveRel.SelraZo.Gui.View.ModelRepresentation

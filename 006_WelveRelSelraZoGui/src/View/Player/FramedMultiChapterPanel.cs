@@ -25,6 +25,8 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		private GraphicsPath _clipPathInfiniteBorder;
 		private Hashtable _pickableChapterCaptionMap = new Hashtable();
 		private int _emptyWidth = 150;
+		private const int WIDTH_SPIKE_INFINITE_BORDER = 6;
+		private const int HEIGHT_SPIKE_INFINITE_BORDER = 12;
 
 		public FramedMultiChapterPanel(ShowRepresentation show, IList visualizedChapters, Controller controller,
 			ZoomTimeManager zoomTimeManager, ZoomControl zoomControl):
@@ -134,6 +136,42 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				this._clipPathInfiniteBorder = null;
 			}
 			
+		}
+
+		/// <summary>
+		/// Rebuilds, for the current height, the zigzag that closes an endlessly repeating
+		/// chapter: the line drawn at the chapter's right edge and the clip shape just left of
+		/// that edge. Both lie left of x 0; the painting code moves them to the edge.
+		/// </summary>
+		private void UpdateChapterBorderGraphicsPaths()
+		{
+			this.DisposePaths();
+			int numPoints = 2 * Math.Max(1, Height / HEIGHT_SPIKE_INFINITE_BORDER) + 1;
+			Point[] points = new Point[numPoints];
+			DrawingUtils.FillPointsVerticalZigZag(ref points, numPoints, Height, WIDTH_SPIKE_INFINITE_BORDER, 0);
+			for (int i = 0; i < numPoints; i++)
+			{
+				points[i].X -= WIDTH_SPIKE_INFINITE_BORDER;
+			}
+			this._pathInfiniteBorder = new GraphicsPath();
+			this._pathInfiniteBorder.AddLines(points);
+			this._clipPathInfiniteBorder = new GraphicsPath();
+			this._clipPathInfiniteBorder.AddPolygon(points);
+		}
+
+		/// <summary>
+		/// Gives the frame of one loop of the chapter and the caption box at its top that holds
+		/// the chapter's name, both relative to the chapter's start pixel.
+		/// </summary>
+		private void CalcBorderRectsOneLoop(out Rectangle rectBordersComplete, out Rectangle rectBordersInner,
+			ChapterRepresentation chapter)
+		{
+			int halfPen = DrawingUtils.HalfWidth(DrawingUtils.Pens.ChapterOverviewBorder);
+			int fullPen = DrawingUtils.FullWidth(DrawingUtils.Pens.ChapterOverviewBorder);
+			rectBordersComplete = new Rectangle(halfPen, halfPen,
+				GetChapterWidth(chapter, false) - fullPen, Height - fullPen);
+			rectBordersInner = new Rectangle(halfPen, halfPen, rectBordersComplete.Width,
+				this._heightChapterCaptionText + 2 * _paddingChapterNameTop);
 		}
 
 		private void UdpatePickableChapterCaptionMap() 

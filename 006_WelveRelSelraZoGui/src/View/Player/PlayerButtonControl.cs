@@ -181,8 +181,8 @@ namespace WelveRel.SelraZo.Gui.View.Player {
 				{
 					// Play is offered unless nothing is loaded or playback is already running;
 					// pause likewise unless already paused.
-					EnableButton_Safe(playButton, (mediaStatus != MediaStatus.NoMedia) && (mediaStatus != MediaStatus.Playing));
-					EnableButton_Safe(pauseButton, (mediaStatus != MediaStatus.NoMedia) && (mediaStatus != MediaStatus.Paused));
+					EnableButton_Safe(playButton, (mediaStatus != MediaStatus.None) && (mediaStatus != MediaStatus.Playing));
+					EnableButton_Safe(pauseButton, (mediaStatus != MediaStatus.None) && (mediaStatus != MediaStatus.Paused));
 					// Stop only makes sense while media is active; rewind and forward also work
 					// from Stopped.
 					EnableButton_Safe(stopButton, (mediaStatus == MediaStatus.Playing) || (mediaStatus == MediaStatus.Paused));

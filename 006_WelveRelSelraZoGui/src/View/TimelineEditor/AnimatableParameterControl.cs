@@ -1236,7 +1236,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				{
 					_brushBackgroundCaption = new LinearGradientBrush(new Rectangle(0, 0,
 						_widthParameterName, Height), SystemColors.ControlDark,
-						DrawingUtils.AddTransparency(SystemColors.ControlDark, 0), 0);
+						DrawingUtils.AddTransparency(SystemColors.ControlDark, 0), 0f);
 				}
 				else
 				{

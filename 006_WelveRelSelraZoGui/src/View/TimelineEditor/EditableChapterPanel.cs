@@ -61,6 +61,34 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 
 		private PseudoDragDropHandler _pseudoDragDropHandler;
 
+		/// <summary>
+		/// Creates the panel editing the given chapter: it follows the editor controller's
+		/// selection, draws highlight and selection borders and takes the drag and drop of
+		/// resources, types and media objects.
+		/// </summary>
+		public EditableChapterPanel(ChapterRepresentation chapter, EditorController editorController,
+			ZoomTimeManager zoomTimeManager, ZoomControl zoomControl)
+			: base(chapter.Show, new ArrayList(new object[] { chapter }), editorController.MainController,
+			zoomTimeManager, zoomControl, false)
+		{
+			_editorController = editorController;
+			_highlightBorderPath = new DrawablePath(DrawingUtils.Pens.HighlightBorder, DrawingUtils.ZIndex.HighlightPath);
+			_selectedBorderPath = new DrawablePath(DrawingUtils.Pens.SelectionBorder, DrawingUtils.ZIndex.SelectionPath);
+			_drawingManagerUnbuffered.RegisterItem(_highlightBorderPath, null);
+			_drawingManagerUnbuffered.RegisterItem(_selectedBorderPath, null);
+			_editorController.ShowObjectSelected += new EditorControllerBase.ShowObjectSelectionDelegate(OnShowObjectSelected);
+			_editorController.ShowObjectDeselected += new EditorControllerBase.ShowObjectSelectionDelegate(OnShowObjectSelected);
+
+			Initialize(chapter.Show, new ArrayList(new object[] { chapter }), editorController.MainController,
+				zoomTimeManager, zoomControl);
+
+			this.AllowDrop = true;
+			_dragDropScrollManager = new DragDropScrollManager(this);
+			_mediaObjectDragDropCreationManager = new MediaObjectDragDropCreationManager(this);
+			_mediaObjectDragDropManager = new MediaObjectDragDropManager(this);
+			_layerDragOverExpansionManager = new LayerDragOverExpansionManager(this);
+		}
+
 		#region accessors, and properties (only get, never set)
 
 		public ChapterRepresentation ChapterRepresentation

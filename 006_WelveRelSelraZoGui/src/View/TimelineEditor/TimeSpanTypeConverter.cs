@@ -39,7 +39,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				System.TimeSpan val = (System.TimeSpan) value;
 				// A code comment elsewhere says code generation does not work for System types, so
 				// code is emitted via the five-int constructor instead.
-				return ZoomTimeManager.TimeToString(val);  
+				return ZoomTimeManager.TimeToString(val, true, true);  
 			}
 			else if(destinationType == typeof(InstanceDescriptor)) 
 			{
