@@ -1849,7 +1849,7 @@ namespace WelveRel.SelraZo.Gui.Control
                                         device_.SendOverTCPSingle(i, command.ByteCommand);
                                     }
                                     else if ((command.Name == "Open Shutters" && projectorStatus.shutter == ShutterStates.CLOSED) ||
-                                        (command.Name == "Close Shutters" && projectorStatus.shutter == ShutterStates.OPENED))
+                                        (command.Name == "Close Shutters" && projectorStatus.shutter == ShutterStates.OPEN))
                                     {
                                         device_.SendOverTCPSingle(i, command.ByteCommand);
                                     }
