@@ -10,6 +10,14 @@ namespace WelveRel.SelraZo.Communication.Player {
 
         #region Construction
 
+        /// <summary>Creates a new instance, as a player sends it.</summary>
+        /// <param name="totalNumberOfNodes">Number of player nodes in the cluster.</param>
+        /// <param name="numberOfSynchronizedNodes">Number of synchronized player nodes.</param>
+        public ClusterStatusMessage(ushort totalNumberOfNodes, ushort numberOfSynchronizedNodes) {
+            this.totalNumberOfNodes = totalNumberOfNodes;
+            this.numberOfSynchronizedNodes = numberOfSynchronizedNodes;
+        }
+
         /// <summary>Creates a new instance.</summary>
         public ClusterStatusMessage(PlayerMessageReader stream) {
             Helper.HandleArgumentNullAsException(stream);

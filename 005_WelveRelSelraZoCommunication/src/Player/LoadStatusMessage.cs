@@ -27,6 +27,19 @@ namespace WelveRel.SelraZo.Communication.Player
 
 
 		/// <summary>
+		/// Initializes a new instance of the <see cref="LoadStatusMessage"/> class, as a player sends it.
+		/// </summary>
+		/// <param name="sequenceNumberOfLoadRequest">Sequence number of the LoadMessage.</param>
+		/// <param name="progress">Loading progress in [0.0, 1.0].</param>
+		/// <param name="resultCode">0 finished, 1 in progress, any other value failed.</param>
+		public LoadStatusMessage(UInt16 sequenceNumberOfLoadRequest, float progress, int resultCode)
+		{
+			this.sequenceNumberOfLoadRequest = sequenceNumberOfLoadRequest;
+			this.progress = progress;
+			this.resultCode = resultCode;
+		}
+
+		/// <summary>
 		/// Initializes a new instance of the <see cref="LoadStatusMessage"/> class.
 		/// </summary>
 		/// <param name="stream">The data stream for deserialization.</param>

@@ -28,7 +28,20 @@ namespace WelveRel.SelraZo.Communication.Player
 			this.position = position;
 		}
 
-		
+		/// <summary>
+		/// Initializes a new instance of the <see cref="PlayStatusMessage"/> class, as a player sends it.
+		/// </summary>
+		/// <param name="chapterId">Id of the chapter.</param>
+		/// <param name="position">Current position.</param>
+		/// <param name="duration">Duration of the chapter.</param>
+		/// <param name="playerState">The play state.</param>
+		public PlayStatusMessage(string chapterId, TimeSpan position, TimeSpan duration, PlayerState playerState)
+			: this(chapterId, position)
+		{
+			this.duration = duration;
+			this.playerState = playerState;
+		}
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="PlayStatusMessage"/> class.
 		/// </summary>

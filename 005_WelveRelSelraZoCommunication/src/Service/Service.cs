@@ -116,7 +116,9 @@ namespace WelveRel.SelraZo.Communication.Service
 			}
 			try
 			{
-				ProcessStartInfo startInfo = new ProcessStartInfo(executablePath, executableArguments);
+				// A path relative to the service's directory is made absolute, which Mono needs.
+				string fileName = File.Exists(executablePath) ? Path.GetFullPath(executablePath) : executablePath;
+				ProcessStartInfo startInfo = new ProcessStartInfo(fileName, executableArguments);
 				startInfo.UseShellExecute = false;
 				if (currentDirectory != null && currentDirectory.Length > 0)
 				{
