@@ -4638,6 +4638,68 @@ namespace WelveRel.SelraZo.Gui.Control
         }
 
         /// <summary>
+        /// Starts the cluster in the background; OnAsyncStartClusterFinished reports the result.
+        /// Nothing happens without a cluster or while another cluster operation runs.
+        /// </summary>
+        public void StartCluster()
+        {
+            InitCluster();
+            if (_cluster == null || _clusterIsLocked)
+            {
+                return;
+            }
+            _clusterIsLocked = true;
+            ClusterInterfaceMethod method = new ClusterInterfaceMethod(_cluster.StartCluster);
+            method.BeginInvoke(new AsyncCallback(OnAsyncStartClusterFinished), null);
+        }
+
+        /// <summary>
+        /// Stops the cluster in the background; OnAsyncStopClusterFinished reports it.
+        /// </summary>
+        public void StopCluster()
+        {
+            if (_cluster == null || _clusterIsLocked)
+            {
+                return;
+            }
+            _clusterIsLocked = true;
+            ClusterInterfaceMethod method = new ClusterInterfaceMethod(_cluster.StopCluster);
+            method.BeginInvoke(new AsyncCallback(OnAsyncStopClusterFinished), null);
+        }
+
+        /// <summary>
+        /// Connects again to a running cluster in the background; OnAsyncConnectReconnectFinished
+        /// reports the result.
+        /// </summary>
+        public void ReconnectCluster()
+        {
+            InitCluster();
+            if (_cluster == null || _clusterIsLocked)
+            {
+                return;
+            }
+            _clusterIsLocked = true;
+            ClusterReconnectMethod method = new ClusterReconnectMethod(_cluster.ReconnectCluster);
+            method.BeginInvoke(new AsyncCallback(OnAsyncConnectReconnectFinished), null);
+        }
+
+        /// <summary>
+        /// At start-up, connects in the background to a cluster that is still running; the cluster
+        /// stays locked until OnAsyncTryClusterReconnectFinished, or is released at once without a
+        /// cluster.
+        /// </summary>
+        private void TryInitialClusterReconnect()
+        {
+            if (_cluster == null)
+            {
+                _clusterIsLocked = false;
+                return;
+            }
+            ClusterReconnectMethod method = new ClusterReconnectMethod(_cluster.ReconnectCluster);
+            method.BeginInvoke(new AsyncCallback(OnAsyncTryClusterReconnectFinished), null);
+        }
+
+        /// <summary>
         /// Called  when cluster has asynchronously started.
         /// </summary>
         /// <param name="sender"></param>
@@ -4697,7 +4759,7 @@ namespace WelveRel.SelraZo.Gui.Control
 
         private void OnNodeStatusMessageReceived(NodeStatus nodeStatusMessage)
         {
-            this._playerController.LogToConsole(nodeStatusMessage.ToString(), UserMessageLevel.Message);
+            this._playerController.LogToConsole(nodeStatusMessage.ToString(), UserMessageLevel.Info);
         }
 
         /// <summary>

@@ -731,6 +731,11 @@ namespace WelveRel.SelraZo.Gui.View
                 // add the analog device to the global list of analog devices
                 Globals.analogDevices.Add(analogDevice);
 
+                // the commands available in shows, offered for the device's external commands
+                DeviceCommands deviceCommands = new DeviceCommands(analogDevice.Device);
+                deviceCommands.Commands = analogDevice.commandIndices;
+                DeviceList.devices.Add(deviceCommands);
+
                 // sets ui combobox to the selected loaded device name
                 Globals.deviceIndices.Add(analogDevice.Device);
             }

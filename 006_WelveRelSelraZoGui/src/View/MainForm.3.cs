@@ -1220,6 +1220,7 @@ namespace WelveRel.SelraZo.Gui.View
       this.cmdReconnectCluster.Priority = ((int)(resources.GetObject("cmdReconnectCluster.Priority")));
       this.cmdReconnectCluster.Text = resources.GetString("cmdReconnectCluster.Text");
       this.cmdReconnectCluster.Tooltip = resources.GetString("cmdReconnectCluster.Tooltip");
+      this.cmdReconnectCluster.Executed += new DataDynamics.SharpUI.Toolbars.ToolbarManagerEventHandler(this.OnCmdReconnectCluster);
       // 
       // cmdOpenShowFromPlayer
       // 
