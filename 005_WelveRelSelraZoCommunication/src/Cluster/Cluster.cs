@@ -387,16 +387,16 @@ namespace WelveRel.SelraZo.Communication.Cluster
         }
 
         /// <summary>
-        /// This command sends live DMX values to the master player.
+        /// This command sends live DMX values to the master player. The GUI sends them from its
+        /// editing handlers whether or not the cluster runs, so nothing is sent while it is not
+        /// started.
         /// </summary>
         /// <param name="protocol">The DMX values and update string.</param>
         public void DMXUpdate(DMXProtocol protocol)
         {
             Helper.HandleDispositionAsException(this.isDisposed);
 
-            HandleMissingConnectionAsException();
-
-            if (masterPlayer != null)
+            if (isConnected && masterPlayer != null)
             {
                 try
                 {

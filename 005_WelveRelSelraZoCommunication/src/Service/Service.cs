@@ -85,6 +85,8 @@ namespace WelveRel.SelraZo.Communication.Service
 					case ServiceMessageType.IsServiceStarted:
 						break;
 					case ServiceMessageType.IsPlayerStarted:
+						// A reconnecting GUI asks this first; it gets the exit report from now on.
+						playerOwner = origin;
 						result = IsPlayerRunning();
 						break;
 					case ServiceMessageType.StartPlayer:
