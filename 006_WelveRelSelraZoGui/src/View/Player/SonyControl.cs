@@ -344,7 +344,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				ProjectorNodeControl node = projectorsGroupBox.Controls[i] as ProjectorNodeControl;
 				SonyStatus status = statusInfo[i] as SonyStatus;
 				(node.Controls[8] as PictureBox).Image = imageList.Images[answered[i] ? 1 : 0];
-				(node.Controls[6] as Label).Text = answered[i] ? "connected" : "not connected";
+				(node.Controls[6] as System.Windows.Forms.Label).Text = answered[i] ? "connected" : "not connected";
 				(node.Controls[5] as PictureBox).Image = imageList.Images[(status.power == PowerStates.ON) ? 2 : 3];
 				(node.Controls[4] as PictureBox).Image = imageList.Images[(status.shutter == ShutterStates.OPEN) ? 4 : 5];
 			}
