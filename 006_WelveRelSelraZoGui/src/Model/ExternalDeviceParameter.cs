@@ -65,8 +65,11 @@ namespace WelveRel.SelraZo.Gui.Model
 			set
 			{
 				// The value is parsed again with the new list, whichever attribute came first.
-				_rawValue = XmlValue;
-				_value = null;
+				if (_value != null)
+				{
+					_rawValue = XmlValue;
+					_value = null;
+				}
 				_allowedValues = value;
 			}
 		}
