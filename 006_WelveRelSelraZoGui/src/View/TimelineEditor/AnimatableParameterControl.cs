@@ -461,6 +461,35 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			_mouseMovePickedObject = null;
 		}
 		
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			// The pick drives highlighting, tooltip and cursor shape, as OnMouseLeave and the
+			// zoom handlers expect.
+			IPickable oldPickedObject = _mouseMovePickedObject;
+			_mouseMovePosition = new Point(e.X, e.Y);
+			_mouseMovePickedObject = _animationRepresentation.PickObject(_mouseMovePosition, PERMITTED_PICKING_TYPES);
+			HandleHighlighting(oldPickedObject, _mouseMovePickedObject);
+			HandleTooltip(oldPickedObject, _mouseMovePickedObject);
+			HandleCursors(_mouseMovePickedObject);
+			
+			// Moving with the left button on a key frame drags it. DoDragDrop blocks until the
+			// drop (OnDragDrop, which also unregisters the dragged representation) or a cancel.
+			if (e.Button == MouseButtons.Left && _mouseMovePickedObject is KeyFrameRepresentation)
+			{
+				ToolTipManager.Instance.HideTooltip();
+				DraggedKeyFrameRepresentation draggedKeyFrame = new DraggedKeyFrameRepresentation(
+					(KeyFrameRepresentation) _mouseMovePickedObject);
+				_drawingManager.RegisterItem(draggedKeyFrame, null);
+				_animationEditorController.SelectObject(draggedKeyFrame.KeyFrame.RepresentedKeyFrame, true);
+				DoDragDrop(new KeyFrameDragDropContainer(this, draggedKeyFrame, _mouseMovePosition),
+					DragDropEffects.Copy | DragDropEffects.Move);
+				_drawingManager.UnregisterItem(draggedKeyFrame);
+				Invalidate();
+			}
+			
+			base.OnMouseMove(e);
+		}
+		
 		protected override void OnDragOver(DragEventArgs drgevent)
 		{
 			Point mousePosition = PointToClient(new Point(drgevent.X, drgevent.Y));
