@@ -66,10 +66,11 @@ namespace DataDynamics.SharpUI.Toolbars
 			get { return _strip; }
 		}
 
-		/// <summary>Name of the band.</summary>
+		/// <summary>Name of the band (its site's name until set); the band's serializer writes it.</summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Name
 		{
-			get { return _name; }
+			get { return _name != null || Site == null ? _name : Site.Name; }
 			set
 			{
 				_name = value;

@@ -52,10 +52,10 @@ namespace DataDynamics.SharpUI.Toolbars
 			get { return _tools; }
 		}
 
-		/// <summary>Name of the command.</summary>
+		/// <summary>Name of the command (its site's name until set).</summary>
 		public string Name
 		{
-			get { return _name; }
+			get { return _name != null || Site == null ? _name : Site.Name; }
 			set { _name = value; }
 		}
 

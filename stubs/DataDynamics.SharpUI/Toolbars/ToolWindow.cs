@@ -191,10 +191,10 @@ namespace DataDynamics.SharpUI.Toolbars
 			}
 		}
 
-		/// <summary>Name of the window.</summary>
+		/// <summary>Name of the window (its site's name until set).</summary>
 		public string Name
 		{
-			get { return _name; }
+			get { return _name != null || Site == null ? _name : Site.Name; }
 			set
 			{
 				_name = value;
@@ -384,7 +384,7 @@ namespace DataDynamics.SharpUI.Toolbars
 		/// <summary>Shows the window where its state says: in its floating form or in its side's docking area.</summary>
 		internal void Place()
 		{
-			if (_manager == null || _manager.Parent == null || this == Empty || _placing)
+			if (_manager == null || _manager.Parent == null || _manager.InDesigner || this == Empty || _placing)
 			{
 				return;
 			}

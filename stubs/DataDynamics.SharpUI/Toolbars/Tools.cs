@@ -111,10 +111,10 @@ namespace DataDynamics.SharpUI.Toolbars
 			set { _parentBand = value; }
 		}
 
-		/// <summary>Name of the tool.</summary>
+		/// <summary>Name of the tool (its site's name until set).</summary>
 		public string Name
 		{
-			get { return _name; }
+			get { return _name != null || Site == null ? _name : Site.Name; }
 			set
 			{
 				_name = value;

@@ -134,7 +134,7 @@ namespace DataDynamics.SharpUI.Toolbars
 					}
 				}
 				_parent = value;
-				if (_parent != null)
+				if (_parent != null && !InDesigner)
 				{
 					_parent.KeyDown += new KeyEventHandler(OnParentKeyDown);
 					_parent.ControlAdded += new ControlEventHandler(OnParentControlAdded);
@@ -413,6 +413,15 @@ namespace DataDynamics.SharpUI.Toolbars
 			set { _toolbarStyle = value; }
 		}
 
+		/// <summary>
+		/// True while a designer hosts the manager: the form then shows the Dock controls, and the
+		/// manager's own strips and panels stay off it (they have no site to be serialized with).
+		/// </summary>
+		internal bool InDesigner
+		{
+			get { return Site != null && Site.DesignMode; }
+		}
+
 		/// <summary>Puts a control on the Parent as the innermost of those this manager placed.</summary>
 		internal void AddPlaced(Control control)
 		{
@@ -421,7 +430,7 @@ namespace DataDynamics.SharpUI.Toolbars
 				return;
 			}
 			_placed.Add(control);
-			if (_parent != null)
+			if (_parent != null && !InDesigner)
 			{
 				_parent.Controls.Add(control);
 				Arrange();
@@ -436,7 +445,7 @@ namespace DataDynamics.SharpUI.Toolbars
 				return;
 			}
 			_placed.Insert(0, control);
-			if (_parent != null)
+			if (_parent != null && !InDesigner)
 			{
 				_parent.Controls.Add(control);
 				Arrange();
