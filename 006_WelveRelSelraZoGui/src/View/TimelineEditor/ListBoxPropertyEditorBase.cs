@@ -46,7 +46,10 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			{
 				listBox.Items.Add(allowedValue);
 			}
-			listBox.SelectedItem = value;
+			if (value != null)
+			{
+				listBox.SelectedItem = value;
+			}
 			listBox.Height = listBox.ItemHeight * Math.Max(1, Math.Min(_allowedValues.Count, 10)) + 4;
 			listBox.Click += new EventHandler(OnListBoxClick);
 			listBox.KeyDown += new KeyEventHandler(OnListBoxKeyDown);
