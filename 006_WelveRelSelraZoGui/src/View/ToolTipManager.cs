@@ -22,6 +22,11 @@ namespace WelveRel.SelraZo.Gui.View
 		/// Time in milliseconds the mouse has to rest on an object before its tooltip shows.
 		/// </summary>
 		private const int INITIAL_DELAY = 500;
+
+		/// <summary>
+		/// Largest size of the tooltip window; room for the lines of a media object's tooltip.
+		/// </summary>
+		private static readonly Size TOOLTIP_MAX_SIZE = new Size(450, 120);
 		#endregion
 
 		#region Private fields
@@ -434,6 +439,7 @@ namespace WelveRel.SelraZo.Gui.View
 				if (_tooltip == null)
 				{
 					_tooltip = new FloatingTooltip();
+					_tooltip.MaxSize = TOOLTIP_MAX_SIZE;
 					_tooltip.LocationChanged += new EventHandler(OnTooltipLocationChanged);
 					_tooltip.SizeChanged += new EventHandler(OnTooltipSizeChanged);
 					_tooltip.VisibleChanged += new EventHandler(OnTooltipVisibleChanged);
