@@ -135,7 +135,14 @@ namespace WelveRel.SelraZo.Gui.View
 				_watchedParents.Add(parent);
 				parent = parent.Parent;
 			}
-			SetTopLevelForm(this.TopLevelControl as Form);
+			// A control taken out of its form keeps following that form until it is put into
+			// another one, so being moved back and forth inside one form (tab pages) does not
+			// report the same form as found again.
+			Form form = this.TopLevelControl as Form;
+			if (form != null)
+			{
+				SetTopLevelForm(form);
+			}
 		}
 
 		/// <summary>
