@@ -1,11 +1,13 @@
 // Stand-in for QuartzTypeLib, the COM interop of DirectShow (Windows' media renderer), which this platform lacks.
-// It holds only what the GUI calls. The filter graph renders nothing and raises no events: it remembers the file,
-// its position and its window settings. What it can measure with this platform, it gives: the picture size of an
+// It holds only what the GUI calls. The filter graph renders nothing: it remembers the file, its position and its
+// window settings, and a Run ends at once with EC_COMPLETE sent to the notify window, as a stream of no length does. What it can measure with this platform, it gives: the picture size of an
 // image (System.Drawing). A video's or a sound's duration and size cannot be measured here and read as 0.
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 namespace QuartzTypeLib
 {
@@ -106,6 +108,16 @@ namespace QuartzTypeLib
 		/// </summary>
 		private const int E_ABORT = unchecked((int)0x80004004);
 
+		/// <summary>
+		/// The event code of a stream that has ended.
+		/// </summary>
+		private const int EC_COMPLETE = 0x01;
+
+		private Queue _events = new Queue();
+		private int _notifyWindow;
+		private int _notifyMessage;
+		private int _notifyInstanceData;
+
 		private string _fileName;
 		private int _sourceLeft;
 		private int _sourceTop;
@@ -148,10 +160,33 @@ namespace QuartzTypeLib
 		}
 
 		/// <summary>
-		/// Nothing is rendered: the position stays where it is.
+		/// Nothing is rendered, so the stream ends at once: the position goes to the stop time, and EC_COMPLETE
+		/// is queued and the notify window told.
 		/// </summary>
 		public void Run()
 		{
+			_currentPosition = _stopTime;
+			_events.Enqueue(EC_COMPLETE);
+			Control window = (_notifyWindow == 0 ? null : Control.FromHandle(new IntPtr(_notifyWindow)));
+			if (window != null)
+			{
+				window.BeginInvoke(new MethodInvoker(this.NotifyWindow));
+			}
+		}
+
+		/// <summary>
+		/// Hands the notify message to the window's WndProc, as DirectShow posts it.
+		/// </summary>
+		private void NotifyWindow()
+		{
+			Control window = (_notifyWindow == 0 ? null : Control.FromHandle(new IntPtr(_notifyWindow)));
+			if (window == null || window.IsDisposed)
+			{
+				return;
+			}
+			Message message = Message.Create(window.Handle, _notifyMessage, IntPtr.Zero, new IntPtr(_notifyInstanceData));
+			MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			wndProc.Invoke(window, new object[] { message });
 		}
 
 		public void Pause()
@@ -229,22 +264,32 @@ namespace QuartzTypeLib
 		}
 
 		/// <summary>
-		/// Nothing plays, so no event is ever queued: this fails with E_ABORT as DirectShow does on an empty queue.
+		/// Takes the next queued event; an empty queue fails with E_ABORT, as DirectShow does.
 		/// </summary>
 		public void GetEvent(out int lEventCode, out int lParam1, out int lParam2, int msTimeout)
 		{
-			lEventCode = 0;
 			lParam1 = 0;
 			lParam2 = 0;
-			throw new COMException("No graph event is queued.", E_ABORT);
+			if (_events.Count == 0)
+			{
+				lEventCode = 0;
+				throw new COMException("No graph event is queued.", E_ABORT);
+			}
+			lEventCode = (int)_events.Dequeue();
 		}
 
 		public void FreeEventParams(int lEvCode, int lParam1, int lParam2)
 		{
 		}
 
+		/// <summary>
+		/// The window told of queued events (0 for none).
+		/// </summary>
 		public void SetNotifyWindow(int hwnd, int lMsg, int lInstanceData)
 		{
+			_notifyWindow = hwnd;
+			_notifyMessage = lMsg;
+			_notifyInstanceData = lInstanceData;
 		}
 
 		public int Owner
