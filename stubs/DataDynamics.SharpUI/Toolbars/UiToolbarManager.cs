@@ -144,6 +144,10 @@ namespace DataDynamics.SharpUI.Toolbars
 						_parent.Controls.Add(c);
 					}
 					Arrange();
+					foreach (Band band in _bands)
+					{
+						SetMainMenu(band);
+					}
 				}
 				foreach (ToolWindow tw in _toolWindows)
 				{
@@ -469,13 +473,19 @@ namespace DataDynamics.SharpUI.Toolbars
 			if (band is DockableBand)
 			{
 				AddPlacedOutermost(band.Strip);
-				Form form = _parent as Form;
-				if (form != null && band is Menubar && form.MainMenuStrip == null)
-				{
-					form.MainMenuStrip = (MenuStrip)band.Strip;
-				}
+				SetMainMenu(band);
 			}
 			ApplyLook();
+		}
+
+		/// <summary>The first menubar becomes the main menu of a Form parent.</summary>
+		private void SetMainMenu(Band band)
+		{
+			Form form = _parent as Form;
+			if (form != null && band is Menubar && form.MainMenuStrip == null && !InDesigner)
+			{
+				form.MainMenuStrip = (MenuStrip)band.Strip;
+			}
 		}
 
 		/// <summary>Called when a band leaves this manager.</summary>
