@@ -66,12 +66,6 @@ namespace DataDynamics.SharpUI.Toolbars
 			}
 		}
 
-		/// <summary>Whether the band is in the list.</summary>
-		public bool Contains(Band band)
-		{
-			return List.Contains(band);
-		}
-
 		/// <summary>Ties an added band to the manager.</summary>
 		protected override void OnInsertComplete(int index, object value)
 		{
@@ -152,12 +146,6 @@ namespace DataDynamics.SharpUI.Toolbars
 			{
 				List.Remove(command);
 			}
-		}
-
-		/// <summary>Whether the command is in the list.</summary>
-		public bool Contains(Command command)
-		{
-			return List.Contains(command);
 		}
 
 		/// <summary>The commands that have a shortcut equal to the given one.</summary>
@@ -307,12 +295,6 @@ namespace DataDynamics.SharpUI.Toolbars
 		internal ToolWindowCollection(UiToolbarManager owner)
 		{
 			_owner = owner;
-		}
-
-		/// <summary>The tool window at an index.</summary>
-		public ToolWindow this[int index]
-		{
-			get { return (ToolWindow)List[index]; }
 		}
 
 		/// <summary>Adds a tool window.</summary>
