@@ -11,8 +11,8 @@ namespace WelveRel.SelraZo.Gui.Control
 		private bool _autoSaveForSync;
 		private int  _maxNumLinesInConsole;
 		private TimeSpan _mediaObjectDefaultDuration;
-		private IList _planetariumObjectTypes;
-		private IList _playerCommands;
+		private IList _planetariumObjectTypes = new ArrayList();
+		private IList _playerCommands = new ArrayList();
 		private bool _validateXml;
 		private string _xmlEncoding;
 
