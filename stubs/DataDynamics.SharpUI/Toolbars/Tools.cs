@@ -308,11 +308,11 @@ namespace DataDynamics.SharpUI.Toolbars
 			}
 		}
 
-		/// <summary>A click raises Click and, for a tool that opens no band, runs its command.</summary>
+		/// <summary>A click raises Click and, for a tool that opens no band (none, or one without tools), runs its command.</summary>
 		private void OnItemClick(object sender, EventArgs e)
 		{
 			OnClick(e);
-			if (_command != null && _subBand == null)
+			if (_command != null && !_item.HasDropDownItems)
 			{
 				_command.Execute();
 			}
