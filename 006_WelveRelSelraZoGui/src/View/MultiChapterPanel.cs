@@ -1474,6 +1474,25 @@ namespace WelveRel.SelraZo.Gui.View
 			base.OnMouseLeave(e);
 		}
 
+		/// <summary>
+		/// This method is called when the mouse is moved over the control. It keeps the
+		/// position and the object under the mouse, the user time position and the tooltip.
+		/// </summary>
+		/// <param name="e">
+		/// The mouse move operation arguments.
+		/// </param>
+		protected override void OnMouseMove(MouseEventArgs e) {
+			if(_mouseMoveEventHandlingEnabled) {
+				_mouseMovePosition = new Point(e.X, e.Y);
+				IPickable oldPickedObject = _mouseMovePickedObject;
+				_mouseMovePickedObject = _pickingManager.PickObject(_mouseMovePosition, PERMITTED_PICKING_TYPES);
+				HandleUserTimePositionUpdate();
+				HandleTooltip(oldPickedObject, _mouseMovePickedObject);
+			}
+
+			base.OnMouseMove(e);
+		}
+
 		protected override void OnDoubleClick(EventArgs e) {
 			// The object is picked at the position from the last mouse move, because double click
 			// arguments carry no coordinates.

@@ -505,6 +505,7 @@ namespace WelveRel.SelraZo.Gui.View
 			if (!MouseMoveEventHandlingEnabled)
 				return;
 			
+			_mouseMovePosition = new Point(e.X, e.Y);
 			// The previous pick is kept so that HandleTooltip can compare the old and new objects
 			// under the mouse.
 			_oldMouseMovePickedObject = _mouseMovePickedObject;

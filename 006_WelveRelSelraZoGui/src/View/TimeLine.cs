@@ -381,6 +381,19 @@ namespace WelveRel.SelraZo.Gui.View
 			base.OnMouseLeave (e);
 		}
 
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			// The position is kept for picking, tooltips and drags of the derived timelines, and
+			// the time under the mouse becomes the user time position.
+			_mouseMovePosition = new Point(e.X, e.Y);
+			if(_mouseMoveEventHandlingEnabled && _zoomTimeManager != null)
+			{
+				_zoomTimeManager.UserTimePosition = GetUserTimePosition(e.X);
+			}
+
+			base.OnMouseMove(e);
+		}
+
 		#endregion
 
 		#region Event Handling

@@ -27,6 +27,13 @@ namespace WelveRel.SelraZo.Gui.View
 		/// Largest size of the tooltip window; room for the lines of a media object's tooltip.
 		/// </summary>
 		private static readonly Size TOOLTIP_MAX_SIZE = new Size(450, 120);
+
+		/// <summary>
+		/// Distance in pixels kept below the mouse pointer, since the tooltip window must not
+		/// lie under the pointer: it would take the mouse and drag events of the control below
+		/// (Mono reports a cursor size of 0, so the callers' cursor height offset can be 0).
+		/// </summary>
+		private const int POINTER_OFFSET = 20;
 		#endregion
 
 		#region Private fields
@@ -181,6 +188,12 @@ namespace WelveRel.SelraZo.Gui.View
 			}
 			if (!_activated)
 			{
+				return;
+			}
+			// No tooltip while a mouse button is held, so it is never in the way of a drag.
+			if (System.Windows.Forms.Control.MouseButtons != MouseButtons.None)
+			{
+				HideTooltip();
 				return;
 			}
 
@@ -465,6 +478,15 @@ namespace WelveRel.SelraZo.Gui.View
 			if (location.Y + tooltip.Height > screen.Bottom)
 			{
 				location.Y = Math.Max(screen.Top, screen.Bottom - tooltip.Height);
+			}
+			Point pointer = System.Windows.Forms.Control.MousePosition;
+			if (new Rectangle(location, tooltip.Size).Contains(pointer))
+			{
+				location.Y = pointer.Y + POINTER_OFFSET;
+				if (location.Y + tooltip.Height > screen.Bottom)
+				{
+					location.Y = pointer.Y - POINTER_OFFSET - tooltip.Height;
+				}
 			}
 			tooltip.Location = location;
 
