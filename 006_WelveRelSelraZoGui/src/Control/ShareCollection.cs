@@ -45,13 +45,13 @@ namespace WelveRel.SelraZo.Gui.Control
 
 		/// <summary>
 		/// The UNC form of a path on a network drive, e.g. "Z:\show\a.avi" to
-		/// "\\server\media\show\a.avi"; null for a path on a local drive or when it cannot be told.
+		/// "\\server\media\show\a.avi"; empty for a path on a local drive or when it cannot be told.
 		/// </summary>
 		public static string PathToUnc(string path)
 		{
 			if (!IsWindows || path == null || path.Length < 2 || !char.IsLetter(path[0]) || path[1] != ':')
 			{
-				return null;
+				return string.Empty;
 			}
 			try
 			{
@@ -71,7 +71,7 @@ namespace WelveRel.SelraZo.Gui.Control
 			{
 				_log.Warn("The network path of " + path + " could not be read", e);
 			}
-			return null;
+			return string.Empty;
 		}
 
 		private static bool IsWindows

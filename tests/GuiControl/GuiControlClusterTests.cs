@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+using WelveRel.SelraZo.Communication.Service;
+using WelveRel.SelraZo.Gui;
+using WelveRel.SelraZo.Gui.Control;
+using WelveRel.SelraZo.Gui.View;
+
+namespace WelveRel.SelraZo.Tests.GuiControl
+{
+	/// <summary>
+	/// Cluster › Start and Stop as the main form's controller runs them, against the remote
+	/// computer service and the player stand-in on 127.0.0.1.
+	/// </summary>
+	public class GuiControlClusterTests
+	{
+		private ManualResetEvent _started = new ManualResetEvent(false);
+		private ManualResetEvent _stopped = new ManualResetEvent(false);
+
+		private void OnStarted(object sender, EventArgs e) { _started.Set(); }
+		private void OnStopped(object sender, EventArgs e) { _stopped.Set(); }
+
+		private static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		/// <summary>
+		/// Calls the command until the controller takes it (it ignores commands while an earlier
+		/// cluster operation runs) and the event comes, while the form handles its messages.
+		/// </summary>
+		private static bool Repeat(ThreadStart command, ManualResetEvent done)
+		{
+			for (int i = 0; i < 600; i++)
+			{
+				if (i % 10 == 0)
+				{
+					command();
+				}
+				Application.DoEvents();
+				if (done.WaitOne(50, false))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		[Fact]
+		public void ControllerStartsAndStopsTheCluster()
+		{
+			string directory = AppDomain.CurrentDomain.BaseDirectory;
+			int servicePort = FreePort();
+			string configPath = Path.Combine(Path.GetTempPath(), "GuiControlCluster" + servicePort + ".xml");
+			File.WriteAllText(configPath,
+				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + FreePort() +
+				"\" remoteServicePort=\"" + servicePort + "\" sharedDirectory=\"" + directory +
+				"\" applicationPath=\"" + Path.Combine(directory, "Player.exe") + "\">" +
+				"<Node role=\"MASTER\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +
+				"<Node role=\"GUI\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +
+				"</Cluster></Project></SeldeZoConfiguration>");
+			IPEndPoint serviceEndPoint = new IPEndPoint(IPAddress.Loopback, servicePort);
+			Service service = new Service(serviceEndPoint);
+			App.ClusterConfigFileLocation = configPath;
+			MainForm form = new MainForm();
+			try
+			{
+				Controller controller = new Controller(form);
+				form.Show();
+				controller.OnClusterStarted += new EventHandler(OnStarted);
+				controller.OnClusterStopped += new EventHandler(OnStopped);
+
+				Assert.True(Repeat(new ThreadStart(controller.StartCluster), _started));
+				Assert.True(Repeat(new ThreadStart(controller.StopCluster), _stopped));
+			}
+			finally
+			{
+				form.Dispose();
+				ServiceClient probe = new ServiceClient(new IPEndPoint(IPAddress.Loopback, 0));
+				probe.StopPlayer(serviceEndPoint);
+				probe.Dispose();
+				service.Dispose();
+				File.Delete(configPath);
+			}
+		}
+	}
+}
