@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using Xunit;
 
@@ -20,6 +21,12 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 			"</Device></ExternalConfig>";
 
 		private string _dir;
+		private string _changed;
+
+		private void OnPropertyChanged(ShowObjectBase sender, WelveRel.SelraZo.Gui.Model.PropertyDescriptor propDesc)
+		{
+			_changed = propDesc.Name;
+		}
 
 		public GuiControlExternalDeviceTests()
 		{
@@ -53,6 +60,23 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 			Assert.Equal(0.5f, device.GetParameter("Red").Value);
 			Assert.Equal("1,2", device.GetParameter("Red").ControlParameter);
 			Assert.Equal("b", ((ExternalDeviceParameterEnumType)device.GetParameter("Mode").Value).Value);
+		}
+
+		[Fact]
+		public void ParameterEditedInThePropertyGridBecomesTheLiveDmxValue()
+		{
+			ExternalDevice device = new ExternalDevice();
+			device.DeviceId = "LIGHTS";
+			device.Resource = ReadDeviceFile();
+			device.PropertyChanged += new ShowObjectBase.PropertyChangedDelegate(OnPropertyChanged);
+
+			System.ComponentModel.PropertyDescriptor red = TypeDescriptor.GetProperties(device.PropertyBag)["Red"];
+			red.SetValue(device.PropertyBag, 0.25f);
+
+			Assert.Equal(ExternalDevice.PROPERTY_PARAMETERS, _changed);
+			Assert.Equal(0.25f, red.GetValue(device.PropertyBag));
+			Assert.Equal("1,2", device.LastChangedControlParameter);
+			Assert.Equal("0.25", device.LastChangedValue);
 		}
 
 		[Fact]
