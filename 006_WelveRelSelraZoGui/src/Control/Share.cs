@@ -54,20 +54,47 @@ namespace WelveRel.SelraZo.Gui.Control
 		}
 
 		/// <summary>
-		/// True when the path lies in the shared folder (case is ignored).
+		/// True when the path is a network path of this share, \\server\netName or below it
+		/// (case is ignored).
 		/// </summary>
 		public bool MatchesPath(string path)
 		{
-			if (!IsFileSystem || path == null || path.Length < _path.Length)
+			return IsFileSystem && StartsWithFolder(path, ToString());
+		}
+
+		/// <summary>
+		/// The network path of a local path in the shared folder, e.g. "C:\media\a.avi" to
+		/// "\\server\media\a.avi"; null for a path outside it.
+		/// </summary>
+		public string LocalPathToUnc(string path)
+		{
+			if (!IsFileSystem || !StartsWithFolder(path, _path))
+			{
+				return null;
+			}
+			string rest = path.Substring(_path.Length);
+			if (rest.Length > 0 && rest[0] != '\\' && rest[0] != '/')
+			{
+				rest = "\\" + rest;
+			}
+			return ToString() + rest;
+		}
+
+		/// <summary>
+		/// True when the path is the folder or lies below it: "C:\media" holds "C:\media\a.avi"
+		/// but not "C:\mediaold".
+		/// </summary>
+		private static bool StartsWithFolder(string path, string folder)
+		{
+			if (path == null || folder == null || folder.Length == 0 || path.Length < folder.Length)
 			{
 				return false;
 			}
-			if (!path.Substring(0, _path.Length).ToLower().Equals(_path.ToLower()))
+			if (!path.Substring(0, folder.Length).ToLower().Equals(folder.ToLower()))
 			{
 				return false;
 			}
-			// "C:\media" shares "C:\media\a.avi" but not "C:\mediaold".
-			return path.Length == _path.Length || _path.EndsWith(@"\") || path[_path.Length] == '\\' || path[_path.Length] == '/';
+			return path.Length == folder.Length || folder.EndsWith("\\") || path[folder.Length] == '\\' || path[folder.Length] == '/';
 		}
 
 		/// <summary>

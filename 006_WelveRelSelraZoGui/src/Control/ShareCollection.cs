@@ -44,8 +44,10 @@ namespace WelveRel.SelraZo.Gui.Control
 		}
 
 		/// <summary>
-		/// The UNC form of a path on a network drive, e.g. "Z:\show\a.avi" to
-		/// "\\server\media\show\a.avi"; empty for a path on a local drive or when it cannot be told.
+		/// The UNC form of a path: on a network drive, e.g. "Z:\show\a.avi" to
+		/// "\\server\media\show\a.avi", or in a shared folder of this computer, e.g.
+		/// "C:\media\a.avi" to "\\thispc\media\a.avi"; empty for any other path or when it
+		/// cannot be told.
 		/// </summary>
 		public static string PathToUnc(string path)
 		{
@@ -71,7 +73,20 @@ namespace WelveRel.SelraZo.Gui.Control
 			{
 				_log.Warn("The network path of " + path + " could not be read", e);
 			}
-			return string.Empty;
+
+			// The share of the innermost shared folder holding the path.
+			string unc = string.Empty;
+			int sharedLength = -1;
+			foreach (Share share in LocalShares)
+			{
+				string shareUnc = share.LocalPathToUnc(path);
+				if (shareUnc != null && share.Path.Length > sharedLength)
+				{
+					unc = shareUnc;
+					sharedLength = share.Path.Length;
+				}
+			}
+			return unc;
 		}
 
 		private static bool IsWindows
