@@ -52,6 +52,12 @@ namespace WelveRel.SelraZo.I18n
 			string defaultString, params object[] list)
 		{
 			string retVal;
+
+			// A first lookup made here must fix the caller's assembly, not this one.
+			if (_resmgr == null)
+			{
+				_resmgr = new ResourceManager(RESOURCE_BASE_NAME, Assembly.GetCallingAssembly());
+			}
  
 			try {
 				// Arguments are withheld here so they are applied once below, to either the found

@@ -14,6 +14,13 @@ namespace WelveRel.SelraZo.Tests.I18n
 		}
 
 		[Fact]
+		public void GetStringIfDefinedAsFirstLookupReadsTheCallersTexts()
+		{
+			I18nHelper helper = new I18nHelper();
+			Assert.Equal("Hello Ann, you have 3 shows.", helper.GetStringIfDefined("test.greeting", "default", "Ann", 3));
+		}
+
+		[Fact]
 		public void UnknownKeyThrowsWithLookedUpMessage()
 		{
 			I18nHelper helper = new I18nHelper();
