@@ -36,6 +36,9 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			ZoomTimeManager zoomTimeManager)
 		{
 			InitializeComponent();
+			// The brushes exist before the first paint, which Mono can run from the constructor
+			// (setting AllowDrop creates the window there, and Update paints it at once).
+			UpdateGradientBrushes();
 
 			//
 			// Remark:
