@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+using DataDynamics.SharpUI.Panels;
 using WelveRel.SelraZo.Gui;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.View;
@@ -25,13 +26,14 @@ namespace WelveRel.SelraZo.Tests.GuiStart
 			thread.IsBackground = true;
 			thread.Start();
 
-			Assert.True(thread.Join(TimeSpan.FromSeconds(90)), "the GUI still runs after File > Exit");
+			Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the GUI still runs after File > Exit");
 			Assert.Null(run.Error);
 			Assert.True(run.EditorShown);
 			Assert.Equal("File|Edit|Cluster|Player|External Devices", run.Menus[0]);
 			Assert.Equal("New Show Ctrl+N|Open Show Ctrl+O|Last Shows|Open Media File|-Save Show Ctrl+S|Save Show As Ctrl+Shift+S|-Revert Show To Saved Ctrl+R|Close Show Ctrl+F4|Configuration|Exit", run.Menus[1]);
 			Assert.Equal("-Undo Ctrl+Z|-Redo Ctrl+Y", run.Menus[2]);
 			Assert.Equal("Start Cluster|Stop Cluster|Console", run.Menus[3]);
+			Assert.Equal("Editor|Player|Cluster Status|-Projector Status", run.Views);
 			Assert.True(run.Form.IsDisposed);
 		}
 	}
@@ -46,6 +48,8 @@ namespace WelveRel.SelraZo.Tests.GuiStart
 		public MainForm Form;
 		/// <summary>The menu bar's captions, then the items of File, Edit and Cluster ("-" marks a disabled one).</summary>
 		public string[] Menus = new string[4];
+		/// <summary>The views of the list bar ("-" marks a disabled one).</summary>
+		public string Views = "";
 		/// <summary>Whether the editor view was visible in the shown window.</summary>
 		public bool EditorShown;
 		/// <summary>What went wrong on the GUI thread.</summary>
@@ -80,6 +84,10 @@ namespace WelveRel.SelraZo.Tests.GuiStart
 				{
 					Menus[i] = Captions(((ToolStripMenuItem)bar.Items[i - 1]).DropDownItems, true);
 				}
+				foreach (UiItem item in FindItemsView(Form).Items)
+				{
+					Views += (Views.Length > 0 ? "|" : "") + (item.Enabled ? "" : "-") + item.Text;
+				}
 				ToolStripItemCollection file = ((ToolStripMenuItem)bar.Items[0]).DropDownItems;
 				file[file.Count - 1].PerformClick();
 			}
@@ -88,6 +96,23 @@ namespace WelveRel.SelraZo.Tests.GuiStart
 				Error = ex;
 				Form.Close();
 			}
+		}
+
+		private static UiItemsView FindItemsView(System.Windows.Forms.Control parent)
+		{
+			foreach (System.Windows.Forms.Control child in parent.Controls)
+			{
+				UiItemsView view = child as UiItemsView;
+				if (view == null)
+				{
+					view = FindItemsView(child);
+				}
+				if (view != null)
+				{
+					return view;
+				}
+			}
+			return null;
 		}
 
 		private static string Captions(ToolStripItemCollection items, bool states)

@@ -274,6 +274,8 @@ namespace DataDynamics.SharpUI.Panels
 			button.Click += new EventHandler(OnButtonClick);
 			_buttons[item] = button;
 			Controls.Add(button);
+			// Docking starts at the last index: brought to the front (index 0), the new item is docked last, below the others.
+			button.BringToFront();
 			UpdateItem(item);
 		}
 
