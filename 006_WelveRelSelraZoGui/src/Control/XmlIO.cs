@@ -124,7 +124,7 @@ namespace WelveRel.SelraZo.Gui.Control
                     ShowDtdResolver resolver = new ShowDtdResolver();
                     // The resolver supplies the DTD referenced by the document, so validation does
                     // not depend on a DTD file next to the show file.
-                    reader = new XmlValidatingReader(new XmlTextReader(filename));
+                    reader = new XmlValidatingReader(new XmlTextReader(filename, new FileStream(filename, FileMode.Open, FileAccess.Read)));
                     reader.ValidationType = ValidationType.Auto;
                     reader.EntityHandling = EntityHandling.ExpandCharEntities;
                     reader.XmlResolver = resolver;
