@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using Xunit;
 
 namespace WelveRel.SelraZo.Tests.GuiControls
@@ -114,6 +117,47 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 			{
 				manager.TooltipVisibleChanged -= new EventHandler(OnTooltipVisibleChanged);
 				manager.Activated = true;
+			}
+		}
+	
+		[Fact]
+		public void KeyFramePanelWritesTheEditedValueAndKeyTimeToTheKeyFrame()
+		{
+			Sound sound = new Sound();
+			sound.Duration = TimeSpan.FromSeconds(10);
+			Animation animation = new Animation();
+			animation.Parameter = (Parameter)sound.AnimatableParameters[0];
+			animation.Duration = TimeSpan.FromSeconds(8);
+			sound.AddAnimation(animation);
+			KeyFrame keyFrame = new KeyFrame();
+			keyFrame.Key = 0.5;
+			keyFrame.Value = 0.7;
+			animation.AddKeyFrame(keyFrame);
+
+			using (KeyFrameEditControl control = new KeyFrameEditControl())
+			{
+				control.SetKeyFrame(keyFrame);
+				object shown = ((PropertyGrid)control.Controls[0]).SelectedObject;
+				System.ComponentModel.PropertyDescriptor value = null;
+				System.ComponentModel.PropertyDescriptor keyTime = null;
+				foreach (System.ComponentModel.PropertyDescriptor property in TypeDescriptor.GetProperties(shown))
+				{
+					if (property.PropertyType == typeof(double))
+					{
+						value = property;
+					}
+					if (property.PropertyType == typeof(TimeSpan))
+					{
+						keyTime = property;
+					}
+				}
+				Assert.Equal(TimeSpan.FromSeconds(4), keyTime.GetValue(shown));
+
+				value.SetValue(shown, value.Converter.ConvertFromInvariantString("0.25"));
+				keyTime.SetValue(shown, TimeSpan.FromSeconds(2));
+
+				Assert.Equal(0.25, keyFrame.Value);
+				Assert.Equal(0.25, keyFrame.Key);
 			}
 		}
 	}
