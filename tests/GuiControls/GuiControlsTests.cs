@@ -137,7 +137,7 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 			using (KeyFrameEditControl control = new KeyFrameEditControl())
 			{
 				control.SetKeyFrame(keyFrame);
-				object shown = ((PropertyGrid)control.Controls[0]).SelectedObject;
+				object shown = ((System.Windows.Forms.PropertyGrid)control.Controls[0]).SelectedObject;
 				System.ComponentModel.PropertyDescriptor value = null;
 				System.ComponentModel.PropertyDescriptor keyTime = null;
 				foreach (System.ComponentModel.PropertyDescriptor property in TypeDescriptor.GetProperties(shown))
