@@ -515,6 +515,7 @@ namespace DataDynamics.SharpUI.Toolbars
 				splitter.Dock = area.Dock == DockStyle.Fill ? DockStyle.Left : area.Dock;
 				splitter.Visible = false;
 				area.Tag = splitter;
+				area.Resize += new EventHandler(OnAreaResize);
 				_areas[direction] = area;
 				AddPlaced(area);
 				AddPlaced(splitter);
@@ -526,14 +527,7 @@ namespace DataDynamics.SharpUI.Toolbars
 		internal void LayoutArea(DockDirections direction)
 		{
 			Panel area = GetArea(direction);
-			ArrayList docked = new ArrayList();
-			foreach (ToolWindow tw in _toolWindows)
-			{
-				if (tw.IsDockedIn(direction))
-				{
-					docked.Add(tw);
-				}
-			}
+			ArrayList docked = GetDocked(direction);
 			_layingOut = true;
 			area.SuspendLayout();
 			area.Controls.Clear();
@@ -572,6 +566,64 @@ namespace DataDynamics.SharpUI.Toolbars
 			((Splitter)area.Tag).Visible = docked.Count > 0 && area.Dock != DockStyle.Fill;
 			area.ResumeLayout(true);
 			_layingOut = false;
+			FitArea(direction);
+		}
+
+		/// <summary>The windows shown docked to one side, in the order of ToolWindows.</summary>
+		private ArrayList GetDocked(DockDirections direction)
+		{
+			ArrayList docked = new ArrayList();
+			foreach (ToolWindow tw in _toolWindows)
+			{
+				if (tw.IsDockedIn(direction))
+				{
+					docked.Add(tw);
+				}
+			}
+			return docked;
+		}
+
+		/// <summary>
+		/// Gives the stacked windows of one side their docked heights, shared in proportion to the
+		/// docked heights of all its windows when the area is too low for them (the last one fills).
+		/// </summary>
+		private void FitArea(DockDirections direction)
+		{
+			Panel area = GetArea(direction);
+			ArrayList docked = GetDocked(direction);
+			if (_layingOut || docked.Count < 2 || area.Dock == DockStyle.Fill)
+			{
+				return;
+			}
+			int total = 0;
+			int free = area.ClientSize.Height;
+			for (int i = 0; i < docked.Count; i++)
+			{
+				ToolWindow tw = (ToolWindow)docked[i];
+				total += tw.DockedSize.Height;
+				if (i < docked.Count - 1)
+				{
+					free -= tw.DockSplitter.Height;
+				}
+			}
+			_layingOut = true;
+			for (int i = 0; i < docked.Count - 1; i++)
+			{
+				ToolWindow tw = (ToolWindow)docked[i];
+				tw.DockPanel.Height = total > free && total > 0 ? tw.DockedSize.Height * free / total : tw.DockedSize.Height;
+			}
+			_layingOut = false;
+		}
+
+		private void OnAreaResize(object sender, EventArgs e)
+		{
+			foreach (DictionaryEntry entry in _areas)
+			{
+				if (entry.Value == sender)
+				{
+					FitArea((DockDirections)entry.Key);
+				}
+			}
 		}
 
 		/// <summary>True while the docking areas are laid out (sizes then change without the user).</summary>
