@@ -1331,6 +1331,31 @@ namespace WelveRel.SelraZo.Gui.View
 			
 			base.OnResize(e);
 		}
+
+		/// <summary>
+		/// Shows the double buffer (made and filled on first need, stretched while zooming) and
+		/// draws the unbuffered items (play cursor, borders) on top.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e) {
+			Graphics g = e.Graphics;
+			g.SetClip(e.ClipRectangle);
+			g.Clear(BackColor);
+			if(!_doubleBuffer.CanDoubleBuffer && _doubleBuffer.CreateDoubleBuffer(Width, Height)) {
+				UpdateDoubleBuffer();
+			}
+			if(_doubleBuffer.CanDoubleBuffer) {
+				if(_zoomStarted && _stretchOnZooming) {
+					// The old buffer is scaled: the part of it at the clip times the zoom ratio fills the clip.
+					double zoomRatio = (double)_zoomTimeManager.TimePerPixel.Ticks / (double)_zoomStartTimePerPixel.Ticks;
+					Rectangle srcRect = new Rectangle((int)Math.Round(e.ClipRectangle.Left * zoomRatio), e.ClipRectangle.Top, (int)Math.Round(e.ClipRectangle.Width * zoomRatio), e.ClipRectangle.Height);
+					_doubleBuffer.Render(g, srcRect, e.ClipRectangle);
+				} else {
+					_doubleBuffer.Render(g);
+				}
+			}
+			_drawingManagerUnbuffered.Paint(g, null);
+			base.OnPaint(e);
+		}
 		
 		/// <summary>
 		/// This method is called when the back color of this control is changed

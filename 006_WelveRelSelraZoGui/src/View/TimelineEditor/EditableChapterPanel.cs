@@ -83,6 +83,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				zoomTimeManager, zoomControl);
 
 			this.AllowDrop = true;
+			// The layers fill the editor's width, so an empty chapter's tracks can take drops.
+			_resizeManager.SpanToParentWidth = true;
 			_dragDropScrollManager = new DragDropScrollManager(this);
 			_mediaObjectDragDropCreationManager = new MediaObjectDragDropCreationManager(this);
 			_mediaObjectDragDropManager = new MediaObjectDragDropManager(this);
