@@ -78,6 +78,10 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			_drawingManagerUnbuffered.RegisterItem(_selectedBorderPath, null);
 			_editorController.ShowObjectSelected += new EditorControllerBase.ShowObjectSelectionDelegate(OnShowObjectSelected);
 			_editorController.ShowObjectDeselected += new EditorControllerBase.ShowObjectSelectionDelegate(OnShowObjectSelected);
+			// The editing panel also picks tracks (selection, drops) and the start and end handles
+			// of media objects (time drags), as its mouse handlers expect.
+			PERMITTED_PICKING_TYPES = new Type[]{typeof(LayerRepresentation), typeof(LayerExpansionImageRepresentation),
+				typeof(TrackRepresentation), typeof(MediaObjectRepresentation), typeof(StartTimeRepresentation), typeof(DurationRepresentation)};
 
 			Initialize(chapter.Show, new ArrayList(new object[] { chapter }), editorController.MainController,
 				zoomTimeManager, zoomControl);
@@ -604,6 +608,70 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			}
 
 			base.OnMouseUp (e);
+		}
+
+		/// <summary>
+		/// The object under the mouse is highlighted and sets the cursor. During a time drag the
+		/// start or end of the selected objects follows the mouse; moving with the left button on
+		/// a media object drags the selected media objects.
+		/// </summary>
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			IPickable oldPickedObject = _mouseMovePickedObject;
+			// The drag starts where the button went down: the position before this first move.
+			Point dragStartPosition = _mouseMovePosition;
+			base.OnMouseMove(e);
+			if (!MouseMoveEventHandlingEnabled)
+			{
+				return;
+			}
+
+			bool invalidPseudoDrag = false;
+			if (WithinPseudoDragDropOperation)
+			{
+				invalidPseudoDrag = !_pseudoDragDropHandler.HandlePseudoDragDrop(_mouseMovePosition);
+			}
+			else if (e.Button == MouseButtons.Left && _mouseMovePickedObject is MediaObjectRepresentation)
+			{
+				DoMediaObjectDragDrop(dragStartPosition);
+			}
+			HandleHighlighting(oldPickedObject, _mouseMovePickedObject);
+			HandleCursors(invalidPseudoDrag, _mouseMovePickedObject);
+		}
+
+		/// <summary>
+		/// Drags the selected media objects of this chapter, each drawn as a ghost while DoDragDrop
+		/// runs (MediaObjectDragDropManager moves them); the whole drop is one undo step.
+		/// </summary>
+		private void DoMediaObjectDragDrop(Point mouseStartPosition)
+		{
+			ToolTipManager.Instance.HideTooltip();
+			ArrayList containers = new ArrayList();
+			foreach (ShowObjectBase obj in _editorController.GetSelectedObjects(true))
+			{
+				if (obj is MediaObject && (obj as MediaObject).Track.Chapter == Chapter)
+				{
+					DraggedMediaObjectRepresentation draggedMediaObject = new DraggedMediaObjectRepresentation(
+						_show.GetRepresentation(obj) as MediaObjectRepresentation);
+					_drawingManagerUnbuffered.RegisterItem(draggedMediaObject, null);
+					containers.Add(new MediaObjectDragDropContainer(this, draggedMediaObject, mouseStartPosition));
+				}
+			}
+			MediaObjectDragDropContainer[] containerArray = new MediaObjectDragDropContainer[containers.Count];
+			containers.CopyTo(containerArray, 0);
+
+			if (containerArray.Length > 0)
+			{
+				_editorController.MainController.SetUndoLinking(true);
+				DoDragDrop(new MediaObjectDragDropContainerList(containerArray), DragDropEffects.Copy | DragDropEffects.Move);
+				_editorController.MainController.SetUndoLinking(false);
+			}
+
+			foreach (MediaObjectDragDropContainer container in containerArray)
+			{
+				_drawingManagerUnbuffered.UnregisterItem(container.DraggedMediaObject);
+			}
+			Invalidate();
 		}
 
 		protected override void OnMouseEnter(EventArgs e)

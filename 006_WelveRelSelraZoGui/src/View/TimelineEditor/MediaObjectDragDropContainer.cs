@@ -68,6 +68,25 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 		private Point _offsetMediaObjectStartRectMouseStart;
 
 		/// <summary>
+		/// Initializes a new instance of the <see cref="MediaObjectDragDropContainer"/> class.
+		/// </summary>
+		/// <param name="parentPanel">The panel the media object is dragged from.</param>
+		/// <param name="mediaObject">The dragged media object.</param>
+		/// <param name="mouseStartPoint">The mouse point where the drag started.</param>
+		public MediaObjectDragDropContainer(EditableChapterPanel parentPanel, DraggedMediaObjectRepresentation mediaObject, Point mouseStartPoint)
+		{
+			_parentPanel = parentPanel;
+			_mediaObject = mediaObject;
+			_mouseStartPoint = mouseStartPoint;
+			_mouseCurrentPoint = mouseStartPoint;
+			_mediaObjectCurrentRect = MediaObjectStartRect;
+			// The left edge of the track is the chapter start, before which the object cannot go.
+			_xClampLeft = mediaObject.CurrentTrack.Position.X;
+			_offsetMediaObjectStartRectMouseStart = new Point(mouseStartPoint.X - MediaObjectStartRect.X,
+				mouseStartPoint.Y - MediaObjectStartRect.Y);
+		}
+
+		/// <summary>
 		/// Gets the dragged media object.
 		/// </summary>
 		/// <value>The media object.</value>
