@@ -1,0 +1,84 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+using WelveRel.SelraZo.Gui;
+using WelveRel.SelraZo.Gui.Control;
+using WelveRel.SelraZo.Gui.Model;
+using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.ModelRepresentation;
+using WelveRel.SelraZo.Gui.View.TimelineEditor;
+
+namespace WelveRel.SelraZo.Tests.GuiUse
+{
+	/// <summary>
+	/// Chapter job in the editor: a new chapter's layer and track are drawn in the timeline, and
+	/// the Properties window beside it keeps room for its grid.
+	/// </summary>
+	public class GuiUseEditorTests
+	{
+		[Fact]
+		public void EditorDrawsNewChapterLayerBesideVisiblePropertyGrid()
+		{
+			App.ClusterConfigFileLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+			MainForm form = new MainForm();
+			try
+			{
+				Controller controller = new Controller(form);
+				form.StartPosition = FormStartPosition.Manual;
+				form.Bounds = new Rectangle(0, 0, 1000, 700);
+				form.Show();
+
+				// What Add Chapter builds in a new show: a chapter with a layer and a track.
+				Chapter chapter = new Chapter();
+				controller.Show.AddChapter(chapter);
+				Layer layer = new Layer();
+				controller.Show.LayerList.AddLayer(layer);
+				Track track = new Track();
+				track.Layer = layer;
+				chapter.AddTrack(track);
+				Pump(300);
+
+				System.Windows.Forms.Control grid = Find(form.EditorControl, typeof(PropertyGridEx));
+				Assert.True(grid.Height > 100, "property grid height " + grid.Height);
+
+				EditableChapterPanel panel = ((ChapterEditControl)Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
+				Rectangle caption = ((LayerRepresentation)panel.ShowRepresentation.GetRepresentation(layer)).RectCaptionExclBorders;
+				Bitmap bitmap = new Bitmap(panel.Width, panel.Height);
+				panel.DrawToBitmap(bitmap, new Rectangle(0, 0, panel.Width, panel.Height));
+				Color drawn = bitmap.GetPixel(caption.Right - 5, caption.Y + caption.Height / 2);
+				Assert.NotEqual(panel.BackColor.ToArgb(), drawn.ToArgb());
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		private static void Pump(int milliseconds)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(5);
+			}
+		}
+
+		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, Type type)
+		{
+			foreach (System.Windows.Forms.Control child in parent.Controls)
+			{
+				System.Windows.Forms.Control found = type.IsInstanceOfType(child) ? child : Find(child, type);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+	}
+}
