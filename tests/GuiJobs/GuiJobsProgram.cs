@@ -33,6 +33,8 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			Boxes = new GuiJobsMessageBoxes();
 			App.ClusterConfigFileLocation = Path.Combine(Dir, "Config.xml");
 			Form = new MainForm();
+			// The window exists as after start-up (views post their updates to it), but is not shown.
+			IntPtr handle = Form.Handle;
 			Controller = new Controller(Form);
 			Boxes.Texts.Clear();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -8,7 +9,8 @@ using WelveRel.SelraZo.Gui.Model;
 namespace WelveRel.SelraZo.Tests.GuiJobs
 {
 	/// <summary>
-	/// File menu jobs: New, Save / Save As, Open and Open Media File, through the controller.
+	/// File menu jobs: New, Save As / Save, Open and Open Media File, through the controller and
+	/// its file dialogs.
 	/// </summary>
 	public class GuiJobsShowFileTests
 	{
@@ -25,6 +27,69 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.False(program.Controller.ShowWasModified);
 				Assert.False(program.Controller.SaveShow());
 				Assert.Equal(1, program.Boxes.Texts.Count);
+			}
+		}
+
+		[Fact]
+		public void SavedShowOpensAgainWithItsChangesAndResourceFile()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Controller controller = program.Controller;
+				string image = Path.Combine(program.Dir, "pic.png");
+				using (Bitmap bitmap = new Bitmap(30, 20))
+				{
+					bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+				}
+				controller.Show.AddChapter(new Chapter());
+				ImageResource resource = new ImageResource();
+				controller.InitializeLoadableResource(resource, image, true, false);
+				// A dropped file gets its mapping from the user afterwards.
+				resource.Mapping = TextureMapping.Planar;
+
+				// Save As appends the extension and stores the resource relative to the show.
+				program.Boxes.ChooseFile(Path.Combine(program.Dir, "trip"));
+				controller.SaveShowAs();
+				string file = Path.Combine(program.Dir, "trip.show.xml");
+				Assert.Equal(file, controller.ShowFilePath.FullName);
+				Assert.Equal("pic.png", resource.URL);
+				controller.Show.Comment = "changed";
+				Assert.True(controller.ShowWasModified);
+				Assert.True(controller.SaveShow());
+				Assert.False(controller.ShowWasModified);
+
+				controller.NewShow();
+				program.Boxes.ChooseFile(file);
+				controller.LoadShow();
+
+				Assert.Empty(program.Boxes.Texts);
+				Assert.Equal(file, controller.ShowFilePath.FullName);
+				Assert.Equal("changed", controller.Show.Comment);
+				Assert.Equal(1, controller.Show.NumChapters());
+				ImageResource read = (ImageResource)controller.Show.ResourceList.GetResource(0);
+				Assert.Equal(image, read.Path);
+				Assert.Equal(30, read.Width);
+			}
+		}
+
+		[Fact]
+		public void MediaFileOpensAsAVirtualShowOfOneObject()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				string media = Path.Combine(program.Dir, "clip.media.xml");
+				File.WriteAllText(media, "<Media duration=\"12.5\" mapping=\"dome\" width=\"640\" height=\"480\"/>");
+				program.Boxes.ChooseFile(media);
+				program.Controller.LoadMediaFile();
+
+				Show show = program.Controller.Show;
+				Assert.Equal(VirtualMediaType.VIDEO_DOME, show.VirtualMediaType);
+				Assert.Null(program.Controller.ShowFilePath);
+				Assert.Equal(1, show.NumChapters());
+				Track track = show.GetChapter(0).GetTrack(0);
+				Dome dome = (Dome)track.GetMediaObject(0);
+				Assert.Equal(TimeSpan.FromSeconds(12.5), dome.Duration);
+				Assert.Equal(media, ((FixedVideoResource)dome.Resource).Path);
 			}
 		}
 	}

@@ -159,10 +159,10 @@ namespace WelveRel.SelraZo.Gui.Control
 				string pathRoot = Path.GetPathRoot(path);
 				if(pathRoot != null && pathRoot.Length > 0)
 				{
-					string resolvedUnc = NormalizePath(ShareCollection.PathToUnc(path));
+					string resolvedUnc = ShareCollection.PathToUnc(path);
 					if(resolvedUnc != null && resolvedUnc.Length > 0)
 					{
-						resolvedPath = resolvedUnc;
+						resolvedPath = NormalizePath(resolvedUnc);
 						// A bare drive root such as "C:\" gets a trailing separator so it stays a
 						// directory.
 						if(path.Equals(pathRoot) && 
