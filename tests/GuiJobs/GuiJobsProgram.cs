@@ -23,6 +23,9 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		/// <summary>A folder of its own for the job's files.</summary>
 		public string Dir;
 
+		// Opening a show makes its folder the current one; it is given back before the folder goes.
+		private string _currentDirectory = Directory.GetCurrentDirectory();
+
 		/// <summary>
 		/// Starts the program's main form and controller.
 		/// </summary>
@@ -46,6 +49,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		{
 			Form.Dispose();
 			Boxes.Dispose();
+			Directory.SetCurrentDirectory(_currentDirectory);
 			Directory.Delete(Dir, true);
 		}
 	}

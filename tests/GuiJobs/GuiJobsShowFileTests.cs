@@ -12,6 +12,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 	/// File menu jobs: New, Save As / Save, Open and Open Media File, through the controller and
 	/// its file dialogs.
 	/// </summary>
+	[Collection("GuiJobs")]
 	public class GuiJobsShowFileTests
 	{
 		[Fact]

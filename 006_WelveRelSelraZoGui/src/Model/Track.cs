@@ -311,6 +311,16 @@ namespace WelveRel.SelraZo.Gui.Model
 		}
 		
 		/// <summary>
+		/// Removes the media object at the given position without cleaning it up, so it can be put
+		/// back as it was; the form the undo handler calls.
+		/// </summary>
+		/// <param name="idx">The position of the media object that should be removed.</param>
+		public void RemoveMediaObject(int idx)
+		{
+			RemoveMediaObject(idx, false);
+		}
+
+		/// <summary>
 		/// Removes the media object.
 		/// </summary>
 		/// <param name="mediaObject">The media object that should be removed.</param>

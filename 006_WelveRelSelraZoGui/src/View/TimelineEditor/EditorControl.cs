@@ -840,7 +840,9 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
     private void OnListBoxSelectEventHandler(object sender, EventArgs e)
     {
       UiListBox box = (UiListBox) sender;
-      // Assumes an item is selected when this fires. A null SelectedItem would throw here.
+      // The editor clears the list's selection itself when another object gets selected; that
+      // change selects nothing.
+      if (box.SelectedItem == null) return;
       Resource res = box.SelectedItem.ItemData as Resource;
       _editorController.SelectObject(res, true);
     }
