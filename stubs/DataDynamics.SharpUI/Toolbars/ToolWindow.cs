@@ -47,6 +47,7 @@ namespace DataDynamics.SharpUI.Toolbars
 		private bool _allowFloat = true;
 		private bool _allowHide = true;
 		private bool _placing;
+		private int _laidOutHeight = -1;
 
 		/// <summary>Raised when the window docks, floats or its floating form moves.</summary>
 		public event ToolbarManagerEventHandler LocationChanged;
@@ -375,6 +376,13 @@ namespace DataDynamics.SharpUI.Toolbars
 			get { return _splitter; }
 		}
 
+		/// <summary>The height the layout gave the docked panel; the window system's later report of it is no user resize.</summary>
+		internal int LaidOutHeight
+		{
+			get { return _laidOutHeight; }
+			set { _laidOutHeight = value; }
+		}
+
 		/// <summary>Whether the window is shown docked to the given side.</summary>
 		internal bool IsDockedIn(DockDirections direction)
 		{
@@ -541,7 +549,7 @@ namespace DataDynamics.SharpUI.Toolbars
 			}
 			Control area = _panel.Parent;
 			int width = (area.Dock == DockStyle.Left || area.Dock == DockStyle.Right) ? area.Width : _dockedSize.Width;
-			int height = _panel.Dock == DockStyle.Top ? _panel.Height : _dockedSize.Height;
+			int height = _panel.Dock == DockStyle.Top && _panel.Height != _laidOutHeight ? _panel.Height : _dockedSize.Height;
 			_dockedSize = new Size(width, height);
 			OnResize();
 		}

@@ -610,7 +610,8 @@ namespace DataDynamics.SharpUI.Toolbars
 			for (int i = 0; i < docked.Count - 1; i++)
 			{
 				ToolWindow tw = (ToolWindow)docked[i];
-				tw.DockPanel.Height = total > free && total > 0 ? tw.DockedSize.Height * free / total : tw.DockedSize.Height;
+				tw.LaidOutHeight = total > free && total > 0 ? tw.DockedSize.Height * free / total : tw.DockedSize.Height;
+				tw.DockPanel.Height = tw.LaidOutHeight;
 			}
 			_layingOut = false;
 		}
