@@ -1,13 +1,8 @@
 using System;
-using System.Drawing;
-using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Model;
-using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Tests.GuiJobs
 {
@@ -18,55 +13,6 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 	[Collection("GuiJobs")]
 	public class GuiJobsEditTests
 	{
-		private const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
-
-		/// <summary>
-		/// Clicks a button of the editor's timeline toolbar.
-		/// </summary>
-		private static void Click(EditorControl editor, string buttonName)
-		{
-			ToolBarButton button = (ToolBarButton)typeof(EditorControl).GetField(buttonName, PRIVATE).GetValue(editor);
-			typeof(ToolBar).GetMethod("OnButtonClick", PRIVATE).Invoke(button.Parent, new object[] { new ToolBarButtonClickEventArgs(button) });
-		}
-
-		/// <summary>
-		/// A chapter with a layer and a track, made by the toolbar's Add Chapter.
-		/// </summary>
-		private static Chapter AddChapter(GuiJobsProgram program)
-		{
-			Click(program.Form.EditorControl, "toolBarButtonAddChapter");
-			return program.Controller.Show.GetChapter(program.Controller.Show.NumChapters() - 1);
-		}
-
-		private static ImageResource AddImage(GuiJobsProgram program, TextureMapping mapping)
-		{
-			string image = Path.Combine(program.Dir, "pic.png");
-			using (Bitmap bitmap = new Bitmap(30, 20))
-			{
-				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
-			}
-			ImageResource resource = new ImageResource();
-			program.Controller.InitializeLoadableResource(resource, image, true, false);
-			resource.Mapping = mapping;
-			return resource;
-		}
-
-
-		/// <summary>
-		/// Places a media object of the resource on the track, as a drop from the resource list does.
-		/// </summary>
-		private static MediaObject Place(Track track, TextureResource resource, TimeSpan startTime)
-		{
-			Type type = LayerMediaObjectHelper.MediaObjectTypeFromMapping(resource.Mapping, track.Layer.Type);
-			MediaObject mediaObject = (MediaObject)Activator.CreateInstance(type);
-			((IMediaObjectWithResource)mediaObject).Resource = resource;
-			mediaObject.StartTime = startTime;
-			mediaObject.Track = track;
-			mediaObject.Initialize();
-			track.AddMediaObject(mediaObject);
-			return mediaObject;
-		}
-
 		[Fact]
 		public void PropertyChangeIsUndoneAndRedone()
 		{
@@ -95,11 +41,11 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			{
 				Controller controller = program.Controller;
 				Show show = controller.Show;
-				Chapter chapter = AddChapter(program);
+				Chapter chapter = program.AddChapter();
 				Assert.Equal(1, show.LayerList.NumLayers());
 				Assert.Same(show.LayerList.GetLayer(0), chapter.GetTrack(0).Layer);
 
-				Click(program.Form.EditorControl, "toolBarButtonAddLayer");
+				program.Click("toolBarButtonAddLayer");
 				Assert.Equal(2, show.LayerList.NumLayers());
 				Assert.Equal(2, chapter.NumTracks());
 
@@ -122,7 +68,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
 				Controller controller = program.Controller;
-				ImageResource resource = AddImage(program, TextureMapping.Planar);
+				ImageResource resource = program.AddImage(TextureMapping.Planar);
 				Assert.Same(resource, controller.Show.ResourceList.GetResource(0));
 				Assert.Equal(30, resource.Width);
 				Assert.Equal(20, resource.Height);
@@ -141,10 +87,10 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
-				Track track = AddChapter(program).GetTrack(0);
-				ImageResource resource = AddImage(program, TextureMapping.Dome);
-				MediaObject first = Place(track, resource, TimeSpan.Zero);
-				MediaObject second = Place(track, resource, TimeSpan.FromSeconds(20));
+				Track track = program.AddChapter().GetTrack(0);
+				ImageResource resource = program.AddImage(TextureMapping.Dome);
+				MediaObject first = GuiJobsProgram.Place(track, resource, TimeSpan.Zero);
+				MediaObject second = GuiJobsProgram.Place(track, resource, TimeSpan.FromSeconds(20));
 				Assert.IsType<Dome>(first);
 				// the configured default duration
 				Assert.Equal(TimeSpan.FromSeconds(10), first.Duration);
@@ -173,7 +119,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
-				Chapter chapter = AddChapter(program);
+				Chapter chapter = program.AddChapter();
 				Bookmark first = new Bookmark();
 				first.Time = TimeSpan.FromSeconds(5);
 				chapter.AddBookmark(first);
@@ -214,8 +160,8 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
 				Controller controller = program.Controller;
-				Track track = AddChapter(program).GetTrack(0);
-				MediaObject dome = Place(track, AddImage(program, TextureMapping.Dome), TimeSpan.Zero);
+				Track track = program.AddChapter().GetTrack(0);
+				MediaObject dome = GuiJobsProgram.Place(track, program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
 				IAnimatableMediaObject animatable = (IAnimatableMediaObject)dome;
 
 				// as the animation editor adds a parameter: over the whole object, key frames 0 and 1

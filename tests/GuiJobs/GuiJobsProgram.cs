@@ -1,9 +1,14 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 
 using WelveRel.SelraZo.Gui;
 using WelveRel.SelraZo.Gui.Control;
+using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Tests.GuiJobs
 {
@@ -14,6 +19,8 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 	/// </summary>
 	public class GuiJobsProgram : IDisposable
 	{
+		private const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
+
 		/// <summary>The stand-in for the user.</summary>
 		public GuiJobsMessageBoxes Boxes;
 		/// <summary>The main form (never shown).</summary>
@@ -40,6 +47,56 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			IntPtr handle = Form.Handle;
 			Controller = new Controller(Form);
 			Boxes.Texts.Clear();
+		}
+
+		/// <summary>
+		/// Clicks a button of the editor's timeline toolbar.
+		/// </summary>
+		public void Click(string buttonName)
+		{
+			ToolBarButton button = (ToolBarButton)typeof(EditorControl).GetField(buttonName, PRIVATE).GetValue(Form.EditorControl);
+			typeof(ToolBar).GetMethod("OnButtonClick", PRIVATE).Invoke(button.Parent, new object[] { new ToolBarButtonClickEventArgs(button) });
+		}
+
+		/// <summary>
+		/// A chapter made by the toolbar's Add Chapter (with a layer and a track in a show without layers).
+		/// </summary>
+		public Chapter AddChapter()
+		{
+			Click("toolBarButtonAddChapter");
+			return Controller.Show.GetChapter(Controller.Show.NumChapters() - 1);
+		}
+
+		/// <summary>
+		/// An image file of 30 x 20 pixels added to the show's resources as a dropped file is,
+		/// then given its mapping.
+		/// </summary>
+		public ImageResource AddImage(TextureMapping mapping)
+		{
+			string image = Path.Combine(Dir, "pic.png");
+			using (Bitmap bitmap = new Bitmap(30, 20))
+			{
+				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			ImageResource resource = new ImageResource();
+			Controller.InitializeLoadableResource(resource, image, true, false);
+			resource.Mapping = mapping;
+			return resource;
+		}
+
+		/// <summary>
+		/// Places a media object of the resource on the track, as a drop from the resource list does.
+		/// </summary>
+		public static MediaObject Place(Track track, TextureResource resource, TimeSpan startTime)
+		{
+			Type type = LayerMediaObjectHelper.MediaObjectTypeFromMapping(resource.Mapping, track.Layer.Type);
+			MediaObject mediaObject = (MediaObject)Activator.CreateInstance(type);
+			((IMediaObjectWithResource)mediaObject).Resource = resource;
+			mediaObject.StartTime = startTime;
+			mediaObject.Track = track;
+			mediaObject.Initialize();
+			track.AddMediaObject(mediaObject);
+			return mediaObject;
 		}
 
 		/// <summary>

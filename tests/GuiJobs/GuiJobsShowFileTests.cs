@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -37,16 +36,13 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
 				Controller controller = program.Controller;
-				string image = Path.Combine(program.Dir, "pic.png");
-				using (Bitmap bitmap = new Bitmap(30, 20))
-				{
-					bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
-				}
-				controller.Show.AddChapter(new Chapter());
-				ImageResource resource = new ImageResource();
-				controller.InitializeLoadableResource(resource, image, true, false);
-				// A dropped file gets its mapping from the user afterwards.
-				resource.Mapping = TextureMapping.Planar;
+				Chapter chapter = program.AddChapter();
+				ImageResource resource = program.AddImage(TextureMapping.Dome);
+				GuiJobsProgram.Place(chapter.GetTrack(0), resource, TimeSpan.FromSeconds(2));
+				Bookmark bookmark = new Bookmark();
+				bookmark.Time = TimeSpan.FromSeconds(4);
+				chapter.AddBookmark(bookmark);
+				string image = resource.Path;
 
 				// Save As appends the extension and stores the resource relative to the show.
 				program.Boxes.ChooseFile(Path.Combine(program.Dir, "trip"));
@@ -66,8 +62,12 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.Empty(program.Boxes.Texts);
 				Assert.Equal(file, controller.ShowFilePath.FullName);
 				Assert.Equal("changed", controller.Show.Comment);
-				Assert.Equal(1, controller.Show.NumChapters());
-				ImageResource read = (ImageResource)controller.Show.ResourceList.GetResource(0);
+				Chapter readChapter = controller.Show.GetChapter(0);
+				Assert.Equal(TimeSpan.FromSeconds(4), readChapter.GetBookmark(0).Time);
+				Dome dome = (Dome)readChapter.GetTrack(0).GetMediaObject(0);
+				Assert.Equal(TimeSpan.FromSeconds(2), dome.StartTime);
+				ImageResource read = (ImageResource)dome.Resource;
+				Assert.Same(read, controller.Show.ResourceList.GetResource(0));
 				Assert.Equal(image, read.Path);
 				Assert.Equal(30, read.Width);
 			}
