@@ -35,7 +35,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
-		public void ToolbarAddsChapterLayerAndTrackAndRemovalIsUndone()
+		public void ChapterIsAddedWithLayerAndTrackDuplicatedAndMovedAndUndone()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())
 			{
@@ -44,24 +44,51 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Chapter chapter = program.AddChapter();
 				Assert.Equal(1, show.LayerList.NumLayers());
 				Assert.Same(show.LayerList.GetLayer(0), chapter.GetTrack(0).Layer);
+				MediaObject dome = GuiJobsProgram.Place(chapter.GetTrack(0), program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
 
+				// the chapter tab's context menu: Duplicate (after it), then Move Left
+				program.ChapterMenu("menuItemDuplicateChapter", chapter);
+				Chapter copy = show.GetChapter(1);
+				Assert.NotSame(chapter, copy);
+				Assert.NotSame(dome, copy.GetTrack(0).GetMediaObject(0));
+				Assert.NotEqual(dome.Id, copy.GetTrack(0).GetMediaObject(0).Id);
+				program.ChapterMenu("menuItemMoveChapterLeft", copy);
+				Assert.Same(copy, show.GetChapter(0));
+
+				controller.Undo();
+				Assert.Same(chapter, show.GetChapter(0));
+				controller.Undo();
+				Assert.Equal(1, show.NumChapters());
+				Assert.Empty(program.Boxes.Texts);
+			}
+		}
+
+		[Fact]
+		public void LayerGetsATrackInTheSelectedChapterAndTrackRemovalIsUndone()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Controller controller = program.Controller;
+				Show show = controller.Show;
+				Chapter chapter = program.AddChapter();
 				program.Click("toolBarButtonAddLayer");
 				Assert.Equal(2, show.LayerList.NumLayers());
 				Assert.Equal(2, chapter.NumTracks());
+				Track track = chapter.GetTrack(1);
+				Assert.Same(show.LayerList.GetLayer(1), track.Layer);
+				MediaObject dome = GuiJobsProgram.Place(track, program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
 
-				Assert.Equal(1, controller.DeleteShowObject(chapter.GetTrack(1), true, 1));
+				// a track with objects is removed after the (stronger) confirmation, its objects with it
+				Assert.Equal(1, controller.DeleteShowObject(track, true, 1));
+				Assert.Equal(1, program.Boxes.Texts.Count);
 				Assert.Equal(1, chapter.NumTracks());
 
 				controller.Undo();
-				Assert.Equal(2, chapter.NumTracks());
-				controller.Undo();
-				Assert.Equal(1, show.LayerList.NumLayers());
-				Assert.Equal(1, chapter.NumTracks());
-				controller.Undo();
-				Assert.Equal(0, show.NumChapters());
-				Assert.Equal(0, show.LayerList.NumLayers());
+				Assert.Same(track, chapter.GetTrack(1));
+				Assert.Same(dome, track.GetMediaObject(0));
 			}
 		}
+
 		[Fact]
 		public void ImageFileBecomesAResourceOfTheShowAndItsRemovalIsUndone()
 		{
@@ -75,10 +102,18 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.True(ResourceHelper.CheckResourceFileCompatibility(typeof(ImageResource), resource.Path));
 				Assert.False(ResourceHelper.CheckResourceFileCompatibility(typeof(ImageResource), "notes.txt"));
 
-				Assert.Equal(1, controller.DeleteShowObject(resource, false, 1));
+				// a resource in use goes with its media objects, after the confirmation
+				Track track = program.AddChapter().GetTrack(0);
+				resource.Mapping = TextureMapping.Dome;
+				MediaObject dome = GuiJobsProgram.Place(track, resource, TimeSpan.Zero);
+				Assert.Equal(1, controller.DeleteShowObject(resource, true, 1));
+				Assert.Equal(1, program.Boxes.Texts.Count);
 				Assert.Equal(0, controller.Show.ResourceList.Resources.Count);
+				Assert.Equal(0, track.NumMediaObjects());
+
 				controller.Undo();
 				Assert.Same(resource, controller.Show.ResourceList.GetResource(0));
+				Assert.Same(dome, track.GetMediaObject(0));
 			}
 		}
 

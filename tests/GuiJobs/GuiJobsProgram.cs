@@ -59,6 +59,16 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		/// <summary>
+		/// Clicks an entry of the chapter tab's context menu, opened on the chapter.
+		/// </summary>
+		public void ChapterMenu(string menuItemName, Chapter chapter)
+		{
+			MoveChapterMenuItem item = (MoveChapterMenuItem)typeof(EditorControl).GetField(menuItemName, PRIVATE).GetValue(Form.EditorControl);
+			item.Chapter = chapter;
+			item.PerformClick();
+		}
+
+		/// <summary>
 		/// A chapter made by the toolbar's Add Chapter (with a layer and a track in a show without layers).
 		/// </summary>
 		public Chapter AddChapter()
