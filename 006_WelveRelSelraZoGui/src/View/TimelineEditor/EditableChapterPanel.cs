@@ -25,6 +25,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			typeof(MediaObjectRepresentation)
 		};
 		public static Type[] PERMITTED_PICKING_TYPES_MOUSE_UP = new Type[]{
+			typeof(LayerRepresentation),
 			typeof(TrackRepresentation),
 			typeof(MediaObjectRepresentation)
 		};
