@@ -306,6 +306,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 					
 			// The track is picked at the grab point of the item, not at the cursor.
 			TrackRepresentation newTrackRepr = _parentPanel.ChapterRepresentation.PickTrack(positionOfHandlePoint);
+			// Over its own object (grab point off the tracks) the item stays on its current track.
+			if(newTrackRepr == null && pickedObject == container.MediaObject)
+			{
+				newTrackRepr = draggedMediaObject.CurrentTrack;
+			}
 			
 			// two conditions indicate that y-pos needs checking:
 			//    - are we over a base track?
@@ -412,6 +417,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			MediaObject mediaObject = container.MediaObject.RepresentedMediaObject;
 			
 			TrackRepresentation trackRepr = _parentPanel.ChapterRepresentation.PickTrack(positionOfHandlePoint);
+			// A drop is only accepted where it fitted while dragging: on the track the item is shown on.
+			if(trackRepr == null)
+			{
+				trackRepr = container.DraggedMediaObject.CurrentTrack;
+			}
 			
 			Chapter chapter = _parentPanel.Chapter;
 			
