@@ -51,6 +51,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 
 		private DrawablePath _highlightBorderPath, _selectedBorderPath;
 		private IPickable _mouseUpPickedObject;
+		private ShowObjectBase _mouseDownSelectedObject;
 
 		private MediaObjectDragDropCreationManager _mediaObjectDragDropCreationManager;
 		private MediaObjectDragDropManager _mediaObjectDragDropManager;
@@ -504,6 +505,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				// Clicking empty space keeps the selection.
 				if (IsMultiselecting())
 				{
+					// Only an object selected before the click leaves the selection on mouse-up.
+					_mouseDownSelectedObject = _editorController.IsObjectSelected(selectedObject, true) ? selectedObject : null;
 					if (CanMultiselect(selectedObject))
 					{
 						_editorController.SelectObject(selectedObject, false);
@@ -568,9 +571,9 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 					pickedObj = (((IOwnedByMediaObjectRepresentation)_mouseUpPickedObject).Owner.RepresentedMediaObject);
 				}
 				
-				// A modifier-click selects on mouse-down and deselects on mouse-up. The net effect
-				// of a multi-select click on an object is only what DeselectObject leaves.
-				if (pickedObj != null && IsMultiselecting())
+				// A modifier-click adds an object on mouse-down, or takes out on mouse-up one that
+				// was already selected.
+				if (pickedObj != null && IsMultiselecting() && pickedObj == _mouseDownSelectedObject)
 				{
 					_editorController.DeselectObject(pickedObj);
 				}
