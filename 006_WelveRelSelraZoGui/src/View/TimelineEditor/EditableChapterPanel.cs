@@ -265,7 +265,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			Rectangle mediaObjectRect = container.MediaObjectCurrentRect;		 
 			LayerRepresentation currentLayer = container.DraggedMediaObject.CurrentTrack.Layer;
 
-			return GetSnapToOffset(mediaObjectRect, currentLayer, true, true, null);
+			return GetSnapToOffset(mediaObjectRect, currentLayer, true, true, container.MediaObject);
 		}
 
 		public int GetSnapToOffset(Rectangle mediaObjectRect, LayerRepresentation currentLayer, bool start, bool end, MediaObjectRepresentation ignoredObject) 
