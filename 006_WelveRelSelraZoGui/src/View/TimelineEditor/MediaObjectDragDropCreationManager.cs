@@ -69,8 +69,9 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 
             if (targetTrack != null)
             {
-                // Copy means "create on the track", Link means "replace this object"; OnDragDrop
-                // branches on the same distinction.
+                // A Copy onto a track creates an object, onto an object replaces it; OnDragDrop
+                // branches on the target. The drag sources allow Copy and Move only
+                // (DragDropEffects.All), so a Link would refuse the drop onto an object.
                 if (target is TrackRepresentation || target is MediaObjectRepresentation)
                 {
                     if (drgevent.Data.GetDataPresent(typeof(ResourceDragDropContainer)))
@@ -90,7 +91,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                         }
                         else if (target is MediaObjectRepresentation)
                         {
-                            drgevent.Effect = DragDropEffects.Link;
+                            drgevent.Effect = DragDropEffects.Copy;
                         }
                     }
                     else if (drgevent.Data.GetDataPresent(typeof(TypeDragDropContainer)))
@@ -110,7 +111,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                             }
                             else if (target is MediaObjectRepresentation)
                             {
-                                drgevent.Effect = DragDropEffects.Link;
+                                drgevent.Effect = DragDropEffects.Copy;
                             }
                         }
                     }
