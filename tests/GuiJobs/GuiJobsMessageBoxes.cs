@@ -8,7 +8,8 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 	/// <summary>
 	/// Stands in for the user at the dialogs the program opens while a job runs, so no test waits:
 	/// a message box gets the given answer and its text is kept; a file dialog is given the next
-	/// file name and confirmed; any other dialog is confirmed as it stands.
+	/// file name and confirmed; any other dialog is confirmed, with the first entry of its list
+	/// taken when none is chosen.
 	/// </summary>
 	public class GuiJobsMessageBoxes : IDisposable
 	{
@@ -89,9 +90,34 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				}
 				else
 				{
+					ListBox choice = FindList(form);
+					if (choice != null && choice.SelectedIndex < 0 && choice.Items.Count > 0)
+					{
+						choice.SelectedIndex = 0;
+					}
 					form.DialogResult = DialogResult.OK;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The first list on the dialog, whose first entry the user takes when none is chosen.
+		/// </summary>
+		private static ListBox FindList(System.Windows.Forms.Control parent)
+		{
+			foreach (System.Windows.Forms.Control child in parent.Controls)
+			{
+				ListBox list = child as ListBox;
+				if (list == null)
+				{
+					list = FindList(child);
+				}
+				if (list != null)
+				{
+					return list;
+				}
+			}
+			return null;
 		}
 	}
 }
