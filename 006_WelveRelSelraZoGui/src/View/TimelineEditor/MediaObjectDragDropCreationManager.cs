@@ -125,6 +125,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
         /// </summary>
         private void OnDragDrop(object sender, DragEventArgs drgevent)
         {
+            // Other payloads (media objects moved on the panel) are left to their own manager.
+            if (!(drgevent.Data.GetDataPresent(typeof(ResourceDragDropContainer)) || drgevent.Data.GetDataPresent(typeof(TypeDragDropContainer))))
+            {
+                return;
+            }
             Point p = _parentPanel.PointToClient(new Point(drgevent.X, drgevent.Y));
             // If the drop lands outside any track, PickTrack can return null, and the next line
             // then throws into the catch block below.
