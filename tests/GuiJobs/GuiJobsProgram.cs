@@ -40,6 +40,9 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		{
 			Dir = Path.Combine(Path.GetTempPath(), "GuiJobs" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Dir);
+			// Mono's file dialogs open on the desktop folder while no show folder is known; a new
+			// machine has none, and the dialog's complaint about it would stop the answerer.
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			Boxes = new GuiJobsMessageBoxes();
 			App.ClusterConfigFileLocation = Path.Combine(Dir, "Config.xml");
 			Form = new MainForm();
