@@ -1635,7 +1635,8 @@ namespace WelveRel.SelraZo.Gui.Control
             string displayName = command.DisplayName;
             // The display name has the form "device|command name". The first part selects the
             // device and the second is used for dialog text and the "Load File ..." check.
-            string[] parsedString = displayName.Split('|');
+            string[] parsedString = displayName.TrimStart('_').Split('|');
+            if (parsedString.Length > 2) parsedString = new string[] { parsedString[1], parsedString[2] };
             string device = parsedString[0];
             AnalogDevice device_ = Globals.analogDevices[GetIndexOfDevice(device)] as WelveRel.SelraZo.Gui.Model.AnalogDevice;
 
