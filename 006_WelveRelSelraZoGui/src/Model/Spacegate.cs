@@ -66,6 +66,7 @@ namespace WelveRel.SelraZo.Gui.Model
 					// if the process needs elevated permissions (usually for all services), we can not access its filename.
 					// -> just ignore it, we don't need/want it anyway
 				}
+				catch(InvalidOperationException) { } // the process ended after the list was taken
 			}
 
 			// process not found
