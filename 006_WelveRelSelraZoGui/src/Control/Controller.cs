@@ -1790,7 +1790,7 @@ namespace WelveRel.SelraZo.Gui.Control
                     else if (device_.Device == "Timecode Generator")
                     {
                         TimeCodeGenerator timeCodeGenerator = device_ as TimeCodeGenerator;
-                        timeCodeGenerator.IncludeTimeInByteStream(command);
+                        sendCommand = timeCodeGenerator.IncludeTimeInByteStream(command);
                     }
                     else if (device_.Device == "Sony")
                     {
