@@ -25,6 +25,11 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		public DialogResult Answer = DialogResult.Yes;
 
 		/// <summary>
+		/// Typed into the first text box of a dialog before it is confirmed, when set.
+		/// </summary>
+		public string Text;
+
+		/// <summary>
 		/// Starts answering the dialogs opened on this thread.
 		/// </summary>
 		public GuiJobsMessageBoxes()
@@ -90,10 +95,15 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				}
 				else
 				{
-					ListBox choice = FindList(form);
+					ListBox choice = (ListBox)Find(form, typeof(ListBox));
 					if (choice != null && choice.SelectedIndex < 0 && choice.Items.Count > 0)
 					{
 						choice.SelectedIndex = 0;
+					}
+					TextBox text = (TextBox)Find(form, typeof(TextBox));
+					if (text != null && Text != null)
+					{
+						text.Text = Text;
 					}
 					form.DialogResult = DialogResult.OK;
 				}
@@ -101,20 +111,17 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		/// <summary>
-		/// The first list on the dialog, whose first entry the user takes when none is chosen.
+		/// The first control of the type on the dialog (a list, whose first entry the user takes
+		/// when none is chosen; a text box).
 		/// </summary>
-		private static ListBox FindList(System.Windows.Forms.Control parent)
+		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, Type type)
 		{
 			foreach (System.Windows.Forms.Control child in parent.Controls)
 			{
-				ListBox list = child as ListBox;
-				if (list == null)
+				System.Windows.Forms.Control found = type.IsInstanceOfType(child) ? child : Find(child, type);
+				if (found != null)
 				{
-					list = FindList(child);
-				}
-				if (list != null)
-				{
-					return list;
+					return found;
 				}
 			}
 			return null;

@@ -36,10 +36,21 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		/// <summary>
 		/// Starts the program's main form and controller.
 		/// </summary>
-		public GuiJobsProgram()
+		public GuiJobsProgram() : this(null)
+		{
+		}
+
+		/// <summary>
+		/// Starts the program with this cluster configuration (devices included), when not null.
+		/// </summary>
+		public GuiJobsProgram(string config)
 		{
 			Dir = Path.Combine(Path.GetTempPath(), "GuiJobs" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Dir);
+			if (config != null)
+			{
+				File.WriteAllText(Path.Combine(Dir, "Config.xml"), config);
+			}
 			// Mono's file dialogs open on the desktop folder while no show folder is known; a new
 			// machine has none, and the dialog's complaint about it would stop the answerer.
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
