@@ -295,7 +295,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Run(program, "SetTime", "01:02:03:04");
 
 				Assert.True(WaitFor(generator, "|41-C5-00-06-44-04-00-00-00-00-48-41-82-25-E8-44-04-04-03-02-01-52"));
-				Assert.Equal(1, program.Boxes.Texts.Count);
+				Assert.Single(program.Boxes.Texts);
 			}
 		}
 
