@@ -83,6 +83,8 @@ namespace WelveRel.SelraZo.Gui.View {
 			// Calculate and set height of the dialog
 			int horizontalPadding	= 
 				paramPanel.Height - paramPanel.DockPadding.Top - paramPanel.DockPadding.Bottom - paramPanelHeight;
+			// The panel shrinks with the dialog; at its designer height it covered the button panel.
+			paramPanel.Height		-= horizontalPadding;
 			this.Size				= new System.Drawing.Size(this.Size.Width, this.Size.Height - horizontalPadding);
 			this.ResumeLayout();
 		}
