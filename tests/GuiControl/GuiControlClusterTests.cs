@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+using WelveRel.SelraZo.Communication.Cluster;
 using WelveRel.SelraZo.Communication.Service;
 using WelveRel.SelraZo.Gui;
 using WelveRel.SelraZo.Gui.Control;
@@ -22,8 +23,14 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 		private ManualResetEvent _started = new ManualResetEvent(false);
 		private ManualResetEvent _stopped = new ManualResetEvent(false);
 
-		private void OnStarted(object sender, EventArgs e) { _started.Set(); }
-		private void OnStopped(object sender, EventArgs e) { _stopped.Set(); }
+		private Thread _guiThread = null;
+		private int _nodeStatusEvents = 0;
+		private int _eventsOffGuiThread = 0;
+
+		private void OnStarted(object sender, EventArgs e) { CountThread(); _started.Set(); }
+		private void OnStopped(object sender, EventArgs e) { CountThread(); _stopped.Set(); }
+		private void OnNodeStatus(NodeStatus status) { CountThread(); _nodeStatusEvents++; }
+		private void CountThread() { if (Thread.CurrentThread != _guiThread) _eventsOffGuiThread++; }
 
 		private static int FreePort()
 		{
@@ -78,9 +85,14 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 				form.Show();
 				controller.OnClusterStarted += new EventHandler(OnStarted);
 				controller.OnClusterStopped += new EventHandler(OnStopped);
+				controller.NodeStatusChanged += new NodeStatusDelegate(OnNodeStatus);
+				_guiThread = Thread.CurrentThread;
 
 				Assert.True(Repeat(new ThreadStart(controller.StartCluster), _started));
 				Assert.True(Repeat(new ThreadStart(controller.StopCluster), _stopped));
+				// The cluster's events reach the GUI on its own thread.
+				Assert.True(_nodeStatusEvents > 0);
+				Assert.Equal(0, _eventsOffGuiThread);
 			}
 			finally
 			{

@@ -957,10 +957,8 @@ namespace WelveRel.SelraZo.Communication.Cluster
                 isConnected = true;
 
                 if (log.IsDebugEnabled) log.Debug("Fire 'OnClusterStart' event.");
-                // OnClusterStarted is raised directly on the calling thread, not marshalled
-                // through InvokeGuiEvent like the other events.
-                if (OnClusterStarted != null)
-                    OnClusterStarted(this, null);
+                // Marshalled like the other events: the caller is a background thread of the GUI.
+                InvokeGuiEvent(OnClusterStarted, this, null);
 
                 if (log.IsDebugEnabled) log.Debug("Cluster is connected.");
             }
@@ -1033,12 +1031,8 @@ namespace WelveRel.SelraZo.Communication.Cluster
         /// </summary>
         private void FireOnClusterStop()
         {
-            if (OnClusterStopped != null)
-            {
-                // Raised synchronously on the calling thread, which may be a service callback
-                // thread, not the GUI thread.
-                OnClusterStopped(this, null);
-            }
+            // The caller may be a service callback thread, so it is marshalled like the others.
+            InvokeGuiEvent(OnClusterStopped, this, null);
         }
 
         /// <summary>

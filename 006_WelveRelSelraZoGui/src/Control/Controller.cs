@@ -4580,6 +4580,9 @@ namespace WelveRel.SelraZo.Gui.Control
                 try
                 {
                     _cluster = new Cluster(_clusterConfig);
+                    // Its handle, made here on the GUI thread, lets the cluster raise its events
+                    // on this thread.
+                    ((Cluster)_cluster).CreateControl();
                     _cluster.OnClusterStarted += OnClusterStartFinished;
                     _cluster.OnClusterStopped += OnClusterStopFinished;
                     _cluster.OnUserMessage += OnClusterUserMessageReceived;
