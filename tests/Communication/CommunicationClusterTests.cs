@@ -24,6 +24,10 @@ namespace WelveRel.SelraZo.Tests.Communication
 		private void OnStopped(object sender, EventArgs e) { _stopped.Set(); }
 		private void OnMessage(PlayerMessage message) { _messages.Enqueue(message); }
 		private void OnUserMessage(UserMessage message) { lock (_userMessages) { _userMessages.AppendLine(message.ToString()); } }
+		private string _nodeMessage = null;
+		private PerformanceMessage _performance = null;
+		private void OnNodeStatus(NodeStatus status) { if (status.HasMessage) _nodeMessage = status.Message; }
+		private void OnPerformance(PerformanceMessage performance) { _performance = performance; }
 
 		/// <summary>Next forwarded LoadStatus, or a PlayStatus of the chapter, within the timeout.</summary>
 		private PlayerMessage WaitFor(PlayerMessageType type, string chapterId)
@@ -56,7 +60,7 @@ namespace WelveRel.SelraZo.Tests.Communication
 			File.WriteAllText(configPath,
 				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + CommunicationTestPeer.FreePort() +
 				"\" remoteServicePort=\"" + servicePort + "\" sharedDirectory=\"" + directory +
-				"\" applicationPath=\"" + Path.Combine(directory, "Player.exe") + "\">" +
+				"\" applicationPath=\"" + Path.Combine(directory, "Player.exe") + "\" sendPerformance=\"true\">" +
 				"<Node role=\"MASTER\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +
 				"<Node role=\"GUI\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +
 				"</Cluster></Project></SeldeZoConfiguration>");
@@ -71,6 +75,8 @@ namespace WelveRel.SelraZo.Tests.Communication
 				cluster.OnLoadStatusUpdate += new PlayerMessageCallback(OnMessage);
 				cluster.OnPlayStatusUpdate += new PlayerMessageCallback(OnMessage);
 				cluster.OnUserMessage += new UserMessageEventHandler(OnUserMessage);
+				cluster.OnNodeStatusChanged += new NodeStatusDelegate(OnNodeStatus);
+				cluster.OnPerformanceUpdate += new PerformanceDelegate(OnPerformance);
 
 				cluster.StartCluster();
 				Assert.True(_started.WaitOne(0, false), _userMessages.ToString());
@@ -86,6 +92,16 @@ namespace WelveRel.SelraZo.Tests.Communication
 				PlayStatusMessage status = (PlayStatusMessage)WaitFor(PlayerMessageType.PlayStatus, "chapter-3");
 				Assert.Equal(PlayerState.Running, status.PlayerState);
 				Assert.InRange(status.CurrentPosition, TimeSpan.FromSeconds(42), TimeSpan.FromSeconds(45));
+
+				// The player's node status and performance reach the cluster's listeners as it sent them.
+				for (int i = 0; i < 40 && (_performance == null || _performance.FrameRate == 0 || _nodeMessage == null || !_nodeMessage.StartsWith("Running")); i++)
+				{
+					Thread.Sleep(100);
+				}
+				Assert.StartsWith("Running at 00:00:4", _nodeMessage);
+				Assert.Equal(IPAddress.Loopback, _performance.IpAddress);
+				Assert.True(_performance.HasFrameFrate && _performance.HasCpuLoad);
+				Assert.Equal(25.0F, _performance.FrameRate);
 
 				cluster.StopCluster();
 				Assert.True(_stopped.WaitOne(0, false));
