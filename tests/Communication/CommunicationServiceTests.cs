@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
@@ -30,6 +31,8 @@ namespace WelveRel.SelraZo.Tests.Communication
 				client.OnPlayerStop += new ServiceMessageCallback(OnPlayerStop);
 				Assert.True(client.IsServiceStarted(serviceEndPoint));
 				Assert.False(client.IsServiceStarted(nothingThere));
+				// It listens on TCP.
+				new TcpClient().Connect(serviceEndPoint);
 
 				// A short-lived process: running at first, then reported as stopped.
 				client.StartPlayer(serviceEndPoint, "/bin/sleep", "", "1");
@@ -54,10 +57,17 @@ namespace WelveRel.SelraZo.Tests.Communication
 				client.StartPlayer(serviceEndPoint, "/bin/sleep", "", "60");
 				client.StopPlayer(serviceEndPoint);
 				Assert.False(client.IsPlayerStarted(serviceEndPoint));
+
+				// A disposed service closes the client's connection and answers no more.
+				service.Dispose();
+				Assert.False(client.IsServiceStarted(serviceEndPoint));
 			}
 			finally
 			{
-				client.StopPlayer(serviceEndPoint);
+				if (client.IsServiceStarted(serviceEndPoint))
+				{
+					client.StopPlayer(serviceEndPoint);
+				}
 				client.Dispose();
 				service.Dispose();
 			}

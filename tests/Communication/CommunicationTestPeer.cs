@@ -67,13 +67,13 @@ namespace WelveRel.SelraZo.Tests.Communication
 			receivedEvent.Set();
 		}
 
-		/// <summary>A UDP port on 127.0.0.1 that nothing uses at the moment.</summary>
+		/// <summary>A port on 127.0.0.1 that no TCP listener uses at the moment, for a service or a player.</summary>
 		public static int FreePort()
 		{
-			Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-			socket.Bind(new IPEndPoint(IPAddress.Loopback, 0));
-			int port = ((IPEndPoint)socket.LocalEndPoint).Port;
-			socket.Close();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
 			return port;
 		}
 	}

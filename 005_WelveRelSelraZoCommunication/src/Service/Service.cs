@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using log4net;
 
 using WelveRel.SelraZo.Communication.Common;
@@ -14,67 +16,96 @@ namespace WelveRel.SelraZo.Communication.Service
 	/// <summary>
 	/// Remote computer service on a cluster node: answers the GUI's ServiceClient, starts the
 	/// one player process of this node, reports whether it runs, stops it and tells the client
-	/// that started it when it exits.
+	/// that started it when it exits. It listens on a TCP end point; each client keeps a connection.
 	/// </summary>
-	public class Service : UdpConnectionPoint
+	public class Service : IDisposable
 	{
 		private static ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		private bool isDisposed = false;
-		private PlayerMessageWriter outgoingBufferStream = null;
-		private PlayerMessageReader incomingBufferStream = null;
-		/// <summary>Guards the player process fields and the shared outgoing buffer.</summary>
+		private TcpListener listener = null;
+		/// <summary>The open connections of clients.</summary>
+		private ArrayList connections = new ArrayList();
+		/// <summary>Guards the player process fields and the connections.</summary>
 		private object serviceLock = new object();
 		private Process playerProcess = null;
 		/// <summary>The client that started the player; it gets the exit report.</summary>
-		private IPEndPoint playerOwner = null;
+		private ServiceConnection playerOwner = null;
 
 		/// <summary>
 		/// Creates the service and listens at once on the given end point.
 		/// </summary>
 		/// <exception cref="SocketException">The end point is not local or already in use.</exception>
 		public Service(IPEndPoint localEndPoint)
-			: base(HandleBindFailureAsSocketException(localEndPoint))
 		{
-			outgoingBufferStream = new PlayerMessageWriter(OutgoingBuffer);
-			incomingBufferStream = new PlayerMessageReader(IncomingBuffer);
+			Helper.HandleArgumentNullAsException(localEndPoint);
+			listener = new TcpListener(localEndPoint);
+			listener.Start();
+			Thread acceptor = new Thread(new ThreadStart(Accept));
+			acceptor.IsBackground = true;
+			acceptor.Start();
 			log.Info(String.Format("Remote computer service is listening on {0}.", localEndPoint));
 		}
 
-		/// <summary>Stops listening; a running player process is left running.</summary>
-		public override void Dispose()
+		/// <summary>Stops listening and closes the connections; a running player process is left running.</summary>
+		public void Dispose()
 		{
-			if (!isDisposed)
+			lock (serviceLock)
 			{
-				isDisposed = true;
-				base.Dispose();
+				if (!isDisposed)
+				{
+					isDisposed = true;
+					listener.Stop();
+					foreach (ServiceConnection connection in connections)
+					{
+						connection.Close();
+					}
+					connections.Clear();
+				}
 			}
 		}
 
-		/// <summary>
-		/// Binds a socket to the end point once, so that a bind failure reaches the caller as the
-		/// SocketException itself rather than wrapped by the connection point.
-		/// </summary>
-		private static IPEndPoint HandleBindFailureAsSocketException(IPEndPoint localEndPoint)
+		/// <summary>Takes the connections of clients until the service is disposed.</summary>
+		private void Accept()
 		{
-			Helper.HandleArgumentNullAsException(localEndPoint);
-			Socket socket = new Socket(localEndPoint.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
 			try
 			{
-				socket.Bind(localEndPoint);
+				while (true)
+				{
+					Socket socket = listener.AcceptSocket();
+					lock (serviceLock)
+					{
+						if (isDisposed)
+						{
+							socket.Close();
+							return;
+						}
+						connections.Add(new ServiceConnection(socket, new ServiceConnectionCallback(OnReceive)));
+					}
+				}
 			}
-			finally
+			catch (Exception e)
 			{
-				socket.Close();
+				// The listener was stopped.
+				log.Debug(String.Format("Remote computer service stops listening: {0}", e.Message));
 			}
-			return localEndPoint;
 		}
 
-		/// <summary>Answers a request of a ServiceClient.</summary>
-		protected override void OnReceive(int datagramLength, IPEndPoint origin)
+		/// <summary>Answers a request of a ServiceClient; a null request ends its connection.</summary>
+		private void OnReceive(ServiceConnection origin, ServiceMessage request)
 		{
-			incomingBufferStream.Position = 0;
-			ServiceMessage request = new ServiceMessage(incomingBufferStream);
+			if (request == null)
+			{
+				lock (serviceLock)
+				{
+					connections.Remove(origin);
+					if (playerOwner == origin)
+					{
+						playerOwner = null;
+					}
+				}
+				return;
+			}
 			bool result = true;
 			string text = String.Empty;
 
@@ -110,7 +141,7 @@ namespace WelveRel.SelraZo.Communication.Service
 		}
 
 		/// <summary>Starts the player process; returns an error text or an empty string.</summary>
-		private string StartPlayer(string executablePath, string currentDirectory, string executableArguments, IPEndPoint owner)
+		private string StartPlayer(string executablePath, string currentDirectory, string executableArguments, ServiceConnection owner)
 		{
 			if (IsPlayerRunning())
 			{
@@ -182,16 +213,24 @@ namespace WelveRel.SelraZo.Communication.Service
 				}
 				log.Info("Player process has exited.");
 				playerProcess = null;
-				Send(playerOwner, new ServiceMessage(ServiceMessageType.PlayerStopped, 0, true));
+				if (playerOwner != null)
+				{
+					Send(playerOwner, new ServiceMessage(ServiceMessageType.PlayerStopped, 0, true));
+				}
 			}
 		}
 
-		/// <summary>Sends a message; the caller holds the service lock.</summary>
-		private void Send(IPEndPoint destination, ServiceMessage message)
+		/// <summary>Sends a message; a broken connection is only logged, its reader closes it.</summary>
+		private void Send(ServiceConnection destination, ServiceMessage message)
 		{
-			outgoingBufferStream.Position = 0;
-			message.Serialize(outgoingBufferStream);
-			SendTo(destination, outgoingBufferStream.Position);
+			try
+			{
+				destination.Send(message);
+			}
+			catch (Exception e)
+			{
+				log.Debug(String.Format("Could not send to {0}: {1}", destination.RemoteEndPoint, e.Message));
+			}
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using log4net;
@@ -11,9 +13,10 @@ namespace WelveRel.SelraZo.Communication.Service
 {
 	/// <summary>
 	/// Client side of the remote computer service: asks the service on a node to start, check
-	/// and stop that node's player process, and reports when such a process exited.
+	/// and stop that node's player process, and reports when such a process exited. It keeps one
+	/// TCP connection to each service it asked, made on its first request.
 	/// </summary>
-	public class ServiceClient : UdpConnectionPoint
+	public class ServiceClient : IDisposable
 	{
 		/// <summary>Time a probe waits for the service to answer.</summary>
 		private const int PROBE_TIMEOUT_IN_MS = 2000;
@@ -23,12 +26,13 @@ namespace WelveRel.SelraZo.Communication.Service
 		private static ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		private bool isDisposed = false;
-		private PlayerMessageWriter outgoingBufferStream = null;
-		private PlayerMessageReader incomingBufferStream = null;
-		/// <summary>One request at a time; its answer is matched by origin and sequence number.</summary>
+		private IPEndPoint localEndPoint = null;
+		/// <summary>The open connection to each service, by the service's end point.</summary>
+		private Hashtable connections = new Hashtable();
+		/// <summary>One request at a time; its answer is matched by connection and sequence number.</summary>
 		private object requestLock = new object();
 		private ushort sequenceNumber = 0;
-		private IPEndPoint awaitedOrigin = null;
+		private ServiceConnection awaitedOrigin = null;
 		private ushort awaitedSequenceNumber = 0;
 		private ServiceMessage answer = null;
 		private AutoResetEvent answerEvent = new AutoResetEvent(false);
@@ -38,21 +42,38 @@ namespace WelveRel.SelraZo.Communication.Service
 		/// </summary>
 		public event ServiceMessageCallback OnPlayerStop;
 
-		/// <summary>Creates a new instance listening on the given local end point.</summary>
+		/// <summary>Creates a new instance that connects from the given local end point (port 0: any).</summary>
+		/// <exception cref="NetworkException">The address is not a local one.</exception>
 		public ServiceClient(IPEndPoint localEndPoint)
-			: base(localEndPoint)
 		{
-			outgoingBufferStream = new PlayerMessageWriter(OutgoingBuffer);
-			incomingBufferStream = new PlayerMessageReader(IncomingBuffer);
+			Helper.HandleArgumentNullAsException(localEndPoint);
+			this.localEndPoint = localEndPoint;
+			try
+			{
+				NewSocket().Close();
+			}
+			catch (SocketException se)
+			{
+				string message = String.Format("{0} could not use {1} because {2} is not a local IP address.", GetType(), localEndPoint, localEndPoint.Address);
+				log.Error(message);
+				throw new NetworkException(message, se);
+			}
 		}
 
 		/// <summary>Releases all allocated resources.</summary>
-		public override void Dispose()
+		public void Dispose()
 		{
-			if (!isDisposed)
+			lock (connections)
 			{
-				isDisposed = true;
-				base.Dispose();
+				if (!isDisposed)
+				{
+					isDisposed = true;
+					foreach (ServiceConnection connection in connections.Values)
+					{
+						connection.Close();
+					}
+					connections.Clear();
+				}
 			}
 		}
 
@@ -93,22 +114,94 @@ namespace WelveRel.SelraZo.Communication.Service
 			HandleFailedAnswerAsException(result);
 		}
 
-		/// <summary>Processes a datagram from a service.</summary>
-		protected override void OnReceive(int datagramLength, IPEndPoint origin)
+		/// <summary>Processes a message from a service; a null message ends its connection.</summary>
+		private void OnReceive(ServiceConnection origin, ServiceMessage message)
 		{
-			incomingBufferStream.Position = 0;
-			ServiceMessage message = new ServiceMessage(incomingBufferStream);
-
-			if (message.Type == ServiceMessageType.PlayerStopped)
+			if (message == null)
+			{
+				lock (connections)
+				{
+					if (connections[origin.RemoteEndPoint] == origin)
+					{
+						connections.Remove(origin.RemoteEndPoint);
+					}
+				}
+				// A request waiting on this connection gets no answer.
+				if (origin == awaitedOrigin)
+				{
+					answerEvent.Set();
+				}
+			}
+			else if (message.Type == ServiceMessageType.PlayerStopped)
 			{
 				// Raised off the receive thread, so a handler may send requests again.
-				ThreadPool.QueueUserWorkItem(new WaitCallback(FirePlayerStop), new object[] { message, origin });
+				ThreadPool.QueueUserWorkItem(new WaitCallback(FirePlayerStop), new object[] { message, origin.RemoteEndPoint });
 			}
-			else if (message.Type == ServiceMessageType.Answer && origin.Equals(awaitedOrigin)
+			else if (message.Type == ServiceMessageType.Answer && origin == awaitedOrigin
 				&& message.SequenceNumber == awaitedSequenceNumber)
 			{
 				answer = message;
 				answerEvent.Set();
+			}
+		}
+
+		/// <summary>A TCP socket bound to the local end point.</summary>
+		private Socket NewSocket()
+		{
+			Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			try
+			{
+				socket.Bind(localEndPoint);
+			}
+			catch (SocketException)
+			{
+				socket.Close();
+				throw;
+			}
+			return socket;
+		}
+
+		/// <summary>The connection to the service, made when there is none; null when it cannot be made in time.</summary>
+		private ServiceConnection GetConnection(IPEndPoint serviceEndPoint, int timeoutInMilliseconds)
+		{
+			lock (connections)
+			{
+				ServiceConnection connection = (ServiceConnection)connections[serviceEndPoint];
+				if (connection != null)
+				{
+					return connection;
+				}
+			}
+			Socket socket = NewSocket();
+			try
+			{
+				IAsyncResult connecting = socket.BeginConnect(serviceEndPoint, null, null);
+				if (!connecting.AsyncWaitHandle.WaitOne(timeoutInMilliseconds, false))
+				{
+					socket.Close();
+					return null;
+				}
+				socket.EndConnect(connecting);
+			}
+			catch (SocketException e)
+			{
+				if (log.IsDebugEnabled)
+				{
+					log.Debug(String.Format("Could not connect to the service on {0}: {1}", serviceEndPoint, e.Message));
+				}
+				socket.Close();
+				return null;
+			}
+			lock (connections)
+			{
+				ServiceConnection connection = new ServiceConnection(socket, new ServiceConnectionCallback(OnReceive));
+				if (isDisposed)
+				{
+					connection.Close();
+					return null;
+				}
+				connections[serviceEndPoint] = connection;
+				return connection;
 			}
 		}
 
@@ -137,17 +230,29 @@ namespace WelveRel.SelraZo.Communication.Service
 
 			lock (requestLock)
 			{
+				ServiceConnection connection = GetConnection(serviceEndPoint, timeoutInMilliseconds);
+				if (connection == null)
+				{
+					return null;
+				}
 				ServiceMessage request = new ServiceMessage(type, ++sequenceNumber, false, texts);
 				answer = null;
 				answerEvent.Reset();
 				awaitedSequenceNumber = request.SequenceNumber;
-				awaitedOrigin = serviceEndPoint;
+				awaitedOrigin = connection;
 
-				outgoingBufferStream.Position = 0;
-				request.Serialize(outgoingBufferStream);
-				SendTo(serviceEndPoint, outgoingBufferStream.Position);
+				try
+				{
+					connection.Send(request);
+				}
+				catch (Exception e)
+				{
+					// The connection's reader ends it; the next request makes a new one.
+					log.Debug(String.Format("Could not send a {0} request to {1}: {2}", type, serviceEndPoint, e.Message));
+					connection.Close();
+				}
 
-				bool answered = answerEvent.WaitOne(timeoutInMilliseconds, false);
+				bool answered = answerEvent.WaitOne(timeoutInMilliseconds, false) && answer != null;
 				awaitedOrigin = null;
 				if (!answered && log.IsDebugEnabled)
 				{

@@ -32,7 +32,7 @@ namespace WelveRel.SelraZo.Communication.Service
 	public delegate void ServiceMessageCallback(ServiceMessage serviceMessage, IPEndPoint origin);
 
 	/// <summary>
-	/// A message of the remote computer service protocol (one datagram).
+	/// A message of the remote computer service protocol, sent over TCP after its length (UInt16).
 	/// </summary>
 	/// <remarks>
 	/// Format, written with the player protocol's writer: type(UInt16), sequence(UInt16),
