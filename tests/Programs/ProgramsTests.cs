@@ -70,10 +70,13 @@ namespace WelveRel.SelraZo.Tests.Programs
 			ServiceClient client = new ServiceClient(new IPEndPoint(IPAddress.Loopback, 0));
 			try
 			{
+				// Probed until the program listens (a refused connection answers at once).
 				bool answered = false;
-				for (int i = 0; i < 10 && !answered && !service.HasExited; i++)
+				DateTime deadline = DateTime.Now.AddSeconds(20);
+				while (!answered && !service.HasExited && DateTime.Now < deadline)
 				{
 					answered = client.IsServiceStarted(serviceEndPoint);
+					Thread.Sleep(answered ? 0 : 200);
 				}
 				Assert.True(answered);
 
