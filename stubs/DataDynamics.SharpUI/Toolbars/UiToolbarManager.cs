@@ -1,6 +1,7 @@
 // Stand-in for DataDynamics.SharpUI.Toolbars.UiToolbarManager (SharpUI library, not served by any registry).
 // Puts its menubars (MenuStrip), popup menus and tool windows on its Parent control and runs the
-// commands' keyboard shortcuts. Only the members 006 and 007 call are here.
+// commands' keyboard shortcuts wherever the focus is in the Parent (a message filter sees the keys
+// before any control can keep them). Only the members 006 and 007 call are here.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -24,8 +25,11 @@ namespace DataDynamics.SharpUI.Toolbars
 	/// </summary>
 	[Designer("DataDynamics.SharpUI.Toolbars.Design.TbmDesigner, DataDynamics.SharpUI.Toolbars.Design")]
 	[DesignerSerializer("DataDynamics.SharpUI.Toolbars.Design.TbmCodeDomSerializer, DataDynamics.SharpUI.Toolbars.Design", DesignNames.CodeDomSerializer)]
-	public class UiToolbarManager : Component
+	public class UiToolbarManager : Component, IMessageFilter
 	{
+		private const int WM_KEYDOWN = 0x0100;
+		private const int WM_SYSKEYDOWN = 0x0104;
+
 		private BandCollection _bands;
 		private CommandCollection _commands;
 		private ToolWindowCollection _toolWindows;
@@ -80,7 +84,7 @@ namespace DataDynamics.SharpUI.Toolbars
 			get { return _bands; }
 		}
 
-		/// <summary>The commands; their shortcut keys work while the Parent has the keyboard.</summary>
+		/// <summary>The commands; their shortcut keys work while the focus is in the Parent.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public CommandCollection Commands
 		{
@@ -125,7 +129,7 @@ namespace DataDynamics.SharpUI.Toolbars
 				}
 				if (_parent != null)
 				{
-					_parent.KeyDown -= new KeyEventHandler(OnParentKeyDown);
+					Application.RemoveMessageFilter(this);
 					_parent.ControlAdded -= new ControlEventHandler(OnParentControlAdded);
 					_parent.VisibleChanged -= new EventHandler(OnParentVisibleChanged);
 					foreach (Control c in _placed)
@@ -136,7 +140,7 @@ namespace DataDynamics.SharpUI.Toolbars
 				_parent = value;
 				if (_parent != null && !InDesigner)
 				{
-					_parent.KeyDown += new KeyEventHandler(OnParentKeyDown);
+					Application.AddMessageFilter(this);
 					_parent.ControlAdded += new ControlEventHandler(OnParentControlAdded);
 					_parent.VisibleChanged += new EventHandler(OnParentVisibleChanged);
 					foreach (Control c in _placed)
@@ -710,15 +714,28 @@ namespace DataDynamics.SharpUI.Toolbars
 			}
 		}
 
-		/// <summary>Runs the command whose shortcut is pressed while the Parent has the keyboard.</summary>
-		private void OnParentKeyDown(object sender, KeyEventArgs e)
+		/// <summary>
+		/// Runs the command whose shortcut is pressed while the focus is on the Parent or any control
+		/// in it, before that control sees the key.
+		/// </summary>
+		bool IMessageFilter.PreFilterMessage(ref Message m)
 		{
-			Command command = _commands.CommandForKey(e.KeyData);
-			if (command != null && command.Enabled)
+			if (m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN)
 			{
-				command.Execute();
-				e.Handled = true;
+				return false;
 			}
+			Control target = Control.FromChildHandle(m.HWnd);
+			while (target != null && target != _parent)
+			{
+				target = target.Parent;
+			}
+			Command command = target == null ? null : _commands.CommandForKey((Keys)(int)m.WParam | Control.ModifierKeys);
+			if (command == null || !command.Enabled)
+			{
+				return false;
+			}
+			command.Execute();
+			return true;
 		}
 
 		/// <summary>Removes the bars and tool windows from the Parent.</summary>
