@@ -87,12 +87,18 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 		}
 
 		[Fact]
-		public void TooltipShowsAfterTheDelayOnlyWhileActivated()
+		public void TooltipShowsAfterTheDelayOnlyWhileActivatedAndLeavesTheFocus()
 		{
 			ToolTipManager manager = ToolTipManager.Instance;
 			manager.TooltipVisibleChanged += new EventHandler(OnTooltipVisibleChanged);
+			// the control with the keyboard focus keeps it while the tooltip shows
+			Form form = new Form();
+			TextBox focused = new TextBox();
+			form.Controls.Add(focused);
 			try
 			{
+				form.Show();
+				focused.Focus();
 				manager.Activated = false;
 				manager.DisplayTooltip(new Point(10, 10), "Bookmark");
 				Assert.Null(manager.CurrentTooltipText);
@@ -108,6 +114,7 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 				}
 				Assert.Equal(1, _tooltipVisibleChanges);
 				Assert.Equal("Bookmark", manager.CurrentTooltipText);
+				Assert.True(focused.Focused);
 
 				manager.Activated = false;
 				Assert.Equal(2, _tooltipVisibleChanges);
@@ -117,6 +124,7 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 			{
 				manager.TooltipVisibleChanged -= new EventHandler(OnTooltipVisibleChanged);
 				manager.Activated = true;
+				form.Dispose();
 			}
 		}
 	

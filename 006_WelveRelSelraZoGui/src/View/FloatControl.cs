@@ -42,6 +42,9 @@ namespace WelveRel.SelraZo.Gui.View
 			this.MaximizeBox = false;
 			this.TopMost = true;
 			this.MinimumSize = new Size(1, 1);
+			// Mono focuses every form it shows, whatever ShowWithoutActivation says; a disabled
+			// window takes no focus, so the keys stay with the control that had them.
+			this.Enabled = false;
 			this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
 				ControlStyles.DoubleBuffer, true);
 			this.UpdateStyles();
