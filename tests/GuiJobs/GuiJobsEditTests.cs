@@ -86,6 +86,16 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				controller.Undo();
 				Assert.Same(track, chapter.GetTrack(1));
 				Assert.Same(dome, track.GetMediaObject(0));
+
+				// a new layer (selected as it comes) removed from the toolbar leaves the selection,
+				// so Add Track then has no layer to add a track for
+				program.Click("toolBarButtonAddLayer");
+				program.Click("toolBarButtonRemoveLayer");
+				Assert.Equal(2, show.LayerList.NumLayers());
+				Assert.Null(controller.EditorController.FirstSelectedShowObject);
+				program.Click("toolBarButtonAddTrack");
+				Assert.Equal(2, chapter.NumTracks());
+				Assert.Equal(2, program.Boxes.Texts.Count);
 			}
 		}
 

@@ -598,8 +598,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
           {
             _editorController.MainController.SetUndoLinking(true);
 
-            // remove layer
-            _editorController.MainController.DeleteShowObject(_editorController.FirstSelectedShowObject, true, 1);
+            // remove layer, as the layer menu's Remove Layer does: the removed layer leaves the selection
+            _editorController.DeleteSelectedObjects();
 
             _editorController.MainController.SetUndoLinking(false);
           }
