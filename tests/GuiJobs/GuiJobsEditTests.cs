@@ -112,18 +112,30 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.True(ResourceHelper.CheckResourceFileCompatibility(typeof(ImageResource), resource.Path));
 				Assert.False(ResourceHelper.CheckResourceFileCompatibility(typeof(ImageResource), "notes.txt"));
 
-				// a resource in use goes with its media objects, after the confirmation
-				Track track = program.AddChapter().GetTrack(0);
+				// a resource in use goes with its media objects, after the confirmation; the objects
+				// leave their group, which goes when emptied
+				Chapter chapter = program.AddChapter();
+				program.Click("toolBarButtonAddLayer");
+				Track track = chapter.GetTrack(0);
 				resource.Mapping = TextureMapping.Dome;
 				MediaObject dome = GuiJobsProgram.Place(track, resource, TimeSpan.Zero);
+				MediaObject other = GuiJobsProgram.Place(chapter.GetTrack(1), resource, TimeSpan.Zero);
+				MediaObjectGroup group = new MediaObjectGroup();
+				chapter.AddMediaObjectGroup(group);
+				group.AddMember(dome);
+				group.AddMember(other);
 				Assert.Equal(1, controller.DeleteShowObject(resource, true, 1));
 				Assert.Equal(1, program.Boxes.Texts.Count);
 				Assert.Equal(0, controller.Show.ResourceList.Resources.Count);
 				Assert.Equal(0, track.NumMediaObjects());
+				Assert.Equal(0, group.NumMember());
+				Assert.Equal(0, chapter.NumMediaObjectGroups());
 
 				controller.Undo();
 				Assert.Same(resource, controller.Show.ResourceList.GetResource(0));
 				Assert.Same(dome, track.GetMediaObject(0));
+				Assert.Same(group, dome.MediaObjectGroup);
+				Assert.Equal(2, group.NumMember());
 			}
 		}
 

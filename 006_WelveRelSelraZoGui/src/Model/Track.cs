@@ -295,6 +295,12 @@ namespace WelveRel.SelraZo.Gui.Model
 		public void RemoveMediaObject(int idx, bool cleanUpMediaObject)
 		{
 			MediaObject mediaObject = (MediaObject)_mediaObjects[idx];
+			// An object removed for good leaves its group first, whichever way it is removed
+			// (on its own, with its track or with its resource).
+			if (cleanUpMediaObject && mediaObject.IsReferencedByMediaObjectGroup)
+			{
+				mediaObject.MediaObjectGroup.RemoveMember(mediaObject);
+			}
 			
 			// Cleanup runs after removal from the list, and the event carries the object's former
 			// index.
