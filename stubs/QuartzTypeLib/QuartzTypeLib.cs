@@ -1,10 +1,12 @@
 // Stand-in for QuartzTypeLib, the COM interop of DirectShow (Windows' media renderer), which this platform lacks.
 // It holds only what the GUI calls. The filter graph renders nothing: it remembers the file, its position and its
 // window settings, and a Run ends at once with EC_COMPLETE sent to the notify window, as a stream of no length does. What it can measure with this platform, it gives: the picture size of an
-// image (System.Drawing). A video's or a sound's duration and size cannot be measured here and read as 0.
+// image (System.Drawing). A video's or a sound's duration and size cannot be measured here and read as 0. A file
+// that does not exist is not rendered: RenderFile fails with a COMException, as DirectShow's does.
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -113,6 +115,11 @@ namespace QuartzTypeLib
 		/// </summary>
 		private const int EC_COMPLETE = 0x01;
 
+		/// <summary>
+		/// The HRESULT of a file that cannot be found (ERROR_FILE_NOT_FOUND).
+		/// </summary>
+		private const int E_FILE_NOT_FOUND = unchecked((int)0x80070002);
+
 		private Queue _events = new Queue();
 		private int _notifyWindow;
 		private int _notifyMessage;
@@ -207,10 +214,14 @@ namespace QuartzTypeLib
 
 		/// <summary>
 		/// Builds the graph for the file: an image gets its picture size, anything else is taken as it is with
-		/// no length or size that could be measured here.
+		/// no length or size that could be measured here. A missing file fails with a COMException.
 		/// </summary>
 		public void RenderFile(string strFilename)
 		{
+			if (strFilename == null || !File.Exists(strFilename))
+			{
+				throw new COMException("The file '" + strFilename + "' cannot be found.", E_FILE_NOT_FOUND);
+			}
 			_fileName = strFilename;
 			_sourceLeft = 0;
 			_sourceTop = 0;
@@ -228,7 +239,7 @@ namespace QuartzTypeLib
 			}
 			catch (Exception)
 			{
-				// Not a picture, or no file: nothing to measure.
+				// Not a picture: nothing to measure.
 			}
 			_stopTime = _duration;
 		}

@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using QuartzTypeLib;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
@@ -128,6 +131,30 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 			}
 		}
 	
+		[Fact]
+		public void ImagePreviewFallsBackFromItsMissingPreviewFileToTheImage()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "GuiControlsPreview.png");
+			using (Bitmap bitmap = new Bitmap(30, 20))
+			{
+				bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			ImageResource resource = new ImageResource();
+			resource.URL = path;
+			resource.OriginalURL = path;
+			// names the made-up GuiControlsPreview.preview.png, which does not exist
+			ResourceHelper.ReadMediaInfo(resource);
+
+			using (PreviewControl preview = new PreviewControl())
+			{
+				IntPtr handle = preview.Handle;
+				preview.Open(resource);
+				preview.StartPreview();
+				FieldInfo graph = typeof(PreviewControl).GetField("_filterGraph", BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.Equal(30, ((FilgraphManagerClass)graph.GetValue(preview)).SourceWidth);
+			}
+		}
+
 		[Fact]
 		public void KeyFramePanelWritesTheEditedValueAndKeyTimeToTheKeyFrame()
 		{
