@@ -20,6 +20,7 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 	/// The mouse is the X server's own (XTest), so the drag runs through the window system's drag
 	/// and drop as the user's does.
 	/// </summary>
+	[Collection("GuiDrag")]
 	public class GuiDragMoveTests
 	{
 		[DllImport("libX11.so.6")]

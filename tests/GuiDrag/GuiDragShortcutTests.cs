@@ -16,6 +16,7 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 	/// Undo job by its shortcut: Ctrl+Z typed on the X server's own keyboard (XTest) while the
 	/// Properties grid has the focus, where the focus goes back after every dialog.
 	/// </summary>
+	[Collection("GuiDrag")]
 	public class GuiDragShortcutTests
 	{
 		[DllImport("libX11.so.6")]
