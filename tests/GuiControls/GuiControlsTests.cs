@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using QuartzTypeLib;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
@@ -87,12 +90,18 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 		}
 
 		[Fact]
-		public void TooltipShowsAfterTheDelayOnlyWhileActivated()
+		public void TooltipShowsAfterTheDelayOnlyWhileActivatedAndLeavesTheFocus()
 		{
 			ToolTipManager manager = ToolTipManager.Instance;
 			manager.TooltipVisibleChanged += new EventHandler(OnTooltipVisibleChanged);
+			// the control with the keyboard focus keeps it while the tooltip shows
+			Form form = new Form();
+			TextBox focused = new TextBox();
+			form.Controls.Add(focused);
 			try
 			{
+				form.Show();
+				focused.Focus();
 				manager.Activated = false;
 				manager.DisplayTooltip(new Point(10, 10), "Bookmark");
 				Assert.Null(manager.CurrentTooltipText);
@@ -108,6 +117,7 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 				}
 				Assert.Equal(1, _tooltipVisibleChanges);
 				Assert.Equal("Bookmark", manager.CurrentTooltipText);
+				Assert.True(focused.Focused);
 
 				manager.Activated = false;
 				Assert.Equal(2, _tooltipVisibleChanges);
@@ -117,9 +127,34 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 			{
 				manager.TooltipVisibleChanged -= new EventHandler(OnTooltipVisibleChanged);
 				manager.Activated = true;
+				form.Dispose();
 			}
 		}
 	
+		[Fact]
+		public void ImagePreviewFallsBackFromItsMissingPreviewFileToTheImage()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "GuiControlsPreview.png");
+			using (Bitmap bitmap = new Bitmap(30, 20))
+			{
+				bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			ImageResource resource = new ImageResource();
+			resource.URL = path;
+			resource.OriginalURL = path;
+			// names the made-up GuiControlsPreview.preview.png, which does not exist
+			ResourceHelper.ReadMediaInfo(resource);
+
+			using (PreviewControl preview = new PreviewControl())
+			{
+				IntPtr handle = preview.Handle;
+				preview.Open(resource);
+				preview.StartPreview();
+				FieldInfo graph = typeof(PreviewControl).GetField("_filterGraph", BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.Equal(30, ((FilgraphManagerClass)graph.GetValue(preview)).SourceWidth);
+			}
+		}
+
 		[Fact]
 		public void KeyFramePanelWritesTheEditedValueAndKeyTimeToTheKeyFrame()
 		{
