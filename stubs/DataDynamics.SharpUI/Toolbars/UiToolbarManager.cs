@@ -725,11 +725,8 @@ namespace DataDynamics.SharpUI.Toolbars
 				return false;
 			}
 			Control target = Control.FromChildHandle(m.HWnd);
-			while (target != null && target != _parent)
-			{
-				target = target.Parent;
-			}
-			Command command = target == null ? null : _commands.CommandForKey((Keys)(int)m.WParam | Control.ModifierKeys);
+			bool inParent = target != null && (target == _parent || _parent.Contains(target));
+			Command command = inParent ? _commands.CommandForKey((Keys)(int)m.WParam | Control.ModifierKeys) : null;
 			if (command == null || !command.Enabled)
 			{
 				return false;
