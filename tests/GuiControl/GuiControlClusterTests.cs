@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -11,6 +10,7 @@ using WelveRel.SelraZo.Communication.Service;
 using WelveRel.SelraZo.Gui;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Tests.Communication;
 
 namespace WelveRel.SelraZo.Tests.GuiControl
 {
@@ -31,15 +31,6 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 		private void OnStopped(object sender, EventArgs e) { CountThread(); _stopped.Set(); }
 		private void OnNodeStatus(NodeStatus status) { CountThread(); _nodeStatusEvents++; }
 		private void CountThread() { if (Thread.CurrentThread != _guiThread) _eventsOffGuiThread++; }
-
-		private static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
 
 		/// <summary>
 		/// Calls the command until the controller takes it (it ignores commands while an earlier
@@ -66,10 +57,10 @@ namespace WelveRel.SelraZo.Tests.GuiControl
 		public void ControllerStartsAndStopsTheCluster()
 		{
 			string directory = AppDomain.CurrentDomain.BaseDirectory;
-			int servicePort = FreePort();
+			int servicePort = CommunicationTestPeer.FreePort();
 			string configPath = Path.Combine(Path.GetTempPath(), "GuiControlCluster" + servicePort + ".xml");
 			File.WriteAllText(configPath,
-				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + FreePort() +
+				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + CommunicationTestPeer.FreePort() +
 				"\" remoteServicePort=\"" + servicePort + "\" sharedDirectory=\"" + directory +
 				"\" applicationPath=\"" + Path.Combine(directory, "Player.exe") + "\">" +
 				"<Node role=\"MASTER\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +

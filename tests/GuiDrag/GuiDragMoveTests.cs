@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -23,21 +22,6 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 	[Collection("GuiDrag")]
 	public class GuiDragMoveTests
 	{
-		[DllImport("libX11.so.6")]
-		private static extern IntPtr XOpenDisplay(IntPtr name);
-
-		[DllImport("libX11.so.6")]
-		private static extern int XFlush(IntPtr display);
-
-		[DllImport("libX11.so.6")]
-		private static extern int XCloseDisplay(IntPtr display);
-
-		[DllImport("libXtst.so.6")]
-		private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
-
-		[DllImport("libXtst.so.6")]
-		private static extern int XTestFakeButtonEvent(IntPtr display, uint button, int isPress, UIntPtr delay);
-
 		private Point _from;
 		private Point _to;
 
@@ -68,20 +52,14 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 				circle.Track = track;
 				circle.Initialize();
 				track.AddMediaObject(circle);
-				Pump(300);
+				GuiDragX.Pump(300);
 
-				EditableChapterPanel panel = FindChapterControl(form.EditorControl).ChapterPanel;
+				EditableChapterPanel panel = ((ChapterEditControl)GuiDragX.Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
 				Rectangle rect = ((MediaObjectRepresentation)panel.ShowRepresentation.GetRepresentation(circle)).RectSingleLoop;
 				_from = panel.PointToScreen(new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
 				_to = new Point(_from.X + panel.ZoomTimeManager.TimeToPixel(TimeSpan.FromSeconds(3)), _from.Y);
 
-				Thread user = new Thread(new ThreadStart(Drag));
-				user.Start();
-				while (user.IsAlive)
-				{
-					Pump(20);
-				}
-				Pump(300);
+				GuiDragX.RunUser(new ThreadStart(Drag));
 
 				Assert.Same(track, circle.Track);
 				Assert.Equal(TimeSpan.FromSeconds(5), circle.StartTime);
@@ -98,52 +76,25 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 		/// </summary>
 		private void Drag()
 		{
-			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			IntPtr display = GuiDragX.XOpenDisplay(IntPtr.Zero);
 			Step(display, _from.X, _from.Y);
-			XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
+			GuiDragX.XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
 			for (int i = 1; i <= 10; i++)
 			{
 				Step(display, _from.X + (_to.X - _from.X) * i / 10, _from.Y);
 			}
 			Step(display, _to.X, _to.Y);
-			XTestFakeButtonEvent(display, 1, 0, UIntPtr.Zero);
-			XFlush(display);
+			GuiDragX.XTestFakeButtonEvent(display, 1, 0, UIntPtr.Zero);
+			GuiDragX.XFlush(display);
 			Thread.Sleep(300);
-			XCloseDisplay(display);
+			GuiDragX.XCloseDisplay(display);
 		}
 
 		private static void Step(IntPtr display, int x, int y)
 		{
-			XTestFakeMotionEvent(display, -1, x, y, UIntPtr.Zero);
-			XFlush(display);
+			GuiDragX.XTestFakeMotionEvent(display, -1, x, y, UIntPtr.Zero);
+			GuiDragX.XFlush(display);
 			Thread.Sleep(100);
-		}
-
-		private static void Pump(int milliseconds)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
-		private static ChapterEditControl FindChapterControl(System.Windows.Forms.Control parent)
-		{
-			foreach (System.Windows.Forms.Control child in parent.Controls)
-			{
-				ChapterEditControl found = child as ChapterEditControl;
-				if (found == null)
-				{
-					found = FindChapterControl(child);
-				}
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 	}
 }

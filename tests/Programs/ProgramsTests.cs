@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
 using WelveRel.SelraZo.Communication.Service;
+using WelveRel.SelraZo.Tests.Communication;
 
 namespace WelveRel.SelraZo.Tests.Programs
 {
@@ -45,22 +45,13 @@ namespace WelveRel.SelraZo.Tests.Programs
 			return Process.Start(startInfo);
 		}
 
-		private static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
-
 		[Fact]
 		public void RemotingServiceStartsAndStopsThePlayerForItsClient()
 		{
-			int servicePort = FreePort();
+			int servicePort = CommunicationTestPeer.FreePort();
 			string configPath = Path.Combine(Path.GetTempPath(), "ProgramsService" + servicePort + ".xml");
 			File.WriteAllText(configPath,
-				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + FreePort() +
+				"<SeldeZoConfiguration><Project><Cluster defaultMasterAddress=\"udp:127.0.0.1:" + CommunicationTestPeer.FreePort() +
 				"\" remoteServicePort=\"" + servicePort + "\" sharedDirectory=\".\" applicationPath=\"player.exe\">" +
 				"<Node role=\"MASTER\" enabled=\"true\" networkInterface=\"127.0.0.1\" />" +
 				"<Node role=\"GUI\" enabled=\"true\" networkInterface=\"127.0.0.1\" /></Cluster></Project></SeldeZoConfiguration>");
