@@ -579,9 +579,11 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					earlierTime.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ) ) ) );
 			}
 
-			// _cluster is used without a null check here, unlike OnPlay and OnPause.
-			_cluster.SeekPrev();
-			this.MediaStatus = MediaStatus.Pending;
+			// As in OnPlay and OnPause, nothing is sent without a cluster.
+			if (_cluster != null) {
+				_cluster.SeekPrev();
+				this.MediaStatus = MediaStatus.Pending;
+			}
 		}
 
 		private void OnForward( object sender, EventArgs e ) {
@@ -609,8 +611,10 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					laterTime.TotalSeconds.ToString( "0.000", System.Globalization.CultureInfo.InvariantCulture ) ) ) );
 			}
 
-			_cluster.SeekNext();
-			this.MediaStatus = MediaStatus.Pending;
+			if (_cluster != null) {
+				_cluster.SeekNext();
+				this.MediaStatus = MediaStatus.Pending;
+			}
 		}
 
 		private void OnSync( object sender, EventArgs e ) {
