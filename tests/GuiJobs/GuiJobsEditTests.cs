@@ -269,5 +269,18 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.Empty(program.Boxes.Texts);
 			}
 		}
+
+		[Fact]
+		public void NewUniviewBoxStandsBesideItsLabelInsideItsPanel()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				System.Windows.Forms.Control box = program.Form.EditorControl.Controls.Find("newUniviewPictureBox", true)[0];
+				System.Windows.Forms.Control label = program.Form.EditorControl.Controls.Find("newUniviewLabel", true)[0];
+				// the box whose double-click makes a Uniview resource can be seen and reached
+				Assert.True(box.Parent.ClientRectangle.Contains(box.Bounds), box.Bounds.ToString());
+				Assert.Equal(label.Top, box.Top);
+			}
+		}
 	}
 }
