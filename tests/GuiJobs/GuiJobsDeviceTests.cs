@@ -249,7 +249,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				program.Form.Show();
 				program.Form.ShowProjectorStatusView();
 
-				Assert.Equal("\\\\.\\COM43The COM port cannot be opened.", program.Boxes.Texts[0]);
+				Assert.Equal("\\\\.\\COM43 cannot be opened as a COM port.", program.Boxes.Texts[0]);
 			}
 		}
 
@@ -295,7 +295,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Run(program, "SetTime", "01:02:03:04");
 
 				Assert.True(WaitFor(generator, "|41-C5-00-06-44-04-00-00-00-00-48-41-82-25-E8-44-04-04-03-02-01-52"));
-				Assert.Single(program.Boxes.Texts);
+				Assert.Equal("The SMPTE number is too big. The highest frame number is 24 (25 FPS)", Assert.Single(program.Boxes.Texts));
 			}
 		}
 
