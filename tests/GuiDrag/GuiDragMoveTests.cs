@@ -52,9 +52,9 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 				circle.Track = track;
 				circle.Initialize();
 				track.AddMediaObject(circle);
-				GuiDragX.Pump(300);
+				GuiForms.Pump(300);
 
-				EditableChapterPanel panel = ((ChapterEditControl)GuiDragX.Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
+				EditableChapterPanel panel = ((ChapterEditControl)GuiForms.Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
 				Rectangle rect = ((MediaObjectRepresentation)panel.ShowRepresentation.GetRepresentation(circle)).RectSingleLoop;
 				_from = panel.PointToScreen(new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
 				_to = new Point(_from.X + panel.ZoomTimeManager.TimeToPixel(TimeSpan.FromSeconds(3)), _from.Y);

@@ -33,8 +33,8 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 				form.Bounds = new Rectangle(0, 0, 1000, 700);
 				form.Show();
 				controller.Show.Comment = "changed";
-				GuiDragX.Pump(300);
-				System.Windows.Forms.Control grid = GuiDragX.Find(form, typeof(PropertyGridEx));
+				GuiForms.Pump(300);
+				System.Windows.Forms.Control grid = GuiForms.Find(form, typeof(PropertyGridEx));
 				_grid = grid.PointToScreen(new Point(grid.Width / 2, grid.Height / 3));
 				_window = form.Handle;
 				GuiDragX.RunUser(new ThreadStart(TypeCtrlZ));

@@ -1,13 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace WelveRel.SelraZo.Tests.GuiDrag
 {
 	/// <summary>
-	/// The X server's own pointer and keyboard (XTest) for the tests of this host, and the message
-	/// pumping the form needs while a user thread drives them.
+	/// The X server's own pointer and keyboard (XTest) for the tests of this host, and the user
+	/// thread that drives them while the form handles its messages.
 	/// </summary>
 	internal static class GuiDragX
 	{
@@ -38,17 +37,6 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 		[DllImport("libXtst.so.6")]
 		internal static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, int isPress, UIntPtr delay);
 
-		/// <summary>Handles the form's messages for the given time.</summary>
-		internal static void Pump(int milliseconds)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
 		/// <summary>Runs the user on a thread of its own while the form handles its messages, then lets it settle.</summary>
 		internal static void RunUser(ThreadStart user)
 		{
@@ -56,23 +44,9 @@ namespace WelveRel.SelraZo.Tests.GuiDrag
 			thread.Start();
 			while (thread.IsAlive)
 			{
-				Pump(20);
+				GuiForms.Pump(20);
 			}
-			Pump(300);
-		}
-
-		/// <summary>The first control of the given type in the parent's tree, depth first.</summary>
-		internal static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, Type type)
-		{
-			foreach (System.Windows.Forms.Control child in parent.Controls)
-			{
-				System.Windows.Forms.Control found = type.IsInstanceOfType(child) ? child : Find(child, type);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
+			GuiForms.Pump(300);
 		}
 	}
 }

@@ -95,12 +95,12 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				}
 				else
 				{
-					ListBox choice = (ListBox)Find(form, typeof(ListBox));
+					ListBox choice = (ListBox)GuiForms.Find(form, typeof(ListBox));
 					if (choice != null && choice.SelectedIndex < 0 && choice.Items.Count > 0)
 					{
 						choice.SelectedIndex = 0;
 					}
-					TextBox text = (TextBox)Find(form, typeof(TextBox));
+					TextBox text = (TextBox)GuiForms.Find(form, typeof(TextBox));
 					if (text != null && Text != null)
 					{
 						text.Text = Text;
@@ -108,23 +108,6 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 					form.DialogResult = DialogResult.OK;
 				}
 			}
-		}
-
-		/// <summary>
-		/// The first control of the type on the dialog (a list, whose first entry the user takes
-		/// when none is chosen; a text box).
-		/// </summary>
-		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, Type type)
-		{
-			foreach (System.Windows.Forms.Control child in parent.Controls)
-			{
-				System.Windows.Forms.Control found = type.IsInstanceOfType(child) ? child : Find(child, type);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 	}
 }

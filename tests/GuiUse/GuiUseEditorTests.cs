@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -40,12 +39,12 @@ namespace WelveRel.SelraZo.Tests.GuiUse
 				Track track = new Track();
 				track.Layer = layer;
 				chapter.AddTrack(track);
-				Pump(300);
+				GuiForms.Pump(300);
 
-				System.Windows.Forms.Control grid = Find(form.EditorControl, typeof(PropertyGridEx));
+				System.Windows.Forms.Control grid = GuiForms.Find(form.EditorControl, typeof(PropertyGridEx));
 				Assert.True(grid.Height > 100, "property grid height " + grid.Height);
 
-				EditableChapterPanel panel = ((ChapterEditControl)Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
+				EditableChapterPanel panel = ((ChapterEditControl)GuiForms.Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
 				Rectangle caption = ((LayerRepresentation)panel.ShowRepresentation.GetRepresentation(layer)).RectCaptionExclBorders;
 				Bitmap bitmap = new Bitmap(panel.Width, panel.Height);
 				panel.DrawToBitmap(bitmap, new Rectangle(0, 0, panel.Width, panel.Height));
@@ -56,29 +55,6 @@ namespace WelveRel.SelraZo.Tests.GuiUse
 			{
 				form.Dispose();
 			}
-		}
-
-		private static void Pump(int milliseconds)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(5);
-			}
-		}
-
-		private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, Type type)
-		{
-			foreach (System.Windows.Forms.Control child in parent.Controls)
-			{
-				System.Windows.Forms.Control found = type.IsInstanceOfType(child) ? child : Find(child, type);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 	}
 }
