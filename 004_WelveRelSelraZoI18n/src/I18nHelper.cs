@@ -7,7 +7,7 @@ namespace WelveRel.SelraZo.I18n
 {
 	/// <summary>
 	/// Resolves message texts from the "resources.Messages" resource set of the assembly that first
-	/// calls GetString.
+	/// calls GetString or GetStringIfDefined.
 	/// </summary>
 	public class I18nHelper 
 	{
@@ -17,11 +17,6 @@ namespace WelveRel.SelraZo.I18n
 
 		public string GetString(string identifierKey, params object[] list)
 		{
-			if (identifierKey == null ) 
-			{
-				throw new ArgumentNullException(GetString(EXCEPTION_ARGUMENT_NULL));
-			}
-			
 			if (_resmgr == null)
 			{
 
@@ -30,6 +25,11 @@ namespace WelveRel.SelraZo.I18n
                 _resmgr = new ResourceManager(RESOURCE_BASE_NAME, 
 				Assembly.GetCallingAssembly()); 
 			}
+			if (identifierKey == null ) 
+			{
+				throw new ArgumentNullException(GetString(EXCEPTION_ARGUMENT_NULL));
+			}
+			
 
 			string retVal = _resmgr.GetString(identifierKey);
 
@@ -38,7 +38,8 @@ namespace WelveRel.SelraZo.I18n
 			{
 				_log.Warn("No message with the key '" +
 					identifierKey + "' found in the resources.");                 
-				throw new ResourceException(GetString(EXCEPTION_RESOURCE_NOT_FOUND));
+				throw new ResourceException(identifierKey == EXCEPTION_RESOURCE_NOT_FOUND
+					? identifierKey : GetString(EXCEPTION_RESOURCE_NOT_FOUND));
 			}
 
 
