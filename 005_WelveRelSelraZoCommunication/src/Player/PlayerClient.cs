@@ -37,6 +37,7 @@ namespace WelveRel.SelraZo.Communication.Player {
         /// from 65535 back to 0.
         /// </summary>
         private UInt16 messageSequenceNumber = 0;
+        private readonly Object sendLock = new Object();
 
         /// <summary>
         /// Filter state is written by the sending thread and read by the receive path without
@@ -72,6 +73,8 @@ namespace WelveRel.SelraZo.Communication.Player {
         /// satisfies the sync check.
         /// </summary>
         private Int32 numberOfExpectedSynchronizedNodes = 0;
+        private ClusterStatusMessage lastClusterStatus = null;
+        private readonly Object clusterSyncLock = new Object();
         #region Events
 
         /// <summary>Raised when the player reports a cluster status.</summary>
@@ -159,7 +162,10 @@ namespace WelveRel.SelraZo.Communication.Player {
             TimeSpan loginTimeout = TimeSpan.FromMilliseconds(LOGIN_TIMEOUT_IN_MS);
 
             // Reset the auto reset event, that way we have a trigger for cluster sync at will.
-            clusterIsSynced.Reset();
+            lock (clusterSyncLock) {
+                clusterIsSynced.Reset();
+                lastClusterStatus = null;
+            }
             
             // Each retry sends the login with a fresh sequence number and requests an acknowledge;
             // only an acknowledge for the latest attempt ends the loop.
@@ -342,7 +348,13 @@ namespace WelveRel.SelraZo.Communication.Player {
         /// </remarks>
         public void WaitForSynchronizedCluster(PlayerClientRole role, int numberOfExpectedSynchronizedNodes, TimeSpan timeout, Guid logoutSessionId) {
             // Store the expected number of sync nodes for the cluster... if they are ready then set clusterIsSynced and proceed.
-            this.numberOfExpectedSynchronizedNodes = numberOfExpectedSynchronizedNodes;
+            lock (clusterSyncLock) {
+                this.numberOfExpectedSynchronizedNodes = numberOfExpectedSynchronizedNodes;
+                clusterIsSynced.Reset();
+                if (lastClusterStatus != null && numberOfExpectedSynchronizedNodes <= lastClusterStatus.NumberOfSynchronizedNodes) {
+                    clusterIsSynced.Set();
+                }
+            }
 
             if (log.IsDebugEnabled) {
                 log.Debug(String.Format(
@@ -434,6 +446,8 @@ namespace WelveRel.SelraZo.Communication.Player {
         private void SendToPlayer(PlayerMessage playerMessage) {
             Helper.HandleArgumentNullAsException(playerMessage);
 
+            lock (sendLock) {
+
             // A sequence number of 0 means not yet assigned; messages that already have one, such
             // as login retries and acknowledges, keep it.
             if (playerMessage.SequenceNumber == 0)
@@ -461,6 +475,7 @@ namespace WelveRel.SelraZo.Communication.Player {
             // The position after Serialize is the number of bytes written, so it is used as the
             // datagram length.
             SendTo(playerEndPoint, outgoingBufferStream.Position);
+            }
         }
 
         /// <summary>
@@ -544,21 +559,26 @@ namespace WelveRel.SelraZo.Communication.Player {
         }
 
         private void FilterClusterSyncEvent(ClusterStatusMessage status) {
-            // A null status, from a message that is not a ClusterStatusMessage, never sets the
-            // sync event. Counts at or above the expected value pass, e.g. 4 synchronized of 3
-            // expected.
-            if (status != null && numberOfExpectedSynchronizedNodes <= status.NumberOfSynchronizedNodes) {
-                this.clusterIsSynced.Set();
-                if (log.IsDebugEnabled) {
-                    log.Debug(String.Format(
-                        "It was reported that {0} of expected {1} player nodes are synchronized.",
-                        status.NumberOfSynchronizedNodes, this.numberOfExpectedSynchronizedNodes));
+            lock (clusterSyncLock) {
+                if (status != null) {
+                    lastClusterStatus = status;
                 }
-            }
-            else if(log.IsDebugEnabled && status != null) {
-                log.Debug(String.Format(
-                     "Received cluster sync-status message with {0} synchronized nodes. But {1} are expected. Cluster is not synchronized yet!",
-                     status.NumberOfSynchronizedNodes, this.numberOfExpectedSynchronizedNodes));
+                // A null status, from a message that is not a ClusterStatusMessage, never sets the
+                // sync event. Counts at or above the expected value pass, e.g. 4 synchronized of 3
+                // expected.
+                if (status != null && numberOfExpectedSynchronizedNodes <= status.NumberOfSynchronizedNodes) {
+                    this.clusterIsSynced.Set();
+                    if (log.IsDebugEnabled) {
+                        log.Debug(String.Format(
+                            "It was reported that {0} of expected {1} player nodes are synchronized.",
+                            status.NumberOfSynchronizedNodes, this.numberOfExpectedSynchronizedNodes));
+                    }
+                }
+                else if(log.IsDebugEnabled && status != null) {
+                    log.Debug(String.Format(
+                         "Received cluster sync-status message with {0} synchronized nodes. But {1} are expected. Cluster is not synchronized yet!",
+                         status.NumberOfSynchronizedNodes, this.numberOfExpectedSynchronizedNodes));
+                }
             }
         }
 
@@ -685,11 +705,18 @@ namespace WelveRel.SelraZo.Communication.Player {
         private Boolean SendLoginAndWait(LoginMessage message, Int32 timeoutInMilliseconds) {
             // A new sequence number per attempt lets ApplyFilter tell this attempt's acknowledge
             // from acknowledges of earlier attempts.
-            message.SequenceNumber = messageSequenceNumber++;
+            message.SequenceNumber = NextSequenceNumber();
             message.RequestAcknowledge = true;
             // True only when an AcknowledgeMessage for this exact attempt arrived within the
             // timeout.
             return SendToPlayerAndWaitForAnswer(message, PlayerMessageType.Acknowledge, timeoutInMilliseconds) as AcknowledgeMessage != null;
+        }
+
+        /// <summary>Returns the next outgoing sequence number.</summary>
+        private UInt16 NextSequenceNumber() {
+            lock (sendLock) {
+                return messageSequenceNumber++;
+            }
         }
 
         #region Acknowledges
@@ -703,7 +730,7 @@ namespace WelveRel.SelraZo.Communication.Player {
                 AcknowledgeMessage acknowledge = new AcknowledgeMessage(playerMessage.SequenceNumber, playerMessage.Type);
                 // Set here so SendToPlayer does not assign its own number; the acknowledge still
                 // consumes one from the shared counter.
-                acknowledge.SequenceNumber = messageSequenceNumber++;
+                acknowledge.SequenceNumber = NextSequenceNumber();
                 SendToPlayer(acknowledge);
             }
         }
@@ -713,7 +740,7 @@ namespace WelveRel.SelraZo.Communication.Player {
         /// <param name="timeoutInMilliseconds">The timeout in milliseconds.</param>
         private void SendAndWaitForAcknowledge(PlayerMessage playerMessage, Int32 timeoutInMilliseconds) {
             // Overwrites any existing sequence number so the acknowledge filter matches this send.
-            playerMessage.SequenceNumber = messageSequenceNumber++;
+            playerMessage.SequenceNumber = NextSequenceNumber();
             playerMessage.RequestAcknowledge = true;
             AcknowledgeMessage acknowledge = SendToPlayerAndWaitForAnswer(playerMessage, PlayerMessageType.Acknowledge, timeoutInMilliseconds) as AcknowledgeMessage;
             HandleInvalidAcknowledgeAsException(playerMessage, acknowledge, timeoutInMilliseconds);
