@@ -74,9 +74,9 @@ namespace WelveRel.SelraZo.Communication.Player
 			// The writer sends zeros for the timing fields that the reader discards.
 			stream.Write(TimeSpan.Zero); // player responsetime
 			stream.Write(this.referenceSequenceNumber);
-			// Ticks are an Int64, the same width as a TimeSpan, so the layout stays the same as
+			// A TimeSpan is written here, so the layout stays the same as
 			// the reader expects.
-			stream.Write(DateTime.Now.Ticks);
+			stream.Write(TimeSpan.Zero); // sync clock round trip time
 			stream.Write(TimeSpan.Zero); // sync clock offset to remote
 			stream.Write(false); // Clock sync not applied
 		}
