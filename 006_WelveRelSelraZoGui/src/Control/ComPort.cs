@@ -263,6 +263,8 @@ namespace WelveRel.SelraZo.Gui.Control
 
 			if (! SetCommState(hComm, ref dcb))
 			{
+				CloseHandle(hComm);
+				hComm = INVALID_HANDLE_VALUE;
 				throw new ApplicationException("SetCommState() failed while opening " + 
                     PortName );
 			}
