@@ -1144,9 +1144,10 @@ namespace WelveRel.SelraZo.Gui.Control
                 PlayerController.SynchronizedShow = Show;
                 if (ShowFilePath == null)
                 {
-                    // SaveShowAs calls back into SaveShow with the new path set. In that branch
-                    // this method returns true even if the user cancels the dialog.
+                    // SaveShowAs calls back into SaveShow with the new path set. If the user
+                    // cancels the dialog or saving fails, the path stays unset and false is returned.
                     SaveShowAs();
+                    if (ShowFilePath == null) return false;
                 }
                 else
                 {
@@ -1543,6 +1544,7 @@ namespace WelveRel.SelraZo.Gui.Control
             {
                 // These two commands go over a direct TCP connection to the cluster master, not
                 // through the cluster. The cluster does not need to be started for this.
+                if (_clusterConfig == null) return;
                 Socket univiewSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 int port = 22000;
                 IPAddress univiewIpAddress = IPAddress.Parse(_clusterConfig.MasterAddress);
