@@ -62,6 +62,10 @@ namespace WelveRel.SelraZo.Gui.Control
 			{
 				// resolve path against current base path
 				string relativePath = ResolveAgainstBasePath(path, basePath);
+				if(relativePath == null)
+				{
+					relativePath = ResolveAgainstBasePath(resolvedPath, basePath);
+				}
 						
 				// is resolved path relative?
 				if(relativePath != null)
