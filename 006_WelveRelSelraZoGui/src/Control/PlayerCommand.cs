@@ -30,6 +30,19 @@ namespace WelveRel.SelraZo.Gui.Control
 		}
 
 		[XmlAttribute("command")]
+		public string CommandTemplate
+		{
+			get
+			{
+				return _command;
+			}
+			set
+			{
+				_command = value;
+			}
+		}
+
+		[XmlIgnore]
 		public string Command
 		{
 			get
@@ -43,8 +56,8 @@ namespace WelveRel.SelraZo.Gui.Control
 					{
 						values[i] = ((PlayerCommandParameter)_parameters[i]).Value;
 					}
-					// This getter is also what serializes, so saved XML holds the filled text, not
-					// the template.
+					// Saved XML holds the template through CommandTemplate, not this filled
+					// text.
 					return string.Format(_command, values);
 				}
 				return _command;
