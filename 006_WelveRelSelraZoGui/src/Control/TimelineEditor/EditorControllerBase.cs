@@ -307,6 +307,7 @@ namespace WelveRel.SelraZo.Gui.Control.TimelineEditor
                     }
                     int result = _parent.DeleteShowObject(SelectedShowObjects[i] as ShowObjectBase, 
                         showDialog, SelectedShowObjects.Count);
+                    showDialog = false;
                     if (result == 1) 
                     {
                         ++i;
@@ -325,11 +326,11 @@ namespace WelveRel.SelraZo.Gui.Control.TimelineEditor
         }
         public bool IsSingleSelectedOfType(Type type)
         {
-            // This test is the reverse of AllSelectedTypeOfGiven: it is true when the object's
-            // runtime type is the given type or one of its base types, not a subtype of it.
+            // This test matches AllSelectedTypeOfGiven with assignableIsValid: it is true when the
+            // object's runtime type is the given type or a subtype of it.
             return IsSingleSelected() &&
                 SelectedShowObjects[0]!=null &&
-                SelectedShowObjects[0].GetType().IsAssignableFrom(type);
+                type.IsAssignableFrom(SelectedShowObjects[0].GetType());
         }
         public bool IsSingleSelected()
         {
