@@ -75,6 +75,8 @@ namespace WelveRel.SelraZo.Gui.Control
 			// events are already ignored leaves them ignored. If change.Undo throws, the flag is
 			// not restored.
 			IgnoringEvents = oldIgnoreEvents;
+			if (UndoHandlerChanged != null)
+				UndoHandlerChanged(this, EventArgs.Empty);
 		}
 		/// <summary>
 		/// Redoes the last undoing
@@ -94,6 +96,8 @@ namespace WelveRel.SelraZo.Gui.Control
 				else
 					_undoStack.Push(undoChange);
 				IgnoringEvents = oldIgnoreEvents;
+				if (UndoHandlerChanged != null)
+					UndoHandlerChanged(this, EventArgs.Empty);
 			}
 		}
 
