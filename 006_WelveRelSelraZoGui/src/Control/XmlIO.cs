@@ -202,11 +202,14 @@ namespace WelveRel.SelraZo.Gui.Control
                 Encoding actEncoding = null;
                 try
                 {
-                    // An unknown encoding name falls back to UTF-8; only NotSupportedException is
-                    // caught, other failures from the name propagate to the outer handler.
+                    // An unknown or unsupported encoding name falls back to UTF-8.
                     actEncoding = Encoding.GetEncoding(encoding); 
                 }
                 catch (NotSupportedException)
+                {
+                    actEncoding = Encoding.UTF8;
+                }
+                catch (ArgumentException)
                 {
                     actEncoding = Encoding.UTF8;
                 }
