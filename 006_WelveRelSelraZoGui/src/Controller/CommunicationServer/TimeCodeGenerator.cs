@@ -115,7 +115,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			if (command.Parameter.IndexOf(':') != -1)
 			{
 				zahlen = command.Parameter.Split(':');
-				if (zahlen.Length != 4)
+				if (zahlen.Length != 4 || zahlen[0].Length != 2 || zahlen[1].Length != 2 || zahlen[2].Length != 2 || zahlen[3].Length != 2)
 				{
 					string mess1 = App.I18nHelper.GetString("controller.smpte.time.invalid");
 					string title = App.I18nHelper.GetString("messageBox.title.error");
