@@ -82,6 +82,8 @@ namespace WelveRel.SelraZo.Gui.Model
 				// media check, which is expected to set it.
 				if (_duration < TimeSpan.Zero)
 				{
+					// A check that cannot read the duration leaves it zero, which callers take as unknown.
+					_duration = TimeSpan.Zero;
 					CheckMediaInfo();
 				}
 				return _duration; 
@@ -100,10 +102,10 @@ namespace WelveRel.SelraZo.Gui.Model
 
 		#region constructors, destructors
 		
-		public static readonly TimeSpan UNINITIALIZED_DURATION; 
+		public static readonly TimeSpan UNINITIALIZED_DURATION = TimeSpan.MinValue; 
 		/// <summary>
-		/// Left at its default, TimeSpan.Zero, which is not negative, so the lazy check in Duration
-		/// does not trigger for it.
+		/// Set to TimeSpan.MinValue, which is negative, so the lazy check in Duration
+		/// triggers for it.
 		/// </summary>
 		public const string PROPERTY_AUDIO = "Audio";
 		public const string PROPERTY_AUDIO_CHANNEL_INDEX = "AudioChannelIndex";
