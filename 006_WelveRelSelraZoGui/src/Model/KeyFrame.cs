@@ -148,10 +148,9 @@ namespace WelveRel.SelraZo.Gui.Model
 		{
 			get
 			{
-				// Without an animation the null test is made, but KeyTime still reads
-				// _animation.Duration, so this path dereferences null.
+				// Without an animation there is no duration, so the time is zero.
 				if (Animation == null)
-					return KeyTime;
+					return TimeSpan.Zero;
 
 				// Example: an animation starting at 2 s with the key at 1 s gives 3 s relative to
 				// the media object.
