@@ -221,7 +221,7 @@ namespace WelveRel.SelraZo.Gui.Model {
 				if (_modulationColor != value) {
 					Color oldValue = _modulationColor;
 					_modulationColor = value;
-					FirePropertyChangedEvent(PROPERTY_COLOR, oldValue);
+					FirePropertyChangedEvent(PROPERTY_MODULATION_COLOR, oldValue);
 				}
 			}
 		}
@@ -237,7 +237,7 @@ namespace WelveRel.SelraZo.Gui.Model {
 				if (_backgroundOpacity != value) {
 					double oldValue = _backgroundOpacity;
 					_backgroundOpacity = value;
-					FirePropertyChangedEvent(PROPERTY_OPACITY, oldValue);
+					FirePropertyChangedEvent(PROPERTY_BACKGROUND_OPACITY, oldValue);
 				}
 			}
 		}
@@ -428,8 +428,10 @@ namespace WelveRel.SelraZo.Gui.Model {
 		public const string PROPERTY_BLEND_MODE = "BlendMode";
 		public const string PROPERTY_CAMERA_MODE = "CameraMode";
 		public const string PROPERTY_COLOR = "Color";
+		public const string PROPERTY_MODULATION_COLOR = "ModulationColor";
 		public const string PROPERTY_ENABLED = "Enabled";
 		public const string PROPERTY_OPACITY = "Opacity";
+		public const string PROPERTY_BACKGROUND_OPACITY = "BackgroundOpacity";
 		public const string PROPERTY_TYPE = "Type";
 		public const string PROPERTY_Z_INDEX = "ZIndex";
 		public const string PROPERTY_NAME = "Name";
