@@ -281,7 +281,16 @@ namespace WelveRel.SelraZo.Gui.Model
                 oldMember.MediaObjectGroup = null;
 
 				//...und neuen rein
-				InsertMember(idx, member, false);
+				try
+				{
+					InsertMember(idx, member, false);
+				}
+				catch (ShowConstraintException)
+				{
+					_mediaObjects.Insert(idx, oldMember);
+					oldMember.MediaObjectGroup = this;
+					throw;
+				}
 				
 				if ( MemberReplaced != null )
 					MemberReplaced(this, idx, oldMember, member);
@@ -395,9 +404,8 @@ namespace WelveRel.SelraZo.Gui.Model
 				}
 			}
 
-			// The master goes at the end of the list, while clones go in at idx; the two positions
-			// only agree when idx equals the current count.
-			_animations.Add(animation);
+			// The master goes in at idx, the same position as the clones.
+			_animations.Insert(idx, animation);
             _animationCloneListMap.Add(animation, animationClonesList);
 			
 			//auf Animation-changes eventhandler registrieren
@@ -433,6 +441,10 @@ namespace WelveRel.SelraZo.Gui.Model
 				oldAnimation.KeyFrameAdded 							-= new Animation.KeyFrameAddedDelegate(OnKeyFrameAdded);
 				oldAnimation.KeyFrameRemoved						-= new Animation.KeyFrameRemovedDelegate(OnKeyFrameRemoved);
 				oldAnimation.KeyFrameReplaced						-= new Animation.KeyFrameReplacedDelegate(OnKeyFrameReplaced);
+				foreach(KeyFrame keyframe in oldAnimation.KeyFrames)
+				{
+					keyframe.PropertyChanged					-= new PropertyChangedDelegate(OnPropertyChanged);
+				}
 				
 				IList animationClonesList = _animationCloneListMap[oldAnimation] as IList;
 				animationClonesList.Clear();
@@ -459,6 +471,10 @@ namespace WelveRel.SelraZo.Gui.Model
 				animation.KeyFrameAdded 						+= new Animation.KeyFrameAddedDelegate(OnKeyFrameAdded);
 				animation.KeyFrameRemoved						+= new Animation.KeyFrameRemovedDelegate(OnKeyFrameRemoved);
 				animation.KeyFrameReplaced						+= new Animation.KeyFrameReplacedDelegate(OnKeyFrameReplaced);
+				foreach(KeyFrame keyframe in animation.KeyFrames)
+				{
+					keyframe.PropertyChanged					+= new PropertyChangedDelegate(OnPropertyChanged);
+				}
 				
 				if (AnimationReplaced != null)
 					AnimationReplaced(this, idx, oldAnimation, animation);
