@@ -287,7 +287,14 @@ namespace WelveRel.SelraZo.Gui.Model
 			{
 				// Type.GetType returns null for names it cannot resolve, and Equals and
 				// GetHashCode then throw on that null Type.
-				this.Type = System.Type.GetType(value);
+				if (this._propertyDesc == null)
+				{
+					this._propertyDesc = new Model.PropertyDescriptor(System.Type.GetType(value), this._name, this._defaultValue);
+				}
+				else
+				{
+					this.Type = System.Type.GetType(value);
+				}
 			}
 		}
 
