@@ -192,6 +192,10 @@ namespace WelveRel.SelraZo.Gui.Model
 				// until the handlers have run.
 				origRes.Cleanup();
 				resource.ResourceList = this;
+				if (resource.Id == null || resource.Id.Length == 0)
+				{
+					IdFactory.AssignNewId(resource);
+				}
 				_resources[idx] = resource;
 				
 				if (ResourceReplaced != null)
