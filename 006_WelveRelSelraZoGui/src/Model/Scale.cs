@@ -752,6 +752,9 @@ namespace WelveRel.SelraZo.Gui.Model
 			IList orgLabels = new ArrayList(_labels);
 			_labels.Clear();
 			foreach(Model.Label label in orgLabels) {
+				if (label == null) {
+					continue;
+				}
 				AddLabel(label);
 				// Ids loaded from XML are registered before InitializeLabel runs. A label whose Id
 				// is already set keeps it, and the factory knows that id is in use before any new
