@@ -86,9 +86,10 @@ namespace WelveRel.SelraZo.Gui.Model
 				// ... split at ";" and
 				// look for IP, then port ":"
 				string[] connections = addresses.Split(';');
-				// Setting this again replaces the socket array but appends to tcpConnectionInfos,
-				// so the two can get out of step.
+				// Setting this again replaces both the socket array and tcpConnectionInfos,
+				// so the two stay in step.
 				tcpConnections = new Socket[connections.Length];
+				tcpConnectionInfos.Clear();
 				for(int i=0; i<connections.Length; i++)
 				{
 					TCPConnectionInfo ci = new TCPConnectionInfo();
@@ -127,12 +128,12 @@ namespace WelveRel.SelraZo.Gui.Model
 		public int GetIndexOfCommand(string commandName)
 		{
 			int index = -1;
-			// Returns -1 only for an empty list; if no name matches, the last index is returned.
+			// Returns -1 if no name matches.
 			for (int i=0; i<commandIndices.Count; i++)
 			{
-				index = i;
 				if(commandIndices[i].ToString() == commandName)
 				{
+					index = i;
 					break;
 				}
 			}
@@ -141,15 +142,14 @@ namespace WelveRel.SelraZo.Gui.Model
 
 		public Cmd GetCommandByName(string name)
 		{
-			// If no name matches, the last command is returned, or a new empty Cmd when the list
-			// is empty.
+			// If no name matches, a new empty Cmd is returned.
 			Cmd cmd = new Cmd();
 			for(int i=0; i<commands.Count; i++)
 			{
 				cmd = (Cmd)commands[i];
-				if(cmd.Name == name) break;
+				if(cmd.Name == name) return cmd;
 			}
-			return cmd;
+			return new Cmd();
 		}
 
 		public void Print(int index)
@@ -260,6 +260,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			for(int i=0; i<tcpConnections.Length; i++)
 			{
 				// Receive blocks until each device sends data.
+				Array.Clear(data, 0, data.Length);
 				if(i==0){ retVal = tcpConnections[i].Receive(data);}
 				else tcpConnections[i].Receive(data);
 				// store data
