@@ -227,9 +227,9 @@ namespace WelveRel.SelraZo.Gui.Model
             int maxRepeat = Convert.ToInt32((value + 1) * Duration.TotalMilliseconds);
             TimeSpan newDuration = new TimeSpan(0, 0, 0, 0, maxRepeat);
 
-            // Unlike the time setters, this test runs for every item type, not only the two named
-            // ones.
-            if (CheckDurationForOverlaps(this.TypeName, chapter, newDuration))
+            // As in the time setters, this test runs only for the two named item types.
+            if ((this.TypeName == "UniviewRef" || this.TypeName == "ExternalDevice") &&
+                CheckDurationForOverlaps(this.TypeName, chapter, newDuration))
             {
               string message = App.I18nHelper.GetString("chapterpanel.mediaobject." +
                                                         "numRepeats.overlap");
