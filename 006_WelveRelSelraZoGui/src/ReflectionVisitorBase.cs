@@ -18,7 +18,7 @@ namespace WelveRel.SelraZo.Gui
 			foreach( Type objType in CollectTypes(obj) )
 			{
 				visitMethod = visitor.GetMethod("Visit", new Type[] {objType });
-				if( visitMethod != null )
+				if( visitMethod != null && visitMethod.GetParameters()[0].ParameterType != typeof(object) )
 				{
 					return visitMethod.Invoke(this, new object[] {obj});
 				}
