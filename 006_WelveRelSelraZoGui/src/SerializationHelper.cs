@@ -256,8 +256,8 @@ namespace WelveRel.SelraZo.Gui
         // prefix to find the entry.
         p.Name = prefix + tool.Name;
         p.IsFloating = tool.Floating;
-        p.Width = tool.FloatingSize.Width;
-        p.Height = tool.FloatingSize.Height;
+        p.Width = tool.FloatingSize.Width - TOOLWINDOW_WIDTH_ADJUSTMENT;
+        p.Height = tool.FloatingSize.Height - TOOLWINDOW_HEIGHT_ADJUSTMENT;
         p.X = tool.FloatLocation.X;
         p.Y = tool.FloatLocation.Y;
         s.Add(p);
