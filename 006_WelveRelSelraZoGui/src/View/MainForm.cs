@@ -372,12 +372,13 @@ namespace WelveRel.SelraZo.Gui.View {
 		}
 
 		/// <summary>
-		/// Close runs OnClosing, where the user may cancel; Application.Exit is still called
-		/// afterwards.
+		/// Close runs OnClosing, where the user may cancel; Application.Exit is called only when
+		/// the form was actually closed.
 		/// </summary>
 		private void OnCmdExit(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e) {
 			this.Close();
-			System.Windows.Forms.Application.Exit();
+			if(this.IsDisposed)
+				System.Windows.Forms.Application.Exit();
 		}
 
 		private void OnCmdUndo(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e) {
@@ -426,7 +427,7 @@ namespace WelveRel.SelraZo.Gui.View {
 
 		/// <summary>
 		/// With unsaved changes, Yes saves before closing, No closes without saving and Cancel
-		/// keeps the window open. Answering Yes does not cancel the close, whatever the save does.
+		/// keeps the window open. Answering Yes cancels the close if the show is still modified after saving.
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e) { 
 			if(_controller.ShowWasModified) {
@@ -436,6 +437,7 @@ namespace WelveRel.SelraZo.Gui.View {
 				if(result == DialogResult.Yes)
 				{
 					_controller.SaveShow();
+					e.Cancel = _controller.ShowWasModified;
 				} 
 				else if(result == DialogResult.Cancel)
 				{
@@ -596,6 +598,8 @@ namespace WelveRel.SelraZo.Gui.View {
 		protected override void WndProc(ref Message m) {
 			if(m.Msg == WM_ENTERSIZEMOVE) {
 				_enterSizeMoveCaptured = true;
+			} else if(m.Msg == WM_EXITSIZEMOVE && !_resizing) { 
+				_enterSizeMoveCaptured = false;
 			} else if(m.Msg == WM_EXITSIZEMOVE && _resizing) { 
 				_enterSizeMoveCaptured = false;
 				_resizing = false;
