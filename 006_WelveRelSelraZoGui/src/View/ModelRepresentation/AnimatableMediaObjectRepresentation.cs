@@ -22,13 +22,13 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		public event AnimationRepresentationReplacedDelegate AnimationRepresentationReplaced;
 		public event AnimationRepresentationRemovedDelegate AnimationRepresentationRemoved;
 
-		protected IList _animations;
+		protected IList _animations = new ArrayList();
 		private IAnimatableMediaObject _animatableObject;
 
 		public AnimatableMediaObjectRepresentation(ShowObjectBase representedObject, TrackRepresentation owner) : base(representedObject, owner)
 		{
-			// For objects without animations _animations stays null, and GetRepresentation and
-			// PickObject would throw on it.
+			// For objects without animations _animations stays empty, so GetRepresentation and
+			// PickObject find nothing in it.
 			if(representedObject is IAnimatableMediaObject)
 			{
 				_animatableObject = representedObject as IAnimatableMediaObject;
@@ -54,6 +54,21 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		public IList AnimationRepresentationList
 		{
 			get { return _animations; }
+		}
+
+		public override void Dispose()
+		{
+			if(_animatableObject != null)
+			{
+				_animatableObject.AnimationAdded -= new AnimationAddedDelegate(OnAnimationAdded);
+				_animatableObject.AnimationRemoved -= new AnimationRemovedDelegate(OnAnimationRemoved);
+				_animatableObject.AnimationReplaced -= new AnimationReplacedDelegate(OnAnimationReplaced);
+			}
+			foreach(AnimationRepresentation animRepres in _animations)
+			{
+				animRepres.Dispose();
+			}
+			base.Dispose();
 		}
 
 		public override ShowObjectBaseRepresentation GetRepresentation(ShowObjectBase obj)
@@ -131,9 +146,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				if(newRep != null)
 				{
 					// An already existing representation is moved to the new slot instead of being
-					// duplicated; removing it first can shift idx when it sat before that
-					// position.
+					// duplicated; removing it first shifts the slot back by one when it sat
+					// before that position.
+					int existingIdx = _animations.IndexOf(newRep);
 					_animations.Remove(newRep);
+					if(existingIdx < idx)
+					{
+						idx--;
+					}
 				}
 				else
 				{
