@@ -99,9 +99,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 			// copy the path and transform it to the right position
 			Matrix translate = new Matrix();
-			// This second translation applies Location again, so the highlight is offset by
-			// Location from the filled shape.
-			translate.Translate(Location.X,Location.Y);
+			// The identity matrix keeps the path where the filled shape lies.
 
 			GraphicsPath ePath = new GraphicsPath();
 			// The returned path is a new object built from the cached one, so the caller may
@@ -123,9 +121,9 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 				RectangleF boundsF	= _pathBorder.GetBounds();
 				// The path spans x from -8 to 0, so its bounds are 8 px wide and the rectangle is
-				// 8 px wide, starting at Location and reaching to its right.
+				// 8 px wide, ending at Location and reaching to its left.
 				int width = (int)Math.Ceiling(boundsF.Width);
-				return new Rectangle(Location,new Size(width,Height));
+				return new Rectangle(new Point(Location.X - width, Location.Y),new Size(width,Height));
 			}
 		}
 
