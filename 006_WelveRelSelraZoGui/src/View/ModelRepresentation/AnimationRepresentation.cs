@@ -182,7 +182,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		/// </summary>
 		public override void Dispose()
 		{
-			// Keyframes are disposed but stay in the list, and the model handlers stay attached.
+			// Keyframes are disposed but stay in the list; the model handlers are detached.
+			if (_representedAnimation != null)
+			{
+				_representedAnimation.KeyFrameAdded -= new Animation.KeyFrameAddedDelegate(this.OnKeyFrameAdded);
+				_representedAnimation.KeyFrameRemoved -= new Animation.KeyFrameRemovedDelegate(this.OnKeyFrameRemoved);
+				_representedAnimation.KeyFrameReplaced -= new Animation.KeyFrameReplacedDelegate(this.OnKeyFrameReplaced);
+			}
+
 			foreach (KeyFrameRepresentation rep in _keyFrames)
 				rep.Dispose();
 
@@ -248,15 +255,20 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				// If the new keyframe already has a representation at another index, it is moved
 				// here rather than duplicated.
 				KeyFrameRepresentation newKeyFrameRep = GetRepresentation(newKeyFrame) as KeyFrameRepresentation;
+				int slot = idx;
 				if (newKeyFrameRep != null)
+				{
+					int pos = _keyFrames.IndexOf(newKeyFrameRep);
+					if (pos >= 0 && pos < idx)
+						slot--;
 					_keyFrames.Remove(newKeyFrameRep);
+				}
 				else
 					newKeyFrameRep = new KeyFrameRepresentation(newKeyFrame, this);
 
 				// Removing the existing representation above can shift entries before idx. When it
-				// sat earlier in the list, this assignment writes over the neighbour that moved
-				// into idx.
-				_keyFrames[idx] = newKeyFrameRep;
+				// sat earlier in the list, the old representation moved down by one, so slot follows it.
+				_keyFrames[slot] = newKeyFrameRep;
 				if (this.KeyFrameRepresentationReplaced != null)
 					this.KeyFrameRepresentationReplaced(this, idx, kf, newKeyFrameRep);
 			}
