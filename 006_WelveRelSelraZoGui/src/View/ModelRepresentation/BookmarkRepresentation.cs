@@ -74,8 +74,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		{
 			_representedBookmark = representedBookmark;
 			_owningChapter		 = owner;
-			// The handler is never removed in Dispose, so the bookmark keeps this representation
-			// reachable while the bookmark lives.
+			// The handler is removed again in Dispose.
 			_representedBookmark.PropertyChanged += new ShowObjectBase.PropertyChangedDelegate(OnPropertyChanged);
 
 			// update internal text width
@@ -207,6 +206,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		/// </summary>
 		public override void Dispose()
 		{
+			_representedBookmark.PropertyChanged -= new ShowObjectBase.PropertyChangedDelegate(OnPropertyChanged);
 			if (_image != null)
 				_image.Dispose();
 			if (_knobImage != null)
@@ -295,7 +295,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 					// The two half-width shifts together start the text one full knob width from
 					// the left edge, just right of the knob.
 					g.TranslateTransform(halfWidth, 0);
-					g.DrawString(RepresentedBookmark.Description, _descriptionFont, DrawingUtils.Brushes.BookmarkText, halfWidth, locationFrom_top);	
+					g.DrawString(RepresentedBookmark.Description, _descriptionFont, DrawingUtils.Brushes.BookmarkText, 0, locationFrom_top);	
 				}
 				
 				g.Dispose();
