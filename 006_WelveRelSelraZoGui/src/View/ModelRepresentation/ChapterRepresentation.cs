@@ -394,7 +394,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 		#region event handlers
 		/// <summary>
-		/// Disposes the children only. Model handlers stay attached until the finalizer runs.
+		/// Disposes the children and detaches the model handlers.
 		/// </summary>
 		public override void Dispose()
 		{
@@ -413,6 +413,24 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			foreach ( ExternalCommandRepresentation ext in _externalCommands )
 			{
 				ext.Dispose();
+			}
+			if ( _representedChapter != null )
+			{
+				_representedChapter.TrackAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackAddedDelegate( this.OnTrackAdded );
+				_representedChapter.TrackRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackRemovedDelegate( this.OnTrackRemoved );
+				_representedChapter.TrackReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackReplacedDelegate( this.OnTrackReplaced );
+
+				_representedChapter.BookmarkAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkAddedDelegate( this.OnBookmarkAdded );
+				_representedChapter.BookmarkRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkRemovedDelegate( this.OnBookmarkRemoved );
+				_representedChapter.BookmarkReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkReplacedDelegate( this.OnBookmarkReplaced );
+
+				_representedChapter.TriggerAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerAddedDelegate( this.OnTriggerAdded );
+				_representedChapter.TriggerRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerRemovedDelegate( this.OnTriggerRemoved );
+				_representedChapter.TriggerReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerReplacedDelegate( this.OnTriggerReplaced );
+
+				_representedChapter.ExternalCommandAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandAddedDelegate( this.OnExternalCommandAdded );
+				_representedChapter.ExternalCommandRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandRemovedDelegate( this.OnExternalCommandRemoved );
+				_representedChapter.ExternalCommandReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandReplacedDelegate( this.OnExternalCommandReplaced );
 			}
 		}
 		#region track
@@ -454,16 +472,20 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				TrackRepresentation newRep = GetRepresentation( newTrack ) as TrackRepresentation;
 				if ( newRep != null )
 				{
+					int newIdx = _tracks.IndexOf( newRep );
 					(_tracks as ArrayList).Remove( newRep );
+					if ( newIdx >= 0 && newIdx < idx )
+					{
+						idx--;
+					}
 				}
 				else
 				{
 					newRep = new TrackRepresentation( newTrack, this.Show.GetRepresentation( newTrack.Layer ) as LayerRepresentation, sender );
 				}
-				// Assigning after the Remove call relies on idx still being valid. If newRep sat
-				// at a lower index, the removal shifts later items down by one. Example: with
-				// newRep at 1 and idx 3, the item previously at 3 moves to 2, and slot 3 is
-				// overwritten.
+				// If newRep sat at a lower index, the removal shifts later items down by one, so
+				// idx is lowered to keep pointing at oldRep. Example: with newRep at 1 and idx 3,
+				// the item previously at 3 moves to 2, and slot 2 is overwritten.
 				_tracks[ idx ] = newRep;
 				if ( TrackRepresentationReplaced != null )
 				{
@@ -512,7 +534,12 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				BookmarkRepresentation newRep = GetRepresentation( newBookmark ) as BookmarkRepresentation;
 				if ( newRep != null )
 				{
+					int newIdx = _bookmarks.IndexOf( newRep );
 					(_bookmarks as ArrayList).Remove( newRep );
+					if ( newIdx >= 0 && newIdx < idx )
+					{
+						idx--;
+					}
 				}
 				else
 				{
@@ -561,7 +588,12 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				TriggerRepresentation newRep = GetRepresentation( newTrigger ) as TriggerRepresentation;
 				if ( newRep != null )
 				{
+					int newIdx = _triggers.IndexOf( newRep );
 					(_triggers as ArrayList).Remove( newRep );
+					if ( newIdx >= 0 && newIdx < idx )
+					{
+						idx--;
+					}
 				}
 				else
 				{
@@ -608,7 +640,12 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				ExternalCommandRepresentation newRep = GetRepresentation( newExternalCommand ) as ExternalCommandRepresentation;
 				if ( newRep != null )
 				{
+					int newIdx = _externalCommands.IndexOf( newRep );
 					(_externalCommands as ArrayList).Remove( newRep );
+					if ( newIdx >= 0 && newIdx < idx )
+					{
+						idx--;
+					}
 				}
 				else
 				{
