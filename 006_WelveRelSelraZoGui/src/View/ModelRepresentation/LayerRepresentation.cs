@@ -55,7 +55,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 	    /// <summary>
 	    /// The list is indexed by the IMAGE_INDEX constants and must hold at least three entries;
-	    /// while it is null, Draw chooses no pen or brush.
+	    /// while it is null, Draw draws no expansion image.
 	    /// </summary>
 	    public IList ExpansionImages {
 	        get { return _expansionImages; }
@@ -222,6 +222,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 	    }
 
 	    public override void Dispose() {
+	        DrawingUtils.ColorsChanged -= OnColorsChanged;
 	        DisposeBrushes();
 	        if (_imageAttributes != null) {
 	            _imageAttributes.Dispose();
@@ -337,27 +338,29 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			Image expandImage = null;
 			ImageAttributes expandImageAttr = null;
 
-			if (_expansionImages != null) {
-				// Choose pens, brushes and images: empty layers are drawn in different colors
-				if (!Empty) {
-					borderPen = DrawingUtils.Pens.LayerBorder;
-					captionBackBrush = _brushCaptionBack;
-					captionTextBrush = DrawingUtils.Brushes.LayerCaptionText;
-					expandImageAttr = _imageAttributes;
+			// Choose pens, brushes and images: empty layers are drawn in different colors
+			if (!Empty) {
+				borderPen = DrawingUtils.Pens.LayerBorder;
+				captionBackBrush = _brushCaptionBack;
+				captionTextBrush = DrawingUtils.Brushes.LayerCaptionText;
+				expandImageAttr = _imageAttributes;
+				if (_expansionImages != null) {
 					expandImage = _expansionImages[IMAGE_INDEX_EXPANDED_LAYER] as Image;
 					if (!Expanded) {
 						expandImage = _expansionImages[IMAGE_INDEX_COLLAPSED_LAYER] as Image;
 					}
-				} else {
-					borderPen = DrawingUtils.Pens.LayerEmptyBorder;
-					captionBackBrush = _brushEmptyCaptionBack;
-					captionTextBrush = DrawingUtils.Brushes.LayerEmptyCaptionText;
-					expandImageAttr = _imageAttributesEmpty;
+				}
+			} else {
+				borderPen = DrawingUtils.Pens.LayerEmptyBorder;
+				captionBackBrush = _brushEmptyCaptionBack;
+				captionTextBrush = DrawingUtils.Brushes.LayerEmptyCaptionText;
+				expandImageAttr = _imageAttributesEmpty;
+				if (_expansionImages != null) {
 					expandImage = _expansionImages[IMAGE_INDEX_EMPTY_LAYER] as Image;
 				}
 			}
 
-			// When ExpansionImages is null the pen and brushes chosen below stay null.
+			// When ExpansionImages is null no expansion image is drawn.
 			g.FillRectangle(captionBackBrush, RectCaptionExclBorders);
 			g.DrawLine(borderPen, left1, right1);
 			g.DrawLine(borderPen, left2, right2);
