@@ -107,8 +107,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			cm.Matrix33 = 0.4f;// Alpha Scaling
 			_imageAttributesRepeats.SetColorMatrix(cm);
 
-			// This handler and the ones below are subscribed here; Dispose is empty, so they stay
-			// attached after the representation is dropped.
+			// This handler and the ones below are subscribed here and detached again in Dispose.
 			DU.ColorsChanged += new System.EventHandler(OnColorsChanged);
 
 			CalcEndPath();
@@ -250,7 +249,16 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			return this;
 		}
 
-		public override void Dispose() { }
+		public override void Dispose()
+		{
+			DU.ColorsChanged -= new System.EventHandler(OnColorsChanged);
+			_representedObject.PropertyChanged -= new ShowObjectBase.PropertyChangedDelegate(OnPropertyChanged);
+			if(	_owningTrack!=null
+				&& _owningTrack.Layer!=null)
+			{
+				_owningTrack.Layer.ExpansionStateChanged -= new EventHandler(OnLayerExpansionStateChanged);
+			}
+		}
 
 		#region IPickable Members
 
@@ -520,14 +528,16 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				g.DrawLine(drawingSet.PenIconBorder, vertStart, vertEnd);
 			}
 
-			// Overlay badges are drawn over the type icon in the same square; _iconImages is
-			// indexed here without the null check used above.
-			if( _representedObject is IAnimatableMediaObject
+			// Overlay badges are drawn over the type icon in the same square, only when an icon
+			// list is set.
+			if( _iconImages != null
+				&& _representedObject is IAnimatableMediaObject
 				&& (_representedObject as IAnimatableMediaObject).IsAnimated == true)
 			{
 				DrawIcon(_iconImages[IMAGE_INDEX_ANIMATED_MEDIA_OBJECT] as System.Drawing.Image, g, drawingSet.ImageAttributesOverlayIcon);
 			}
-			if( _representedObject is MediaObject
+			if( _iconImages != null
+				&& _representedObject is MediaObject
 				&& (_representedObject as MediaObject).IsReferencedByMediaObjectGroup == true)
 			{
 				DrawIcon(_iconImages[IMAGE_INDEX_GROUPED_MEDIA_OBJECT] as System.Drawing.Image, g, drawingSet.ImageAttributesOverlayIcon);
