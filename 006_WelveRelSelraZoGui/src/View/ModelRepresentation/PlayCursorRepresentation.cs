@@ -88,10 +88,10 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
                 // Add some space for drawing the border.
                 drawingRect = DrawingUtils.GetBoundingRect(drawingRect, WelveRel.SelraZo.Gui.View.Drawing.DrawingUtils.Pens.PlayCursorBorder);
 
-				// Rect keeps only the bounds' size and re-centres it horizontally on Center at y
-				// 0, so the path's own X and Y offsets are dropped. With a 20-wide knob and Center
+				// Rect keeps only the bounds' size and re-centres it horizontally on Center at the
+				// path's top, so the path's own X offset is dropped. With a 20-wide knob and Center
 				// 100 the rect starts near x 90.
-				Point rectPos = new Point(Center - drawingRect.Width / 2, 0);
+				Point rectPos = new Point(Center - drawingRect.Width / 2, (int)borderPathRect.Y);
 				Rectangle rect = new Rectangle(rectPos, drawingRect.Size);
 
 				return rect;
