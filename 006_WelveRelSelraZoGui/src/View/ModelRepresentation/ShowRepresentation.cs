@@ -157,7 +157,20 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
         public override void Dispose()
         {
-            // Only the child representations are disposed; the model event handlers stay attached.
+            // The child representations are disposed and the model event handlers are detached.
+            if(_representedShow != null)
+            {
+                _representedShow.ChapterAdded 	-= new Show.ChapterAddedDelegate(OnChapterAdded);
+                _representedShow.ChapterRemoved 	-= new Show.ChapterRemovedDelegate(OnChapterRemoved);
+                _representedShow.ChapterReplaced 		-= new Show.ChapterReplacedDelegate(OnChapterReplaced);
+                _representedShow.ChapterSwapped 	-= new Show.ChapterSwappedDelegate(OnChapterSwapped);
+                _representedShow.PropertyChanged 	-= OnPropertyChanged;
+                _representedShow.LayerList.LayerAdded 	-= OnLayerAdded;
+                _representedShow.LayerList.LayerRemoved 	-= OnLayerRemoved;
+                _representedShow.LayerList.LayerReplaced 		-= OnLayerReplaced;
+                _representedShow.LayerList.PropertyChanged 	-= OnPropertyChanged;
+            }
+
             foreach(ChapterRepresentation chapterRepresentation in Chapters)
                 chapterRepresentation.Dispose();
 
@@ -210,10 +223,15 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			{
 				// If newChapter already has a view elsewhere in the list, that view is moved here
 				// instead of creating a duplicate. Removing it first can shift the entries after
-				// it, so idx may then point one slot off.
+				// it, so idx is adjusted when that view sat before it.
 				ChapterRepresentation newChapterRep = GetRepresentation(newChapter) as ChapterRepresentation;
 				if(newChapterRep != null)
+				{
+					int oldPos = _chapters.IndexOf(newChapterRep);
 					_chapters.Remove(newChapterRep);
+					if(oldPos >= 0 && oldPos < idx)
+						--idx;
+				}
 				else
 					newChapterRep = new ChapterRepresentation(newChapter, this);
 
@@ -228,27 +246,41 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
         {
             if(sender == _representedShow)
             {
-                // A whole-list property change rebuilds everything. Chapters are cleared without
-                // disposing the old views and re-added one by one, so ChapterRepresentationAdded
-                // fires for each chapter but no Removed events are raised.
+                // A whole-list property change rebuilds everything. Old chapter views are removed
+                // and disposed with Removed events, then re-added one by one, so
+                // ChapterRepresentationAdded fires for each chapter.
                 if(propDesc.Name == "Chapters")
                 {
-                    _chapters.Clear();
+                    for(int i = _chapters.Count - 1; i >= 0; --i)
+                    {
+                        ChapterRepresentation oldRep = _chapters[i] as ChapterRepresentation;
+                        _chapters.RemoveAt(i);
+                        if(ChapterRepresentationRemoved != null)
+                            ChapterRepresentationRemoved(this, i, oldRep);
+                        if(oldRep != null)
+                            oldRep.Dispose();
+                    }
                     int idx = 0;
                     foreach(Chapter c in _representedShow.Chapters)
                         OnChapterAdded(_representedShow, idx++, c);
                 }
                 else if(propDesc.Name == "LayerList")
                 {
-                    // Layer views are rebuilt without raising LayerRepresentation events, unlike
+                    // Layer views are rebuilt raising LayerRepresentation events, like
                     // the chapter rebuild above.
                     while(_layers.NumLayerRepresentations() > 0)
+                    {
+                        LayerRepresentation oldLayerRep = _layers.GetLayerRepresentation(0);
                         _layers.RemoveLayerRepresentation(0);
+                        if(LayerRepresentationRemoved != null)
+                            LayerRepresentationRemoved(this, 0, oldLayerRep);
+                        oldLayerRep.Dispose();
+                    }
 
                     for(int i=0; i<_representedShow.LayerList.NumLayers(); ++i)
                     {
                         Layer layer = _representedShow.LayerList.GetLayer(i);
-                        _layers.AddLayerRepresentation(new LayerRepresentation(layer));
+                        OnLayerAdded(_representedShow.LayerList, i, layer);
                     }
                 }
             }
@@ -256,12 +288,18 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
                 if(propDesc.Name == "Layers")
                 {
                     while(_layers.NumLayerRepresentations() > 0)
+                    {
+                        LayerRepresentation oldLayerRep = _layers.GetLayerRepresentation(0);
                         _layers.RemoveLayerRepresentation(0);
+                        if(LayerRepresentationRemoved != null)
+                            LayerRepresentationRemoved(this, 0, oldLayerRep);
+                        oldLayerRep.Dispose();
+                    }
 
                     for(int i=0; i<_representedShow.LayerList.NumLayers(); ++i)
                     {
                         Layer layer = _representedShow.LayerList.GetLayer(i);
-                        _layers.AddLayerRepresentation(new LayerRepresentation(layer));
+                        OnLayerAdded(_representedShow.LayerList, i, layer);
                     }
                 }
         }
