@@ -273,8 +273,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		/// </summary>
 		public override void Dispose()
 		{
-			// Only the item representations are disposed; the event handlers on the track stay
-			// attached.
+			// The item representations are disposed and the event handlers on the track are
+			// detached.
+			if (_representedTrack != null)
+			{
+				_representedTrack.MediaObjectAdded -= new Track.MediaObjectAddedDelegate(OnMediaObjectAdded);
+				_representedTrack.MediaObjectRemoved -= new Track.MediaObjectRemovedDelegate(OnMediaObjectRemoved);
+				_representedTrack.MediaObjectReplaced -= new Track.MediaObjectReplacedDelegate(OnMediaObjectReplaced);
+			}
 			foreach(MediaObjectRepresentation rep in _mediaObjects)
 			{
 				rep.Dispose();
@@ -392,6 +398,27 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			return containsMOs;
 		}
 
+		/// <summary>
+		/// Maps a track index to the list index by counting earlier items that have a representation.
+		/// </summary>
+		private int ListIndex(Track track, int trackIdx)
+		{
+			int listIdx = 0;
+			for (int i = 0; i < trackIdx; ++i)
+			{
+				MediaObject mo = track.GetMediaObject(i);
+				foreach (MediaObjectRepresentation rep in _mediaObjects)
+				{
+					if (ReferenceEquals(rep.RepresentedMediaObject, mo))
+					{
+						++listIdx;
+						break;
+					}
+				}
+			}
+			return listIdx;
+		}
+
 		private void OnMediaObjectAdded(Track sender, int idx, MediaObject newMediaObject)
 		{
 			// An item gets a representation when it is not a Uniview and the chapter holds no
@@ -409,10 +436,9 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 				if (r != null)
 				{
-					// Inserting at the track's index keeps the order only while every earlier item
-					// was shown. A skipped item makes the later indexes run past the list, and
-					// Insert then throws.
-					_mediaObjects.Insert(idx, r);
+					// Inserting after the shown earlier items keeps the track order even when
+					// some earlier items were skipped.
+					_mediaObjects.Insert(ListIndex(sender, idx), r);
 
 					if (MediaObjectRepresentationAdded != null)
 					{
@@ -438,21 +464,25 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 		private void OnMediaObjectReplaced(Track sender, int idx, MediaObject oldMediaObject, MediaObject newMediaObject)
 		{
-			// This lookup assumes the list index matches the track index. A skipped item breaks
-			// that and points to another entry or past the end.
-			MediaObjectRepresentation r = _mediaObjects[idx] as MediaObjectRepresentation;
+			// The list index is found by counting the shown earlier items, so skipped items are
+			// accounted for.
+			int listIdx = ListIndex(sender, idx);
+			MediaObjectRepresentation r = listIdx < _mediaObjects.Count ? _mediaObjects[listIdx] as MediaObjectRepresentation : null;
 			
 			// Nothing changes and no event is raised unless the entry at this index really shows
 			// the old item.
-			if (r.RepresentedMediaObject.Equals(oldMediaObject))
+			if (r != null && r.RepresentedMediaObject.Equals(oldMediaObject))
 			{
 				MediaObjectRepresentation rNew = GetRepresentation(newMediaObject) as MediaObjectRepresentation;
 
 				if (rNew != null)	// Representation already exists
 				{
 					// An existing representation is moved rather than duplicated. Removing it
-					// first can shift later entries, so idx may then point one place off.
+					// first shifts later entries, so listIdx follows when it sat before it.
+					int oldPos = _mediaObjects.IndexOf(rNew);
 					_mediaObjects.Remove(rNew);		// remove it from it's old place
+					if (oldPos >= 0 && oldPos < listIdx)
+						--listIdx;
 				}
 				else
 				{
@@ -461,7 +491,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 				// The old representation is dropped from the list but not disposed; listeners
 				// receive it through the event.
-				_mediaObjects[idx] = rNew;
+				_mediaObjects[listIdx] = rNew;
 
 				if (MediaObjectRepresentationReplaced != null)
 				{
