@@ -474,8 +474,10 @@ namespace WelveRel.SelraZo.Gui.View
 			}
 			
 			this.ZoomTimeManager = zoomTimeManager;
-			zoomControl.ZoomStarts += new EventHandler(OnZoomStarts);
-			zoomControl.ZoomStopped += new EventHandler(OnZoomStopped);
+			if (zoomControl != null) {
+				zoomControl.ZoomStarts += new EventHandler(OnZoomStarts);
+				zoomControl.ZoomStopped += new EventHandler(OnZoomStopped);
+			}
 			_zoomStartTimePerPixel = zoomTimeManager.TimePerPixel;
 			
 			_chapters = chapters;
@@ -1874,7 +1876,9 @@ namespace WelveRel.SelraZo.Gui.View
 		{
 			// A tooltip change redraws the cursor region, so the area the tooltip covered over the
 			// cursor is repainted.
-			InvalidatePlayCursorRegion(_playCursor.RepresentedPlayCursor.Position);
+			if (_playCursor != null) {
+				InvalidatePlayCursorRegion(_playCursor.RepresentedPlayCursor.Position);
+			}
 		}
 		
 		/// <summary>
@@ -2463,7 +2467,8 @@ namespace WelveRel.SelraZo.Gui.View
 				// Update only play cursor or whole region
 				if(sender == _playCursor.RepresentedPlayCursor) {
 					// Only if time has changed!
-					if (!sender.CurrentTimeInChapter.Equals(oldPosition.CurrentTimeInChapter)) {
+					if (!sender.CurrentTimeInChapter.Equals(oldPosition.CurrentTimeInChapter)
+						|| !object.Equals(sender.CurrentChapter, oldPosition.CurrentChapter)) {
 						// If current chapter is not visualized by this panel, play cursor
 						// should not be displayed.
 						bool curChapterVisualized = IsChapterVisualized(sender.CurrentChapter);
