@@ -105,9 +105,9 @@ namespace WelveRel.SelraZo.Gui.View {
 		/// <returns>Hash code.</returns>
 		public override int GetHashCode() {
 			if (_chapter == null) {
-				// With a null chapter this mixes in the object identity hash. Two equal
-				// chapterless positions can therefore hash differently.
-				return base.GetHashCode() ^ _timeInChapter.GetHashCode();
+				// With a null chapter only the time contributes, so equal chapterless
+				// positions hash alike.
+				return _timeInChapter.GetHashCode();
 			} else {
 				return _chapter.GetHashCode() ^ _timeInChapter.GetHashCode();
 			}
