@@ -417,9 +417,34 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		{
 			// Runs off the UI thread. With the default wait it sleeps 600 000 ms.
 			Thread.Sleep(m_waitTimeSecs * 1000);
+			this.BeginInvoke(new MethodInvoker(this.EnableOnOff));
+		}
+
+		private void EnableOnOff()
+		{
 			onButton.Enabled = true;
 			offButton.Enabled = true;
 			m_activatable = true;
+		}
+
+		private delegate void SetImageHandler(PictureBox box, int index);
+
+		private void SetImage(PictureBox box, int index)
+		{
+			if (box.InvokeRequired)
+				box.BeginInvoke(new SetImageHandler(SetImage), new object[] {box, index});
+			else
+				box.Image = imageList.Images[index];
+		}
+
+		private delegate void SetTextHandler(Label label, string text);
+
+		private void SetText(Label label, string text)
+		{
+			if (label.InvokeRequired)
+				label.BeginInvoke(new SetTextHandler(SetText), new object[] {label, text});
+			else
+				label.Text = text;
 		}
 
 		// Prozedur zum Empfangen des Controller-/Lichtstatus
@@ -474,11 +499,11 @@ namespace WelveRel.SelraZo.Gui.View.Player
 									int powerStatus = Convert.ToInt32(str.Substring(str.Length-2, 1));
 									if (powerStatus == 1)
 									{
-										statusPictureBox.Image = imageList.Images[2];
+										SetImage(statusPictureBox, 2);
 									}
 									else if (powerStatus == 0)
 									{
-										statusPictureBox.Image = imageList.Images[3];
+										SetImage(statusPictureBox, 3);
 									}	
 								}
 								else if (str.IndexOf("STAT") > -1)
@@ -490,12 +515,12 @@ namespace WelveRel.SelraZo.Gui.View.Player
 										// by On or Off. "SC" always applies.
 										if (m_activatable)
 										{
-											statusPictureBox.Image = imageList.Images[4];
+											SetImage(statusPictureBox, 4);
 										}
 									}
 									if (str.IndexOf("SC") > -1)
 									{
-										statusPictureBox.Image = imageList.Images[5];
+										SetImage(statusPictureBox, 5);
 									}
 								}
 							}
@@ -551,13 +576,13 @@ namespace WelveRel.SelraZo.Gui.View.Player
 							Label label = node.Controls[6] as Label;
 							if (connStatus == 1)
 							{
-								statusPictureBox.Image = imageList.Images[1];
-								label.Text = "connected";
+								SetImage(statusPictureBox, 1);
+								SetText(label, "connected");
 							}
 							else if (connStatus == 0)
 							{
-								statusPictureBox.Image = imageList.Images[0];
-								label.Text = "not configured";
+								SetImage(statusPictureBox, 0);
+								SetText(label, "not configured");
 							}
 						}
 					}
