@@ -38,6 +38,10 @@ namespace WelveRel.SelraZo.Gui.View.Player {
 		/// which turns any queued call into a no-op.
 		/// </summary>
 		private bool _executeRefreshCallback = false;
+		/// <summary>
+		/// Number of marshalled Refresh calls queued but not yet run; only the last one applies its state.
+		/// </summary>
+		private int _pendingRefreshCallbacks = 0;
 
 		public event EventHandler PlayTriggered;
 		public event EventHandler PauseTriggered;
@@ -150,7 +154,7 @@ namespace WelveRel.SelraZo.Gui.View.Player {
 		private void RefreshInvokeHelper(MediaStatus mediaStatus, bool showSyncButton)
 		{
 			// Skips a queued refresh when a direct Refresh has already run since it was queued.
-			if (_executeRefreshCallback == true)
+			if (Interlocked.Decrement(ref _pendingRefreshCallbacks) == 0 && _executeRefreshCallback == true)
 				Refresh(mediaStatus, showSyncButton);
 		}
 
@@ -166,6 +170,7 @@ namespace WelveRel.SelraZo.Gui.View.Player {
 			{
 				// The flag is set before queuing so the queued call is not skipped as stale.
 				_executeRefreshCallback = true;
+				Interlocked.Increment(ref _pendingRefreshCallbacks);
 				this.BeginInvoke(new RefreshCallback(this.RefreshInvokeHelper), new object[] { mediaStatus, showSyncButton });
 				return;
 			}
