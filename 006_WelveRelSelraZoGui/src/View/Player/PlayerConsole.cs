@@ -102,9 +102,9 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				// remove old lines, if necessary
 				if(_maxNumLines > 0 && _consoleLines.Count + textLines.Length > _maxNumLines)
 				{
-					// Drops the oldest lines so the total after adding equals the cap. With a cap
-					// of 100, 95 stored and 10 new, 5 are removed.
-					_consoleLines.RemoveRange(0, _consoleLines.Count + textLines.Length - _maxNumLines);
+					// Drops the oldest lines, at most all stored ones, so the total after adding
+					// equals the cap where possible. With a cap of 100, 95 stored and 10 new, 5 are removed.
+					_consoleLines.RemoveRange(0, Math.Min(_consoleLines.Count, _consoleLines.Count + textLines.Length - _maxNumLines));
 					// rebuild string buffer
 					InitStringBuffer();
 				}
@@ -233,7 +233,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 
 		private void DisplayStringBuffer()
 		{
-			log.Text = _consoleContent.ToString();
+			lock(this) { log.Text = _consoleContent.ToString(); }
 			// Selecting all and scrolling to the caret moves the view to the end. Zeroing the
 			// selection then removes the highlight.
 			log.SelectAll();
