@@ -43,6 +43,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		private PlayerButtonControl				playerButtonControl;
 
 		private bool		_executeRefreshCallback = false;
+		private int			_pendingRefreshCount = 0;
 
 		public PlayerControl()
 		{
@@ -186,12 +187,12 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		}
 
 		/// <summary>
-		/// A posted refresh runs only while the flag is still set. Any refresh that completes on
-		/// the UI thread clears it, so refreshes queued before that are skipped.
+		/// A posted refresh runs only if it is the latest one posted and the flag is still set.
+		/// Any refresh that completes on the UI thread clears the flag.
 		/// </summary>
 		private void RefreshInvokeHelper(MediaStatus mediaStatus, bool showSyncButton)
 		{
-			if (_executeRefreshCallback)
+			if (System.Threading.Interlocked.Decrement(ref _pendingRefreshCount) == 0 && _executeRefreshCallback)
 				this.Refresh(mediaStatus, showSyncButton);
 		}
 
@@ -200,6 +201,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			if (InvokeRequired)
 			{
 				_executeRefreshCallback = true;
+				System.Threading.Interlocked.Increment(ref _pendingRefreshCount);
 				this.BeginInvoke(new RefreshCallback(this.RefreshInvokeHelper), 
 					new Object[]{mediaStatus, showSyncButton});
 				return;
