@@ -669,7 +669,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 						// get response on light engine or shutter status
                         rcvCommand = spacegate.comPort.ReceiveBytesOverCOM(8, ref rxBytes);
 
-						if((rcvCommand == null) || (rcvCommand.Length == 0))
+						if((rcvCommand == null) || (rcvCommand.Length < 8))
 							continue;
 						// A nonzero byte 4 marks a frame that is not a plain status reply, so it
 						// is skipped.
@@ -695,13 +695,13 @@ namespace WelveRel.SelraZo.Gui.View.Player
 							{
 								// light engine is off
 								PictureBox tmpPb = tmpProNode.Controls[5] as PictureBox;
-								tmpPb.Image = imageList.Images[2];
+								SetImage(tmpPb, 2);
 							}
 							else if((rcvCommand[5] == 1) || (rcvCommand[5] == 3))
 							{			
 								// light engine is on
 								PictureBox tmpPb = tmpProNode.Controls[5] as PictureBox;
-								tmpPb.Image = imageList.Images[3];
+								SetImage(tmpPb, 3);
 							}
 							
 							// 16 in byte 5 means the projector is not configured; any other value
@@ -709,18 +709,18 @@ namespace WelveRel.SelraZo.Gui.View.Player
 							if(rcvCommand[5] != 16) // beamer is connected
 							{
 								PictureBox tmpPb = tmpProNode.Controls[8] as PictureBox;
-								tmpPb.Image = imageList.Images[1];
+								SetImage(tmpPb, 1);
 
 								Label tmpLabel = tmpProNode.Controls[6] as Label;
-								tmpLabel.Text = "connected";
+								SetText(tmpLabel, "connected");
 							}
 							else // beamer is not configured - not connected
 							{
 								PictureBox tmpPb = tmpProNode.Controls[8] as PictureBox;
-								tmpPb.Image = imageList.Images[0];
+								SetImage(tmpPb, 0);
 
 								Label tmpLabel = tmpProNode.Controls[6] as Label;
-								tmpLabel.Text = "not configured";
+								SetText(tmpLabel, "not configured");
 							}
 						}
 						// check for shutter status
@@ -731,13 +731,13 @@ namespace WelveRel.SelraZo.Gui.View.Player
 							{
 								// shutter is closed
 								PictureBox tmpPb = tmpProNode.Controls[4] as PictureBox;
-								tmpPb.Image = imageList.Images[4];
+								SetImage(tmpPb, 4);
 							}
 							else if(rcvCommand[5] == 1)
 							{
 								// shutter is opened
 								PictureBox tmpPb = tmpProNode.Controls[4] as PictureBox;
-								tmpPb.Image = imageList.Images[5];
+								SetImage(tmpPb, 5);
 							}
 						}
 					}
@@ -761,11 +761,11 @@ namespace WelveRel.SelraZo.Gui.View.Player
 
 						    if(rcvCommand[1] == 131)
 						    {
-							    brightnessBox.Text = Convert.ToString(Convert.ToInt32(rcvCommand[5])) + '%';
+							    SetText(brightnessBox, Convert.ToString(Convert.ToInt32(rcvCommand[5])) + '%');
 						    }
 						    else if(rcvCommand[1] == 132)
 						    {
-							    contrastBox.Text = Convert.ToString(Convert.ToInt32(rcvCommand[5])) + '%';
+							    SetText(contrastBox, Convert.ToString(Convert.ToInt32(rcvCommand[5])) + '%');
 						    }
 					    }
 					    catch(IndexOutOfRangeException)
@@ -787,6 +787,26 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				Convert.ToInt32(cmd[4]) + Convert.ToInt32(cmd[5])) % 256;
 			
 			return Convert.ToByte(commandSum);
+		}
+
+		private delegate void SetImageDelegate(PictureBox pb, int imageIndex);
+
+		private void SetImage(PictureBox pb, int imageIndex)
+		{
+			if(pb.InvokeRequired)
+				pb.Invoke(new SetImageDelegate(SetImage), new object[] { pb, imageIndex });
+			else
+				pb.Image = imageList.Images[imageIndex];
+		}
+
+		private delegate void SetTextDelegate(System.Windows.Forms.Control ctl, string text);
+
+		private void SetText(System.Windows.Forms.Control ctl, string text)
+		{
+			if(ctl.InvokeRequired)
+				ctl.Invoke(new SetTextDelegate(SetText), new object[] { ctl, text });
+			else
+				ctl.Text = text;
 		}
 	}
 }
