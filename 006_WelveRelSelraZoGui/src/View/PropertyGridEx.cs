@@ -62,10 +62,14 @@ namespace WelveRel.SelraZo.Gui.View {
 		}
 
 		protected override void OnSelectedGridItemChanged(SelectedGridItemChangedEventArgs e) {
-			string oldSelectionLabel	= e.OldSelection.Label;
+			string oldSelectionLabel	= e.OldSelection != null ? e.OldSelection.Label : null;
 			
 			// Reassigns the current item by its index among its siblings and updates the Tab
 			// direction when it lands on the first or last item.
+			if (this.SelectedGridItem == null || this.SelectedGridItem.Parent == null) {
+				base.OnSelectedGridItemChanged(e);
+				return;
+			}
 			GridItemCollection items	= this.SelectedGridItem.Parent.GridItems;
 			int index					= GetCurrentIndex(items);
 			this.SelectedGridItem		= items[index];
