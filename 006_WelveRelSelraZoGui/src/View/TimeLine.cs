@@ -710,6 +710,12 @@ namespace WelveRel.SelraZo.Gui.View
 			{
 				if( components != null )
 					components.Dispose();
+				if(_zoomTimeManager != null)
+				{
+					_zoomTimeManager.TimePerPixelChanged-= new TimePerPixelChangedHandler(OnTimePerPixelChanged);
+					_zoomTimeManager.UserTimePositionChanged-= new UserTimePositionChangedHandler(OnUserTimePositionChanged);
+				}
+				_doubleBuffer.Dispose();
 			}
 			
 			base.Dispose(disposing);
