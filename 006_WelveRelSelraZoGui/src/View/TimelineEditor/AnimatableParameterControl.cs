@@ -757,6 +757,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				if(_draggedKeyFrame != container.DraggedKeyFrame)
 				{
 					_draggedKeyFrame = container.DraggedKeyFrame;
+					_drawingManager.RegisterItem(_draggedKeyFrame, null);
 				}
 
 				// Fire KeyFrameDragOperationBeginsEvent ... 
@@ -774,6 +775,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			if (_draggedKeyFrame != null)
 			{
 				_draggedKeyFrame.Visible = false;
+				_drawingManager.UnregisterItem(_draggedKeyFrame);
 				FireKeyFrameDragOperationEndsEvent(_draggedKeyFrame.KeyFrame.RepresentedKeyFrame);
 				_draggedKeyFrame = null;
 				Invalidate();
