@@ -161,10 +161,10 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 							// not with another trigger.
 							foreach (Trigger trigger in _parentTimeLine.Chapter.RepresentedChapter.Triggers) {
 								if (trigger != draggedBoomark) {
-									// The comparison uses the model's Time, not
-									// BookmarkCurrentTime; the model time is only written in
+									// The comparison uses BookmarkCurrentTime, not the
+									// model's Time; the model time is only written in
 									// OnDragDrop.
-									if (trigger.Time.Equals(draggedBoomark.Time)) {
+									if (trigger.Time.Equals(timeOfDraggedBookmark)) {
 										isValidPosition = false;
 										break;
 									}
@@ -173,7 +173,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 						} else if (_draggingExternalCommand) {
 							foreach (ExternalCommand externalCommand in _parentTimeLine.Chapter.RepresentedChapter.ExternalCommands) {
 								if (externalCommand != draggedBoomark) {
-									if (externalCommand.Time.Equals(draggedBoomark.Time)) {
+									if (externalCommand.Time.Equals(timeOfDraggedBookmark)) {
 										isValidPosition = false;
 										break;
 									}
@@ -182,7 +182,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 						} else {
 							foreach (Bookmark bookmark in _parentTimeLine.Chapter.RepresentedChapter.Bookmarks) {
 								if (bookmark != draggedBoomark) {
-									if (bookmark.Time.Equals(draggedBoomark.Time)) {
+									if (bookmark.Time.Equals(timeOfDraggedBookmark)) {
 										isValidPosition = false;
 										break;
 									}
