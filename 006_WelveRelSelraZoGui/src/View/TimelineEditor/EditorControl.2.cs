@@ -292,7 +292,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 
           dlg.ExistingItems = chs;
           dlg.SelectedItem = selectedExistingItem;
-          dlg.ShowDialog();
+          if( dlg.ShowDialog() == DialogResult.Cancel )
+            return;
 
           // The new chapter goes at the chosen chapter's index (Before) or just after it (After).
           // Example: choosing index 2 and After inserts at 3.
