@@ -359,7 +359,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			this.lineListBox.Items.Add(new UiListItem(line.Name, line));
 			// num equals the new item's index plus one; the item should then be selected
 			// automatically.
-			this.lineListBox.SelectedIndex = num; //einfach item-Nummer+1 setzen, damit wird automatisch das neue Item selectiert
+			this.lineListBox.SelectedIndex = num - 1; //einfach Index des neuen Items setzen, damit wird automatisch das neue Item selectiert
 		}
 
 		private void RemoveLine(Line line)
