@@ -325,9 +325,10 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 		{
 			// Pulls past the left clamp are stored in _zeroClampedOffset and the clip is held at
 			// the clamp. While that stored value is negative, later moves to the right also add to
-			// it and keep the clip at the clamp. The value is added on every call. For example,
-			// with clamp 10, newX 4 gives an offset of -6 and x 10. A next call with newX 12 gives
-			// -4, and x stays 10.
+			// it and keep the clip at the clamp; a move past zero takes the clip on by the rest.
+			// The value is added on every call, as newX is the clamped x plus the mouse delta. For
+			// example, with clamp 10, newX 4 gives an offset of -6 and x 10. A next call with newX
+			// 12 gives -4, and x stays 10; then newX 16 gives x 12 and an offset of 0.
 			if (newX < _xClampLeft)
 			{
 				_zeroClampedOffset += (newX - _xClampLeft);
@@ -339,6 +340,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				{
 					_zeroClampedOffset += (newX - _xClampLeft);
 					newX = _xClampLeft;
+					if (_zeroClampedOffset > 0)
+					{
+						newX += _zeroClampedOffset;
+						_zeroClampedOffset = 0;
+					}
 				}
 			}
 
