@@ -491,12 +491,13 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                         // and caps the duration there. For example, a start at 10 s, a 20 s
                         // duration and a neighbour at 25 s give 15 s. Only objects starting after
                         // the new start are considered; one already running at the drop point is
-                        // not. Each hit overwrites the previous one, so the result is the last
-                        // match in track order rather than necessarily the nearest.
+                        // not. A hit only replaces the previous one when it is nearer, so the
+                        // result is the nearest match.
                         for (int index = 0; index < targetTrackRepresentation.RepresentedTrack.NumMediaObjects(); index++)
                         {
                             MediaObject currentMediaObject = targetTrackRepresentation.RepresentedTrack.GetMediaObject(index);
-                            if (newStartTime < currentMediaObject.StartTime && newEndTime > currentMediaObject.StartTime)
+                            if (newStartTime < currentMediaObject.StartTime && newEndTime > currentMediaObject.StartTime &&
+                                currentMediaObject.StartTime.Subtract(newStartTime) < maxDurationAvailable)
                             {
                                 maxDurationAvailable = currentMediaObject.StartTime.Subtract(newStartTime);
                             }
@@ -802,12 +803,12 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                     mediaObject.GetType().ToString() == checkMediaObjectName)
                 {
                     // Detects three cases: the new end lies inside an existing object, the new
-                    // start lies inside one, or the new object fully encloses one. All comparisons
-                    // are strict, so exactly equal starts or ends are not treated as overlap. For
-                    // example, two objects that both run from 10 s to 20 s pass.
+                    // start lies inside one, or the new object fully encloses one. An equal start
+                    // counts as lying inside; the other comparisons are strict, so objects that
+                    // only touch end to start are not treated as overlap.
                     if ((mediaObject.StartTime < newMediaObject.EndTimeAbsolute &&
                         newMediaObject.EndTimeAbsolute < mediaObject.EndTimeAbsolute) ||
-                        (mediaObject.StartTime < newMediaObject.StartTime &&
+                        (mediaObject.StartTime <= newMediaObject.StartTime &&
                         newMediaObject.StartTime < mediaObject.EndTimeAbsolute) ||
                         (mediaObject.StartTime > newMediaObject.StartTime &&
                         mediaObject.EndTimeAbsolute < newMediaObject.EndTimeAbsolute))
