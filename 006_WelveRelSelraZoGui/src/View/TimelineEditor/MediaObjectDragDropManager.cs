@@ -325,7 +325,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				objIsFitting = true;
 				
 				// is no media object stepping outside the chapter bounds
-				if(mediaObjectCandidateStartTime < TimeSpan.Zero)
+				if(mediaObjectCandidateStartTime < TimeSpan.Zero || newTrackRepr == null)
 				{
 					objIsFitting = false;
 				}
@@ -519,10 +519,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 					{
 						
 						// An overlap means the new start lies in [start, end) or the new end lies
-						// in (start, end] of an existing item. An existing item at 10–20 s and a
-						// new one at 20–25 s do not overlap.
+						// in (start, end] of an existing item, or the new item encloses it. An
+						// existing item at 10–20 s and a new one at 20–25 s do not overlap.
 						if( (newStartTime >= item.StartTime && newStartTime < item.EndTimeAbsolute) ||
-							(newEndTime > item.StartTime && newEndTime <= item.EndTimeAbsolute) )
+							(newEndTime > item.StartTime && newEndTime <= item.EndTimeAbsolute) ||
+							(newStartTime < item.StartTime && newEndTime > item.EndTimeAbsolute) )
 						{	
 							return true;
 						}
