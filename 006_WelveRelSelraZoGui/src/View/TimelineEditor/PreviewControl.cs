@@ -68,6 +68,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
             {
                 // A resource that cannot be played clears the preview.
                 Close();
+                _curResource = null;
+                UpdatePlayerControls();
             }
         }
 
