@@ -53,12 +53,29 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			// applies only the movement since then.
 			int mouseDelta = mousePosition.X - _lastMousePosition.X;
 			
+			System.TimeSpan[] oldStarts = new System.TimeSpan[_draggedObjects.Count];
+			System.TimeSpan[] oldDurations = new System.TimeSpan[_draggedObjects.Count];
+			for (int i = 0; i < _draggedObjects.Count; i++)
+			{
+				IHasStartTimeAndDuration original = (IHasStartTimeAndDuration)_draggedObjects[i];
+				oldStarts[i] = original.StartTime;
+				oldDurations[i] = original.Duration;
+			}
+
 			//Apply changes directly to the object
+			int applied = 0;
 			foreach(IHasStartTimeAndDuration draggedObj in _draggedObjects)
 			{
 				bool ok = PerformPseudoDragDropOperations(draggedObj, mouseDelta);
 				if (!ok)
+				{
+					for (int i = applied; i >= 0; i--)
+					{
+						((IHasStartTimeAndDuration)_draggedObjects[i]).SetTime(oldStarts[i], oldDurations[i]);
+					}
 					return false;
+				}
+				applied++;
 			}
 			// Advanced only when every object accepted the change, so a rejected step is retried
 			// from the same anchor on the next mouse move.
