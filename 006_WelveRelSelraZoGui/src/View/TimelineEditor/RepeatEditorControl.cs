@@ -261,7 +261,14 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				// dismissing leaves the property unchanged.
 				if (_doSomething)
 				{
-					return(repeatEditor.NumRepeats);
+					try
+					{
+						return(repeatEditor.NumRepeats);
+					}
+					catch (FormatException)
+					{
+						return value;
+					}
 				}
 				else
 					return value;
