@@ -25,7 +25,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
 			// Read-only properties refuse conversion from text, so the grid cannot edit them.
-			if (context.PropertyDescriptor.IsReadOnly || context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes))
+			if (context != null && context.PropertyDescriptor != null &&
+				(context.PropertyDescriptor.IsReadOnly || context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes)))
 				return false;
 			return ( sourceType == typeof(InstanceDescriptor) || sourceType == typeof(string) );
 			
@@ -49,9 +50,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                     
 
 				System.TimeSpan val = (System.TimeSpan) value;
-				// Days are written as 0 and dropped, so a span of 1 day 2 hours is serialized as 2
-				// hours.
-				return new InstanceDescriptor(cInfo, new object[]{0, val.Hours, val.Minutes,val.Seconds,val.Milliseconds});
+				// Days are written with the other parts, so a span of 1 day 2 hours is kept whole.
+				return new InstanceDescriptor(cInfo, new object[]{val.Days, val.Hours, val.Minutes,val.Seconds,val.Milliseconds});
 			}
 			return null;
 		}
@@ -81,9 +81,11 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
         
 		public override object CreateInstance(ITypeDescriptorContext context, IDictionary propertyValues)
 		{
-			// Rebuilds the value from the four sub-properties edited in the grid; days are always
-			// zero.
-			return new System.TimeSpan(0,
+			// Rebuilds the value from the four sub-properties edited in the grid; days are taken
+			// from the current value.
+			int days = (context != null && context.PropertyDescriptor != null && context.Instance != null)
+				? ((System.TimeSpan)context.PropertyDescriptor.GetValue(context.Instance)).Days : 0;
+			return new System.TimeSpan(days,
 				(int)propertyValues["Hours"],
 				(int)propertyValues["Minutes"],
 				(int)propertyValues["Seconds"],
