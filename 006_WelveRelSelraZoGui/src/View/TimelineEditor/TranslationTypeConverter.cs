@@ -27,8 +27,9 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
         {
             // A property that is read-only, by its descriptor or by ReadOnlyAttribute.Yes, refuses
             // conversion from text and descriptors, so its value can't be typed over.
-            if (context.PropertyDescriptor.IsReadOnly ||
-                context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes))
+            if (context != null && context.PropertyDescriptor != null &&
+                (context.PropertyDescriptor.IsReadOnly ||
+                 context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes)))
             {
                 return false;
             }
