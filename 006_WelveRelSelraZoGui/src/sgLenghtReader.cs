@@ -86,9 +86,9 @@ namespace WelveRel.SelraZo.Gui
       }
 
       // An explicit startKey or endKey wins over the extreme key times. With neither keys nor
-      // startKey, the result is 0 minus int.MaxValue.
+      // startKey, the start time is 0.
       if (useStart == false)
-        StartTime = lowestKeyTime;
+        StartTime = (lowestKeyTime == int.MaxValue) ? 0 : lowestKeyTime;
 
       if (useEnd == false)
         EndTime = highestKeyTime;
@@ -98,9 +98,9 @@ namespace WelveRel.SelraZo.Gui
 
     public int getNumSequenceFrames(string filename)
     {
-      // Without an access argument, File.Open asks for read-write access with no sharing, so a
-      // read-only or already opened file cannot be counted.
-      FileStream fs = File.Open(filename, FileMode.Open);
+      // The file is opened for reading only and shared, so a read-only or already opened file
+      // can be counted.
+      FileStream fs = File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
       int counter = 0;
       while (iterateSequenceMessage(fs))
       {
