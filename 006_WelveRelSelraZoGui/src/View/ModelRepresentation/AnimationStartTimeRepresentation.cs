@@ -98,9 +98,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 
 			// copy the path and transform it to the right position
 			Matrix translate = new Matrix();
-			// This applies Location a second time, so the returned path is offset by Location from
-			// the drawn shape.
-			translate.Translate(Location.X,Location.Y);
+			// The identity matrix keeps the path where the filled shape lies.
 
 			GraphicsPath ePath = new GraphicsPath();
 			ePath.AddPath(_pathBorder, false);
