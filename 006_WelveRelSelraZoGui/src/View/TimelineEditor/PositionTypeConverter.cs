@@ -27,7 +27,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
         {
             // Refusing conversion from text for read-only properties keeps the grid from offering
             // inline editing for them.
-            if (context.PropertyDescriptor.IsReadOnly || context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes))
+            if (context != null && context.PropertyDescriptor != null &&
+                (context.PropertyDescriptor.IsReadOnly || context.PropertyDescriptor.Attributes.Contains(ReadOnlyAttribute.Yes)))
                 return false;
 
             return sourceType == typeof(InstanceDescriptor) || sourceType == typeof(string);
