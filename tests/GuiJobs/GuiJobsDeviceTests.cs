@@ -300,6 +300,21 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void TimeCodeGeneratorRefusesATimeWithSingleDigitFields()
+		{
+			Cable generator = Plug(48);
+			string devices = "<TimeCodeGenerator device=\"Timecode Generator\" fps=\"25\" port=\"COM48\" settings=\"9600,n,8,1\">" +
+				"<Command id=\"SetTime\" name=\"Set Time\" command=\"44,04\" parameter=\"true\" /></TimeCodeGenerator>";
+			using (GuiJobsProgram program = new GuiJobsProgram(Config(FreePort(), "-", "", devices)))
+			{
+				Assert.True(WaitFor(generator, "|41-C5-00-06-44-04-00-00-00-00-48-41-82-25-E8"));
+				Run(program, "SetTime", "1:2:3:45");
+
+				Assert.Equal("The SMPTE time is invalid.", Assert.Single(program.Boxes.Texts));
+			}
+		}
+
+		[Fact]
 		public void SyncOfAUniviewShowNeedsTheUniviewWindow()
 		{
 			int servicePort = FreePort();

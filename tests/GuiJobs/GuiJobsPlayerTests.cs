@@ -27,5 +27,17 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.Empty(program.Boxes.Texts);
 			}
 		}
+
+		[Fact]
+		public void UniviewShowAndHideWithoutAClusterConfigurationSendNothing()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				// The Gui's App.config: 0 is Uniview|Show, 1 is Uniview|Hide.
+				program.Controller.ExecutePlayerCommand("0");
+				program.Controller.ExecutePlayerCommand("1");
+				Assert.Empty(program.Boxes.Texts);
+			}
+		}
 	}
 }

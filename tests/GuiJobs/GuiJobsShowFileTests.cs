@@ -74,6 +74,21 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void CancelledSaveAsOfAChangedNewShowKeepsItUnsaved()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				program.AddChapter();
+				Assert.True(program.Controller.ShowWasModified);
+
+				// Yes to saving the changes, then the Save As dialog is cancelled.
+				Assert.False(program.Controller.SaveShowIfModified());
+				Assert.Null(program.Controller.ShowFilePath);
+				Assert.True(program.Controller.ShowWasModified);
+			}
+		}
+
+		[Fact]
 		public void MediaFileOpensAsAVirtualShowOfOneObject()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())

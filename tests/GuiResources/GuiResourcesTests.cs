@@ -89,5 +89,19 @@ namespace WelveRel.SelraZo.Tests.GuiResources
 
 			Assert.Equal(1, read.GetChapter(0).Bookmarks.Count);
 		}
+
+		[Fact]
+		public void ShowWrittenWithAnUnknownEncodingNameIsWrittenInUtf8()
+		{
+			Show show = new Show();
+			show.Comment = "unknown encoding";
+			string path = Path.Combine(_dir, "encoding.show.xml");
+			XmlIO xmlIO = new XmlIO();
+			xmlIO.WriteShowToXmlFile(show, path, "no-such-encoding");
+			bool idsCreated;
+			Show read = xmlIO.ReadShowFromXmlFile(path, false, null, out idsCreated);
+
+			Assert.Equal("unknown encoding", read.Comment);
+		}
 	}
 }
