@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using QuartzTypeLib;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.Player;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using Xunit;
 
@@ -193,6 +194,23 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 
 				Assert.Equal(0.25, keyFrame.Value);
 				Assert.Equal(0.25, keyFrame.Key);
+			}
+		}
+
+		[Fact]
+		public void PlayerConsoleShowsTextOfMoreLinesThanItsCap()
+		{
+			using (PlayerConsole console = new PlayerConsole())
+			{
+				console.MaxNumLines = 2;
+				console.Show();
+				console.AddText("one");
+				console.AddText("two\nthree\nfour");
+				GuiForms.Pump(200);
+
+				string shown = GuiForms.Find(console, typeof(TextBox)).Text;
+				Assert.DoesNotContain("one", shown);
+				Assert.Contains("four", shown);
 			}
 		}
 	}

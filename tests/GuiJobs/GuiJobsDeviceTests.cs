@@ -240,6 +240,31 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void SpacegatePageKeepsPollingAfterAShortAnswer()
+		{
+			Cable spacegate = Plug(48);
+			string devices = "<ProjectionSystem device=\"Spacegate\" port=\"COM48\" settings=\"9600,n,8,1\" />";
+			using (GuiJobsProgram program = new GuiJobsProgram(Config(FreePort(), "-", PROJECTORS, devices)))
+			{
+				program.Form.Show();
+				program.Form.ShowProjectorStatusView();
+
+				// Half a light engine answer, then the whole answers to the next poll.
+				string poll = "FE-81-00-01-00-00-82-FF";
+				Assert.True(WaitFor(spacegate, poll));
+				spacegate.Answer(new byte[] { 0xFE, 0x81, 0, 0 });
+				for (int i = 0; i < 300 && spacegate.Arrived.IndexOf(poll) == spacegate.Arrived.LastIndexOf(poll); i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(50);
+				}
+				spacegate.Answer(new byte[] { 0xFE, 0x81, 0, 0, 0, 1, 0x82, 0xFF, 0xFE, 0x81, 0, 0, 0, 1, 0x82, 0xFF,
+					0xFE, 0x82, 0, 0, 0, 1, 0x83, 0xFF, 0xFE, 0x82, 0, 0, 0, 1, 0x83, 0xFF, 0xFE, 0x83, 0, 0, 0, 70, 0xC9, 0xFF });
+				Assert.True(Shows(program.Form, "70%"));
+			}
+		}
+
+		[Fact]
 		public void ProjectorPageWarnsOfAPortThatCannotBeOpened()
 		{
 			Environment.SetEnvironmentVariable("SELRAZO_COM43", Path.Combine(Path.GetTempPath(), "GuiJobsNoSuchPort"));

@@ -56,5 +56,58 @@ namespace WelveRel.SelraZo.Tests.GuiUse
 				form.Dispose();
 			}
 		}
+
+		[Fact]
+		public void EditorShowsTheSoundAfterAHiddenCircleInAChapterWithAUniview()
+		{
+			App.ClusterConfigFileLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.xml");
+			MainForm form = new MainForm();
+			try
+			{
+				Controller controller = new Controller(form);
+				form.Show();
+
+				// A Uniview hides the chapter's graphic objects, here the circle placed before the sound.
+				Chapter chapter = new Chapter();
+				controller.Show.AddChapter(chapter);
+				Layer layer = new Layer();
+				controller.Show.LayerList.AddLayer(layer);
+				Track univiewTrack = new Track();
+				univiewTrack.Layer = layer;
+				chapter.AddTrack(univiewTrack);
+				UniviewResource resource = new UniviewResource();
+				controller.Show.ResourceList.AddResource(resource);
+				Uniview uniview = new Uniview();
+				uniview.Resource = resource;
+				uniview.Track = univiewTrack;
+				uniview.Initialize();
+				univiewTrack.AddMediaObject(uniview);
+				Track track = new Track();
+				track.Layer = layer;
+				chapter.AddTrack(track);
+				Circle circle = new Circle();
+				circle.StartTime = TimeSpan.FromSeconds(5);
+				circle.Duration = TimeSpan.FromSeconds(5);
+				circle.Track = track;
+				circle.Initialize();
+				track.AddMediaObject(circle);
+				AudioResource audio = new AudioResource();
+				audio.URL = "music.wav";
+				controller.Show.ResourceList.AddResource(audio);
+				Sound sound = new Sound();
+				sound.Resource = audio;
+				sound.Track = track;
+				track.AddMediaObject(sound);
+				GuiForms.Pump(300);
+
+				EditableChapterPanel panel = ((ChapterEditControl)GuiForms.Find(form.EditorControl, typeof(ChapterEditControl))).ChapterPanel;
+				Assert.Null(panel.ShowRepresentation.GetRepresentation(circle));
+				Assert.NotNull(panel.ShowRepresentation.GetRepresentation(sound));
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
 	}
 }
