@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -211,6 +212,22 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 				string shown = GuiForms.Find(console, typeof(TextBox)).Text;
 				Assert.DoesNotContain("one", shown);
 				Assert.Contains("four", shown);
+			}
+		}
+
+		[Fact]
+		public void LineListEditorOpensOnTheLinesWithTheLastOneSelected()
+		{
+			ArrayList lines = new ArrayList();
+			lines.Add(new Line());
+			lines.Add(new Line());
+
+			using (LineListEditorDialog dialog = new LineListEditorDialog())
+			{
+				dialog.Value = lines;
+				ListBox list = (ListBox)GuiForms.Find(dialog, typeof(ListBox));
+				Assert.Equal(2, list.Items.Count);
+				Assert.Equal(1, list.SelectedIndex);
 			}
 		}
 	}

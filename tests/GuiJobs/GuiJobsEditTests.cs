@@ -64,6 +64,18 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void ChapterDuplicationClosedWithoutOkAddsNoChapter()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Chapter chapter = program.AddChapter();
+				program.Boxes.DialogAnswer = System.Windows.Forms.DialogResult.Cancel;
+				program.ChapterMenu("menuItemDuplicateChapter", chapter);
+				Assert.Equal(1, program.Controller.Show.NumChapters());
+			}
+		}
+
+		[Fact]
 		public void LayerGetsATrackInTheSelectedChapterAndTrackRemovalIsUndone()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())

@@ -25,6 +25,11 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		public DialogResult Answer = DialogResult.Yes;
 
 		/// <summary>
+		/// The answer given to any other dialog (closing it with its close box is Cancel).
+		/// </summary>
+		public DialogResult DialogAnswer = DialogResult.OK;
+
+		/// <summary>
 		/// Typed into the first text box of a dialog before it is confirmed, when set.
 		/// </summary>
 		public string Text;
@@ -105,7 +110,7 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 					{
 						text.Text = Text;
 					}
-					form.DialogResult = DialogResult.OK;
+					form.DialogResult = DialogAnswer;
 				}
 			}
 		}

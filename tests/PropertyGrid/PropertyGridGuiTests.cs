@@ -47,5 +47,19 @@ namespace WelveRel.SelraZo.Tests.PropertyGrid
 			Assert.Equal(30, resource.Width);
 			Assert.Equal(20, resource.Height);
 		}
+
+		[Fact]
+		public void ReadMediaInfoGivesAFlightPathWithOnlyAnEndKeyThatLength()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "PropertyGridGuiTests.time");
+			File.WriteAllText(path, "camerakeys\nendKey 5000\n");
+			UniviewResource resource = new UniviewResource();
+			resource.URL = path;
+
+			ResourceHelper.ReadMediaInfo(resource);
+
+			// 5 s and the 2 s every flight path gets
+			Assert.Equal(TimeSpan.FromSeconds(7), resource.Duration);
+		}
 	}
 }
