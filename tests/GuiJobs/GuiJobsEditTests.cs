@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Xunit;
 
 using WelveRel.SelraZo.Gui.Control;
@@ -180,6 +181,41 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.Empty(program.Boxes.Texts);
 				Assert.Equal(1, track.NumMediaObjects());
 				Assert.Same(first, track.GetMediaObject(0));
+			}
+		}
+
+		[Fact]
+		public void RepeatsOfAnObjectMayReachPastAnObjectOnAnotherTrack()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Chapter chapter = program.AddChapter();
+				program.Click("toolBarButtonAddLayer");
+				ImageResource resource = program.AddImage(TextureMapping.Dome);
+				MediaObject first = GuiJobsProgram.Place(chapter.GetTrack(0), resource, TimeSpan.Zero);
+				GuiJobsProgram.Place(chapter.GetTrack(1), resource, TimeSpan.FromSeconds(20));
+
+				first.NumRepeats = 2;
+				Assert.Equal(2, first.NumRepeats);
+				Assert.Empty(program.Boxes.Texts);
+			}
+		}
+
+		[Fact]
+		public void LayerColourAndOpacityChangesAreUndoneOnTheirOwnProperties()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Layer layer = program.AddChapter().GetTrack(0).Layer;
+				layer.ModulationColor = Color.Red;
+				layer.BackgroundOpacity = 0.5;
+
+				program.Controller.Undo();
+				Assert.Equal(0.0, layer.BackgroundOpacity);
+				Assert.Equal(1.0, layer.Opacity);
+				program.Controller.Undo();
+				Assert.Equal(Color.White, layer.ModulationColor);
+				Assert.Equal(Color.Black, layer.Color);
 			}
 		}
 

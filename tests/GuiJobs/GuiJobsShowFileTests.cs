@@ -31,6 +31,22 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void ClosingStaysOpenWhenTheSaveOfTheChangedShowIsCancelled()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				program.AddChapter();
+				Assert.True(program.Controller.ShowWasModified);
+
+				// Yes at the question, then Cancel at the file dialog
+				program.Form.Close();
+				Assert.Equal(1, program.Boxes.Texts.Count);
+				Assert.False(program.Form.IsDisposed);
+				Assert.True(program.Controller.ShowWasModified);
+			}
+		}
+
+		[Fact]
 		public void SavedShowOpensAgainWithItsChangesAndResourceFile()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())
