@@ -70,7 +70,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				+ DrawingUtils.HalfWidth(DrawingUtils.Pens.ChapterOverviewBorder);
 			MarginVertical = verticalMargin;
 
-			this.UdpatePickableChapterCaptionMap();
+			this.UpdatePickableChapterCaptionMap();
 
 			// ChapterRepresentation is appended to the permitted picking types so captions can
 			// select chapters.
@@ -174,7 +174,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				this._heightChapterCaptionText + 2 * _paddingChapterNameTop);
 		}
 
-		private void UdpatePickableChapterCaptionMap() 
+		private void UpdatePickableChapterCaptionMap() 
 		{
 			if (this._chapters == null)	return;
 			PickableRectangle pickableRectangle = null;
@@ -201,7 +201,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		protected override void PerformResizeUpdate()
 		{
 			base.PerformResizeUpdate();
-			this.UdpatePickableChapterCaptionMap();
+			this.UpdatePickableChapterCaptionMap();
 		}
 
 		protected override void PaintChapterLoop(Graphics g, ChapterRepresentation chapter, int loop, bool lastLoop)
