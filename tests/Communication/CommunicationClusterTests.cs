@@ -100,7 +100,7 @@ namespace WelveRel.SelraZo.Tests.Communication
 				}
 				Assert.StartsWith("Running at 00:00:4", _nodeMessage);
 				Assert.Equal(IPAddress.Loopback, _performance.IpAddress);
-				Assert.True(_performance.HasFrameFrate && _performance.HasCpuLoad);
+				Assert.True(_performance.HasFrameRate && _performance.HasCpuLoad);
 				Assert.Equal(25.0F, _performance.FrameRate);
 
 				cluster.StopCluster();

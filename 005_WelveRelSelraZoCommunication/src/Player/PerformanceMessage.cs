@@ -186,7 +186,7 @@ namespace WelveRel.SelraZo.Communication.Player
 		/// </summary>
 		/// <value>True, if the FrameRate member contains any valid information;
 		/// otherwise, false </value>
-		public bool HasFrameFrate
+		public bool HasFrameRate
 		{
 			get
 			{

@@ -120,7 +120,7 @@ namespace WelveRel.SelraZo.Gui.View.Player {
 			if (control != null) {
 				// Same partial-update rule as status messages: only the values flagged as present
 				// are written.
-				if (performance.HasFrameFrate)	control.SetFrameRate(performance.FrameRate);
+				if (performance.HasFrameRate)	control.SetFrameRate(performance.FrameRate);
 				if (performance.HasRenderTime)	control.SetRenderTime(performance.RenderTime);
 				if (performance.HasCpuLoad)			control.SetCPULoad(performance.CpuLoad);
 				if (performance.HasTimeToVSync) control.SetTimeToVSync(performance.TimeToVSync);
