@@ -270,11 +270,11 @@ namespace WelveRel.SelraZo.Gui
     /// <summary>
     /// Constant text for requesting message "Switch off Crestron".
     /// </summary>
-    public const string CONTROLLER_CRESETRON_SWITCH_OFF = "controller.crestron.switch.off";
+    public const string CONTROLLER_CRESTRON_SWITCH_OFF = "controller.crestron.switch.off";
     /// <summary>
     /// Constant text for requesting message "Switch on Crestron".
     /// </summary>
-    public const string CONTROLLER_CRESETRON_SWITCH_ON = "controller.crestron.switch.on";
+    public const string CONTROLLER_CRESTRON_SWITCH_ON = "controller.crestron.switch.on";
 
     /// <summary>
     /// Constant text for requesting message "invalid projection system parameter".
