@@ -287,7 +287,7 @@ namespace WelveRel.SelraZo.Gui.Model
 	            // tested first, so a URL containing both is read as a flight path.
 	            if (resource.URL.IndexOf(".time") > -1 || resource.URL.IndexOf(".seq") > -1)
 	            {
-	                sgLenghtReader SGLengthReader = new sgLenghtReader();
+	                sgLengthReader SGLengthReader = new sgLengthReader();
 	                System.Double LengthInSeconds = 0;
 	                if (resource.URL.IndexOf(".time") != -1)
 	                {

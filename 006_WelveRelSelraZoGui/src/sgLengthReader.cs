@@ -5,12 +5,12 @@ namespace WelveRel.SelraZo.Gui
   using System.Collections;
   using System.IO;
   /// <summary>
-  /// Summary description for sgLenghtReader.
+  /// Summary description for sgLengthReader.
   /// </summary>
-  internal class sgLenghtReader
+  internal class sgLengthReader
   {
 
-    public sgLenghtReader()
+    public sgLengthReader()
     { 
 
     }
