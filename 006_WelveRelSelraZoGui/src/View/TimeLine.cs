@@ -504,9 +504,9 @@ namespace WelveRel.SelraZo.Gui.View
 				int newPosition = _zoomTimeManager.TimeToPixel(newTimePosition) + _marginLeft;
 				Rectangle oldDirtyArea = new Rectangle(oldPosition - dirtyAreaWidth, 0, 2 * dirtyAreaWidth, Height);
 				Rectangle newDirtyArea = new Rectangle(newPosition - dirtyAreaWidth, 0, 2 * dirtyAreaWidth, Height);
-				Region dirryRegion = new Region(oldDirtyArea);
-				dirryRegion.Union(newDirtyArea);
-				Invalidate(dirryRegion);
+				Region dirtyRegion = new Region(oldDirtyArea);
+				dirtyRegion.Union(newDirtyArea);
+				Invalidate(dirtyRegion);
 			}
 		}
 		#endregion
