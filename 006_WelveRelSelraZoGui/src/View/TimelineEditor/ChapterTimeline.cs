@@ -248,8 +248,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 				return;
 			}
 
-			Region invalatdatedRegion = new Region();
-			invalatdatedRegion.MakeEmpty();
+			Region invalidatedRegion = new Region();
+			invalidatedRegion.MakeEmpty();
 			bool repaintRequired = false;
 
 			// Runs on every move so the highlight follows the pointer even when no button is
@@ -286,8 +286,8 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			// own region inside HandleHighlighting.
 			if( repaintRequired )
 			{
-				UpdateDoubleBuffer( invalatdatedRegion );
-				this.Invalidate( invalatdatedRegion );
+				UpdateDoubleBuffer( invalidatedRegion );
+				this.Invalidate( invalidatedRegion );
 			}
 		}
 		protected override void OnMouseEnter( System.EventArgs e)
