@@ -102,7 +102,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 					(BookmarkDragDropContainer)drgevent.Data.GetData(typeof(BookmarkDragDropContainer));
 				
 				BookmarkRepresentation draggedBookmarkRep = bmContainer.DraggedBookmark.Bookmark;
-				Bookmark draggedBoomark = draggedBookmarkRep.RepresentedBookmark;
+				Bookmark draggedBookmark = draggedBookmarkRep.RepresentedBookmark;
 				
 				// add region of old bookmark (before moving) to dirty region
 				Rectangle oldBmRect = DrawingUtils.GetExpandedRect(
@@ -160,7 +160,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 							// trigger may share a time with a bookmark or an external command but
 							// not with another trigger.
 							foreach (Trigger trigger in _parentTimeLine.Chapter.RepresentedChapter.Triggers) {
-								if (trigger != draggedBoomark) {
+								if (trigger != draggedBookmark) {
 									// The comparison uses BookmarkCurrentTime, not the
 									// model's Time; the model time is only written in
 									// OnDragDrop.
@@ -172,7 +172,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 							}
 						} else if (_draggingExternalCommand) {
 							foreach (ExternalCommand externalCommand in _parentTimeLine.Chapter.RepresentedChapter.ExternalCommands) {
-								if (externalCommand != draggedBoomark) {
+								if (externalCommand != draggedBookmark) {
 									if (externalCommand.Time.Equals(timeOfDraggedBookmark)) {
 										isValidPosition = false;
 										break;
@@ -181,7 +181,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor {
 							}
 						} else {
 							foreach (Bookmark bookmark in _parentTimeLine.Chapter.RepresentedChapter.Bookmarks) {
-								if (bookmark != draggedBoomark) {
+								if (bookmark != draggedBookmark) {
 									if (bookmark.Time.Equals(timeOfDraggedBookmark)) {
 										isValidPosition = false;
 										break;
