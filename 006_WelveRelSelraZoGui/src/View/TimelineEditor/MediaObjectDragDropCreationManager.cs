@@ -830,7 +830,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
         /// </summary>
         private bool ChapterContainsGraphicElements(Track representedTrack)
         {
-            bool containsGrahicElement = false;
+            bool containsGraphicElement = false;
 
             //-- Check the media objects of all tracks of the chapter for graphic elements
             foreach (Track track in representedTrack.Chapter.Tracks)
@@ -848,7 +848,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                         mediaObject.TypeName == "Grid" || 
                         mediaObject.TypeName == "LineSet")
                     {
-                        containsGrahicElement = true;
+                        containsGraphicElement = true;
                         // This break only leaves the inner loop, so the remaining tracks are still
                         // scanned. The result is the same either way.
                         break;
@@ -856,7 +856,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
                 }
             }
 
-            return containsGrahicElement;
+            return containsGraphicElement;
         }
 
         /// <summary>
