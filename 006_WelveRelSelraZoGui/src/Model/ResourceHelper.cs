@@ -67,7 +67,7 @@ namespace WelveRel.SelraZo.Gui.Model
 
 			// FileInfo.Extension keeps its leading dot, which matches the ".ext" form the filter
 			// is reduced to.
-			return FilterContainsExtentension(fileInfo.Extension, fileFilter);
+			return FilterContainsExtension(fileInfo.Extension, fileFilter);
 		}
 
 		/// <summary>
@@ -101,7 +101,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// <summary>
 		/// Checks if a certain file extension is contained in the given file filter (split and lowercased)
 		/// </summary>
-		public static bool FilterContainsExtentension(string extension, string fileFilter)
+		public static bool FilterContainsExtension(string extension, string fileFilter)
 		{
 			String[] filters = ExtractExtensionsFromFilter(fileFilter);
 			foreach (String filter in filters)
