@@ -1664,9 +1664,9 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// <summary>
 		/// calculates the percentage offset for an timeOffset
 		///</summary> 
-		/// <param name="timeOffest">time offest</param>
+		/// <param name="timeOffset">time offset</param>
 		/// <returns>percentage </returns>
-		public double GetPercentageOffset( TimeSpan timeOffest )
+		public double GetPercentageOffset( TimeSpan timeOffset )
 		{
 			// Guards against division by zero for an empty chapter. DurationAbsolute is computed
 			// twice per call.
@@ -1676,7 +1676,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			}
 
 			// Inverse of GetTimeOffset. For example, 15 s of a 60 s chapter gives 0.25.
-			return timeOffest.TotalMilliseconds / DurationAbsolute.TotalMilliseconds;
+			return timeOffset.TotalMilliseconds / DurationAbsolute.TotalMilliseconds;
 		}
 
 		/// <summary>
