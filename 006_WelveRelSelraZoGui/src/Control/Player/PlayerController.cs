@@ -154,7 +154,7 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 		}
 
 		public void ToggleConsole() {
-			_console.ToggleVisiblity();
+			_console.ToggleVisibility();
 		}
 
 		public void LogToConsole( string message, UserMessageLevel level ) {

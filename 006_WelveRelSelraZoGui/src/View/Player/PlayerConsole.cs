@@ -128,7 +128,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 			}
 		}
 
-		public void ToggleVisiblity()
+		public void ToggleVisibility()
 		{
 			lock(this)
 			{
