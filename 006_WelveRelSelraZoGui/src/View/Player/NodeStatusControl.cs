@@ -10,7 +10,7 @@ namespace WelveRel.SelraZo.Gui.View.Player
 	//-------------------------------------------------------
 	public class NodeStatusControl : System.Windows.Forms.UserControl
 	{
-    private delegate void SetStatusPictureBoxDelegate(PictureBox pb, int ii);
+    private delegate void SetStatusPictureBoxDelegate(PictureBox pb, int value);
     private enum IconIndex
 		{
 			Synched=0,
