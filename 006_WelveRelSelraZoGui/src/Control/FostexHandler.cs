@@ -97,20 +97,20 @@ namespace WelveRel.SelraZo.Gui.Control
 			{
 				sum += Convert.ToInt32(fostexCommand[i]);
 			}
-			string s = Convert.ToString(sum, 2);
-			string ss = "";
-			if(s.Length < 8)
+			string binarySum = Convert.ToString(sum, 2);
+			string paddedBinarySum = "";
+			if(binarySum.Length < 8)
 			{
-				for(int i = 0; i < 8-s.Length; i++)
+				for(int i = 0; i < 8-binarySum.Length; i++)
 				{
-					ss += "0";
+					paddedBinarySum += "0";
 				}
 			}
-			ss += s;
+			paddedBinarySum += binarySum;
 			// Takes the substring of the unpadded string, so a sum under 8 binary digits throws
 			// here.
-			string sss = s.Substring(ss.Length-8);
-			return Convert.ToByte(sss, 2);
+			string lowEightBits = binarySum.Substring(paddedBinarySum.Length-8);
+			return Convert.ToByte(lowEightBits, 2);
 		}
 	}
 }
