@@ -41,12 +41,12 @@ namespace WelveRel.SelraZo.Gui.Model
                 throw new ArgumentException("Can only determine file filter for loadable resource types");
             }
 
-			string s = resourceType.Name;
+			string typeName = resourceType.Name;
 			// Resource key is built from the type name with a lower-case first letter, for example
 			// AudioResource gives model.audioResource.fileFilter; an undefined key falls back to
 			// *.*.
-			string s1 = "model." + char.ToLower(s[0]) + s.Substring(1) + ".fileFilter";
-			return Gui.App.I18nHelper.GetStringIfDefined( s1, "*.*");
+			string fileFilterKey = "model." + char.ToLower(typeName[0]) + typeName.Substring(1) + ".fileFilter";
+			return Gui.App.I18nHelper.GetStringIfDefined( fileFilterKey, "*.*");
 		}
 
 		#endregion
