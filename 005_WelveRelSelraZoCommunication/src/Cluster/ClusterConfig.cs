@@ -532,8 +532,8 @@ namespace WelveRel.SelraZo.Communication.Cluster
 			XmlNodeList devices = xmlDocument.GetElementsByTagName(tagName);
 			for(int j=0; j<devices.Count; j++){
 				XmlNode device = devices[j];
-				XmlAttributeCollection att1 = device.Attributes;
-				DeviceCommands dC = new DeviceCommands(att1["device"].InnerText);
+				XmlAttributeCollection attributes = device.Attributes;
+				DeviceCommands deviceCommands = new DeviceCommands(attributes["device"].InnerText);
 
 				XmlNodeList commands = device.ChildNodes;
 				for (int i=0; i<commands.Count; i++ )
@@ -559,13 +559,13 @@ namespace WelveRel.SelraZo.Communication.Cluster
 						if(isVisible == false){
 							comName = "x_"+comName;
 						}
-						dC.Commands.Add(comName);
+						deviceCommands.Commands.Add(comName);
 					}
 
 				}
 				// The list is static and never cleared, so each new ClusterConfig appends its
 				// devices again.
-				DeviceList.devices.Add(dC);
+				DeviceList.devices.Add(deviceCommands);
 			}
 		}
 		#endregion
