@@ -704,8 +704,8 @@ namespace WelveRel.SelraZo.Gui.View.Player
 				TimeSpan showDurationInPixel = this._zoomTimeManager.PixelToTime(this._scrollEventControl.ClientRectangle.Width);
 				// Ratio of the visible time span to the whole show. Example: 800 px at 0.5 s/px is
 				// 400 s; a 1600 s show gives 0.25, and a value of 1 means the whole show fits.
-				double udf = showDurationInPixel.TotalMilliseconds / this._controller.SynchronizedShow.TotalDuration.TotalMilliseconds;
-				this._controller.MainController.UserConfiguration.ZoomingPlayerControlEnd = udf;
+				double visibleShowFraction = showDurationInPixel.TotalMilliseconds / this._controller.SynchronizedShow.TotalDuration.TotalMilliseconds;
+				this._controller.MainController.UserConfiguration.ZoomingPlayerControlEnd = visibleShowFraction;
 			}
 		}
 
