@@ -168,13 +168,13 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				// halfCursorWidth 10, so corners at Center-10 and Center+10 on y 0 and the tip at
 				// Center, y 30.
 				int halfCursorWidth = (int)Math.Round(CURSOR_KNOB_SIZE.Width / 2f);  // Knob width * 0.5
-				Point[] kcoordinates = { new Point(Center - halfCursorWidth, 0), 
+				Point[] knobCorners = { new Point(Center - halfCursorWidth, 0), 
 										new Point(Center + halfCursorWidth, 0), 
 										new Point(Center, CURSOR_KNOB_SIZE.Height) };
 
 				Point cursorCenterTop = new Point(Center, CURSOR_KNOB_SIZE.Height);
                 Point cursorCenterBottom = new Point(Center, Height);
-				_borderPath.AddPolygon(kcoordinates);
+				_borderPath.AddPolygon(knobCorners);
 				// The vertical line starts at the knob tip and runs to Height, so Height is an
 				// absolute y and should exceed CURSOR_KNOB_SIZE.Height for the line to point
 				// downward.
