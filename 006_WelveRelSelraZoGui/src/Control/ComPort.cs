@@ -251,15 +251,15 @@ namespace WelveRel.SelraZo.Gui.Control
 
 			DCB dcb = new DCB();
 			GetCommState(hComm, ref dcb);
-			dcb.BaudRate = (int) BaudRate;
+			dcb.BaudRate = BaudRate;
 			dcb.flags = 0x0;
             // Bit 0 is fBinary, which Windows requires to be set. Bit 1 is fParity, which is
             // enabled only when a parity mode is chosen. All handshaking bits are cleared.
             dcb.flags |= 0x1;
-			if((int) Parity > 0) dcb.flags |= 0x2;
-			dcb.Parity = (byte) Parity;
-			dcb.ByteSize = (byte) ByteSize;
-			dcb.StopBits = (byte) StopBits;
+			if(Parity > 0) dcb.flags |= 0x2;
+			dcb.Parity = Parity;
+			dcb.ByteSize = ByteSize;
+			dcb.StopBits = StopBits;
 
 			if (! SetCommState(hComm, ref dcb))
 			{
@@ -315,7 +315,7 @@ namespace WelveRel.SelraZo.Gui.Control
             // overwrites success, so the result reflects only the final 0xE7 byte. Convert.ToByte
             // throws if length is greater than 65535 or negative.
             bool success = SendByte(0x7E);
-            success = SendByte((byte)label);
+            success = SendByte(label);
             success = SendByte(Convert.ToByte(length & 0xFF));
             success = SendByte(Convert.ToByte(length >> 8));
             if (length != 0) success = SendBytes(data, length);
