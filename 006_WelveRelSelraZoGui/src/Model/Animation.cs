@@ -623,7 +623,7 @@ namespace WelveRel.SelraZo.Gui.Model
 				// Scales start and duration by the ratio of new to old media length, e.g. media 10
 				// s to 20 s gives 2.0, so a 2 s animation at 3 s becomes 4 s at 6 s. An old
 				// duration of zero gives an infinite or undefined ratio.
-				double scaling = ((TimeSpan)newDuration).TotalMilliseconds/((TimeSpan)oldDuration).TotalMilliseconds;
+				double scaling = newDuration.TotalMilliseconds/((TimeSpan)oldDuration).TotalMilliseconds;
 				// Duration is set before StartTime, and both go through their constraint-checking
 				// setters, so either one may throw.
 				Duration = TimeSpan.FromMilliseconds(Duration.TotalMilliseconds * scaling);
