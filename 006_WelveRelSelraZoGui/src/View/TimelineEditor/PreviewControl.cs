@@ -635,7 +635,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
             // 400 by 400 panel gives height 225 and offset 87.
             if (windowAspect > panelAspect)
             {
-                newHeight = (int)(height * (double)panelAspect / (double)windowAspect);
+                newHeight = (int)(height * panelAspect / windowAspect);
                 int diff = (height - newHeight) / 2;
 
                 newX = rect.Left;
@@ -646,7 +646,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
             {
                 // Source narrower: full height, bars left and right. Example: 4:3 video in a 400
                 // by 200 panel gives width 266 and offset 67.
-                int newWidth2 = (int)(width * (double)windowAspect / (double)panelAspect);
+                int newWidth2 = (int)(width * windowAspect / panelAspect);
                 int diff = (width - newWidth2) / 2;
 
                 newX = rect.Left + diff;
