@@ -544,7 +544,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			}
 				
 			int leftDelta = 3;
-			int downDelta = ((int)RectSingleLoop.Height - (int)DU.Fonts.MediaObjectResourceName.GetHeight(g))/2;
+			int downDelta = (RectSingleLoop.Height - (int)DU.Fonts.MediaObjectResourceName.GetHeight(g))/2;
 			int midDelta = 3;
 			
 			// Name falls back to the resource id, then to the object id, when it is empty.
