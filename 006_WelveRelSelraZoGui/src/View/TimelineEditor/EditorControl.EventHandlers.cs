@@ -125,7 +125,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
           Point r = itemListBox.PointToScreen( pt );
           // The menu is shown relative to this control, so the list-box point is mapped through
           // screen coordinates into this control's client space.
-          contextMenuResources.Show( ( System.Windows.Forms.Control )this, PointToClient( r ) );
+          contextMenuResources.Show( this, PointToClient( r ) );
         }
       }
     }
