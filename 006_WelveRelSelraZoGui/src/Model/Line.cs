@@ -139,15 +139,13 @@ namespace WelveRel.SelraZo.Gui.Model
         double[] pos = new double[2];
         pos[0] = this.StartAzimuth;
         pos[1] = this.StartHeight;
-        string value = SerializationHelper.DoubleArrayToString(pos);
-        return value;
+        return SerializationHelper.DoubleArrayToString(pos);
       }
       set
       {
-        double[] pos = null;
         // Index 0 is azimuth and index 1 is height. Fewer than two values throws
         // IndexOutOfRangeException.
-        pos = SerializationHelper.ParseDoubleArray(value);
+        double[] pos = SerializationHelper.ParseDoubleArray(value);
         this.StartAzimuth = pos[0];
         this.StartHeight = pos[1];
       }
@@ -162,14 +160,12 @@ namespace WelveRel.SelraZo.Gui.Model
         double[] pos = new double[2];
         pos[0] = this.EndAzimuth;
         pos[1] = this.EndHeight;
-        string value = SerializationHelper.DoubleArrayToString(pos);
-        return value;
+        return SerializationHelper.DoubleArrayToString(pos);
       }
       set
       {
-        double[] pos = null;
         // Same layout as XmlStartPos.
-        pos = SerializationHelper.ParseDoubleArray(value);
+        double[] pos = SerializationHelper.ParseDoubleArray(value);
         this.EndAzimuth = pos[0];
         this.EndHeight = pos[1];
       }
