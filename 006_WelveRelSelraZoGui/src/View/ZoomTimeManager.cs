@@ -257,8 +257,7 @@ namespace WelveRel.SelraZo.Gui.View
 
 				// Zero means fully zoomed in. Example: min 10 ticks, current 40 ticks gives (40 -
 				// 10) / 40 * 100 = 75.
-				double percent = (current - absoluteMin) / current * 100;
-				return percent;
+				return (current - absoluteMin) / current * 100;
 			}
 		}
 
@@ -275,9 +274,7 @@ namespace WelveRel.SelraZo.Gui.View
 
 				// This divides by the maximum, not the current value. Example: max 100 ticks,
 				// current 40 ticks gives (100 - 40) / 100 * 100 = 60.
-				double percent = (absoluteMax - current) / absoluteMax * 100;
-				
-				return percent;
+				return (absoluteMax - current) / absoluteMax * 100;
 			}
 		}
 	
