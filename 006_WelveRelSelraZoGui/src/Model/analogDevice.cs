@@ -225,8 +225,7 @@ namespace WelveRel.SelraZo.Gui.Model
 
 		public int SendOverTCPSingle(int index, byte[] data)
 		{
-			int retVal = tcpConnections[index].Send(data);
-			return retVal;
+			return tcpConnections[index].Send(data);
 		}
 
 		public void SendOverTCPComplete(byte[] data)
