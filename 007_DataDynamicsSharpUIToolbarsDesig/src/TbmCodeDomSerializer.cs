@@ -19,16 +19,14 @@ namespace DataDynamics.SharpUI.Toolbars.Design
 
 		public override object Deserialize(IDesignerSerializationManager manager, Object codeObject)
 		{
-			object retval = GetClassSerializer(manager).Deserialize(manager, codeObject);
-			return retval;
+			return GetClassSerializer(manager).Deserialize(manager, codeObject);
 		}
 
 		private CodeDomSerializer GetClassSerializer(IDesignerSerializationManager manager)
 		{
 			// Uses the serializer registered for Component, so this class does not pick itself
 			// again and recurse.
-			CodeDomSerializer retval = (CodeDomSerializer) manager.GetSerializer(typeof(System.ComponentModel.Component), typeof(CodeDomSerializer));
-			return retval;
+			return (CodeDomSerializer) manager.GetSerializer(typeof(System.ComponentModel.Component), typeof(CodeDomSerializer));
 		}
 
 		public override object Serialize(IDesignerSerializationManager dsmSerializationManager, object value)
