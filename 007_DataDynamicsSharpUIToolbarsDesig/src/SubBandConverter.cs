@@ -102,8 +102,7 @@ namespace DataDynamics.SharpUI.Toolbars.Design
 						tool.ParentBand.UiToolbarManager != null)
 					{
 						UiToolbarManager ctrl = tool.ParentBand.UiToolbarManager;
-						Band band = ctrl.Bands[s];
-						return band;
+						return ctrl.Bands[s];
 					}
 				}
 			}
