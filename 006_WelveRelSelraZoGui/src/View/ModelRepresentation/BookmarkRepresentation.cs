@@ -401,8 +401,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			{
 				// The size comes from the current image, so it includes the label width when the
 				// label is shown; _image must exist, which only Draw ensures.
-				Rectangle rect = new Rectangle(Rect.Location, new Size(_image.Width, _image.Height));
-				return rect;
+				return new Rectangle(Rect.Location, new Size(_image.Width, _image.Height));
 			}
 		}
 
