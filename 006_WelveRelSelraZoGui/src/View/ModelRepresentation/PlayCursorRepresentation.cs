@@ -92,9 +92,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 				// path's top, so the path's own X offset is dropped. With a 20-wide knob and Center
 				// 100 the rect starts near x 90.
 				Point rectPos = new Point(Center - drawingRect.Width / 2, (int)borderPathRect.Y);
-				Rectangle rect = new Rectangle(rectPos, drawingRect.Size);
-
-				return rect;
+				return new Rectangle(rectPos, drawingRect.Size);
 			}
 		}
 		
