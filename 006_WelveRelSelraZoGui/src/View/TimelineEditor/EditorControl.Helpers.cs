@@ -160,18 +160,18 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 		{
 			if (ModelUtils.NotRepeated(chapter))
 			{
-				return 0;
+				return INDEX_CHAPTER_ICON_NOT_REPEATED;
 			}
 			else if (ModelUtils.RepeatsFinitely(chapter))
 			{
-				return 1;
+				return INDEX_CHAPTER_ICON_REPEAT_FINITELY;
 			}
 			else if (ModelUtils.RepeatsInfinitely(chapter))
 			{
-				return 2;
+				return INDEX_CHAPTER_ICON_REPEAT_INFINITELY;
 			}
 
-			return 0;
+			return INDEX_CHAPTER_ICON_NOT_REPEATED;
 		}
 
 		/// <summary>
