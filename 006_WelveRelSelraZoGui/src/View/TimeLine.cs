@@ -447,7 +447,7 @@ namespace WelveRel.SelraZo.Gui.View
 					_intervalTimeMark = _currentZoomingStep;
 					// Ten small dashes per big dash. For example, a 60000 ms big dash gives a
 					// small dash every 6000 ms.
-					double smallDashInMillis = _currentZoomingStep.TotalMilliseconds / 10;
+					double smallDashInMillis = _currentZoomingStep.TotalMilliseconds / NUM_SMALL_DASHES_PER_BIG_DASH;
 					_intervalSmallDash = TimeSpan.FromMilliseconds (smallDashInMillis);
 					_displayMillis = lastDisplayMillis;
 				}
@@ -682,7 +682,7 @@ namespace WelveRel.SelraZo.Gui.View
 				_currentZoomingStep = currentZoomingStep;
 				_intervalBigDash = _currentZoomingStep;
 				_intervalTimeMark = _currentZoomingStep;
-				double smallDashInMillis = _currentZoomingStep.TotalMilliseconds / 10;
+				double smallDashInMillis = _currentZoomingStep.TotalMilliseconds / NUM_SMALL_DASHES_PER_BIG_DASH;
 				_intervalSmallDash = TimeSpan.FromMilliseconds (smallDashInMillis);
 				_displayMillis = currentZoomingStep <= MAX_TIME_NO_MILLIS_PAINTED ? true : false;
 			}
