@@ -318,8 +318,8 @@ namespace WelveRel.SelraZo.Communication.Cluster
 			{
 				// 22333 is used only when the attribute is absent; a present but invalid value
 				// throws.
-				log.Debug(string.Format("No remote service port was specified. Default value {0} is used.", 22333));
-				return 22333;
+				log.Debug(string.Format("No remote service port was specified. Default value {0} is used.", StaticInfoProvider.DefaultRemoteServicePort));
+				return StaticInfoProvider.DefaultRemoteServicePort;
 			}
 			return ParsePort(xmlNode.Value);
 		}
