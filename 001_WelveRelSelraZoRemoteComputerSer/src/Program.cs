@@ -143,7 +143,7 @@ namespace WelveRel.SelraZo.RemoteComputerService
 				return;
 			}
 			// The default is used when only an address is given or one was found.
-			int servicePort = 22333;
+			int servicePort = StaticInfoProvider.DefaultRemoteServicePort;
 			// a port is only read if a second argument is given
 			if ( args.Length > 1 )
 			{
