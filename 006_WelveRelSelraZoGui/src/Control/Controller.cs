@@ -1800,7 +1800,7 @@ namespace WelveRel.SelraZo.Gui.Control
                         SonyHandler sonyHandler = new SonyHandler();
                         // A brightness command is rebuilt from the percentage. While the projector
                         // control is visible, it is written there and nothing is sent directly.
-                        if (command.ByteCommand[21] == 0x00 && command.ByteCommand[22] == 0x00 && command.ByteCommand[28] == 0x40)
+                        if (command.ByteCommand[SonyHandler.INDEX_GROUP] == SonyHandler.GROUP_PICTURE && command.ByteCommand[SonyHandler.INDEX_SUBGROUP] == 0x00 && command.ByteCommand[SonyHandler.INDEX_ITEM] == SonyHandler.ITEM_BRIGHTNESS)
                         {
                             int brightnessPercentage = System.Convert.ToInt32(command.Parameter);
                             command.ByteCommand = sonyHandler.GetBrightnessCommand(brightnessPercentage);
@@ -1833,7 +1833,7 @@ namespace WelveRel.SelraZo.Gui.Control
                     
                     if (device_.Device == "Sony")
                     {
-                        if (command.ByteCommand[21] == 0x17)
+                        if (command.ByteCommand[SonyHandler.INDEX_GROUP] == SonyHandler.GROUP_CONTROL)
                         {
                             // With the control hidden, the command is sent only to projectors
                             // whose status differs from the requested one. For example, a power
@@ -1846,8 +1846,8 @@ namespace WelveRel.SelraZo.Gui.Control
                                 for (int i = 0; i < (this.projectorControlCopy as WelveRel.SelraZo.Gui.View.Player.SonyControl).NumProjectors; i++)
                                 {
                                     SonyStatus projectorStatus = statusInfo[i] as SonyStatus;
-                                    if ((command.ByteCommand[29] == 0x2E && projectorStatus.power == PowerStates.OFF) ||
-                                       (command.ByteCommand[29] == 0x2F && projectorStatus.power == PowerStates.ON))
+                                    if ((command.ByteCommand[SonyHandler.INDEX_DATA] == SonyHandler.POWER_ON && projectorStatus.power == PowerStates.OFF) ||
+                                       (command.ByteCommand[SonyHandler.INDEX_DATA] == SonyHandler.POWER_OFF && projectorStatus.power == PowerStates.ON))
                                     {
                                         device_.SendOverTCPSingle(i, command.ByteCommand);
                                     }
@@ -1865,11 +1865,11 @@ namespace WelveRel.SelraZo.Gui.Control
                             {
                                 if (command.Name == "Open Shutters")
                                 {
-                                    (this.projectorControlCopy as WelveRel.SelraZo.Gui.View.Player.SonyControl).ShutterAction = 0x01;
+                                    (this.projectorControlCopy as WelveRel.SelraZo.Gui.View.Player.SonyControl).ShutterAction = SonyHandler.SHUTTER_OPEN;
                                 }
                                 else if (command.Name == "Close Shutters")
                                 {
-                                    (this.projectorControlCopy as WelveRel.SelraZo.Gui.View.Player.SonyControl).ShutterAction = 0x00;
+                                    (this.projectorControlCopy as WelveRel.SelraZo.Gui.View.Player.SonyControl).ShutterAction = SonyHandler.SHUTTER_CLOSED;
                                 }
 
                                 projectorControlCopy.WriteToResource(command.ByteCommand);
