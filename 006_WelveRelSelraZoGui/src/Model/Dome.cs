@@ -53,7 +53,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// The play offset.
 		/// </value>
 		[XmlIgnore]
-		[PropertyOrder(4)]
+		[PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_PLAYOFFSET)]
 		[GlobalizedProperty(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.temporal", DisplayNameId = "model.dome.playOffset.DisplayName", DescriptionId = "model.dome.playOffset.Description")]
 		[TypeConverter(typeof(TimeSpanTypeConverter))]
 		public TimeSpan PlayOffset

@@ -133,7 +133,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		/// </summary>
 		[XmlAttribute("playOffset")]
 		[Browsable(false)]
-		[PropertyOrder(4)]
+		[PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_PLAYOFFSET)]
 		public string XmlPlayOffset
 		{
 			get

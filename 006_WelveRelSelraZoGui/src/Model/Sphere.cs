@@ -37,7 +37,7 @@ namespace WelveRel.SelraZo.Gui.Model
 			 DisplayNameId = "model.sphere.playOffset.DisplayName",
 			 DescriptionId = "model.sphere.playOffset.Description")]
 		[TypeConverter(typeof(WelveRel.SelraZo.Gui.View.TimelineEditor.TimeSpanTypeConverter))]
-		[PropertyOrder(4)]
+		[PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_PLAYOFFSET)]
 		public TimeSpan PlayOffset
 		{
 			// Unlike the other setters, this one raises the change event even when the new value

@@ -95,7 +95,7 @@ namespace WelveRel.SelraZo.Gui.Model
 		
 		[GlobalizedProperty(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.textureResource.width.DisplayName", DescriptionId="model.textureResource.width.Description")] 
 		[XmlAttribute(AttributeName="width")]
-		[PropertyOrder(1)]
+		[PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_WIDTH)]
 		public virtual int Width
 		{
 			// Width and Height are virtual so subclasses can derive them; the base stores whatever
@@ -114,7 +114,7 @@ namespace WelveRel.SelraZo.Gui.Model
 
 		[GlobalizedProperty(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", DisplayNameId = "model.textureResource.height.DisplayName", DescriptionId="model.textureResource.height.Description")] 
 		[XmlAttribute(AttributeName="height")]
-		[PropertyOrder(2)]
+		[PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_HEIGHT)]
 		public virtual int Height
 		{
 			get { return _height;}

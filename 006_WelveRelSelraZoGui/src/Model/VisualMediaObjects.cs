@@ -442,7 +442,7 @@ namespace WelveRel.SelraZo.Gui.Model
             }
         }
 
-        [PropertyOrder(1)]
+        [PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_WIDTH)]
         [Animatable]
         [GlobalizedProperty(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", 
             DisplayNameId = "model.billboard.width.DisplayName",
@@ -468,7 +468,7 @@ namespace WelveRel.SelraZo.Gui.Model
 
         [XmlAttribute("height")]
         [Animatable]
-        [PropertyOrder(2)]
+        [PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_HEIGHT)]
         [GlobalizedProperty(BaseName = "resources.Messages", CategoryId = "model.propertyCategory.locationAndSize", 
             DisplayNameId = "model.billboard.height.DisplayName",
             DescriptionId = "model.billboard.height.Description")]

@@ -170,7 +170,7 @@ namespace WelveRel.SelraZo.Gui.Model
     }
 
     
-    [PropertyOrder(3)]
+    [PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_DURATION)]
     [GlobalizedProperty(BaseName = "resources.Messages",
                         CategoryId = "model.propertyCategory.temporal",
                         DisplayNameId = "model.mediaObject.duration.DisplayName",
@@ -261,7 +261,7 @@ namespace WelveRel.SelraZo.Gui.Model
     }
 
     
-    [PropertyOrder(1)]
+    [PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_STARTTIME)]
     [XmlIgnore]
     [TypeConverter(typeof(WelveRel.SelraZo.Gui.View.TimelineEditor.TimeSpanTypeConverter))]
     [GlobalizedProperty(BaseName = "resources.Messages",
@@ -285,7 +285,7 @@ namespace WelveRel.SelraZo.Gui.Model
     }
 
     
-    [PropertyOrder(2)]
+    [PropertyOrder(ModelUtils.PROPERTYGRID_ORDERINDEX_ENDTIME)]
     [TypeConverter(typeof(WelveRel.SelraZo.Gui.View.TimelineEditor.TimeSpanTypeConverter))]
     [XmlIgnore]
     [GlobalizedProperty(BaseName = "resources.Messages",
