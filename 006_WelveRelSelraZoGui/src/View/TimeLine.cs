@@ -59,22 +59,22 @@ namespace WelveRel.SelraZo.Gui.View
 				TimeSpan.FromMilliseconds(300),
 				TimeSpan.FromMilliseconds(500),
 				TimeSpan.FromMilliseconds(750),
-				TimeSpan.FromMilliseconds(1000),
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_SECOND),
 				TimeSpan.FromMilliseconds(2000),
 				TimeSpan.FromMilliseconds(5000),
 				TimeSpan.FromMilliseconds(10000),
 				TimeSpan.FromMilliseconds(15000),
 				TimeSpan.FromMilliseconds(30000),
-				TimeSpan.FromMilliseconds(60000),
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_MINUTE),
 				TimeSpan.FromMilliseconds(120000),
 				TimeSpan.FromMilliseconds(300000),
 				TimeSpan.FromMilliseconds(600000),
 				TimeSpan.FromMilliseconds(900000),
 				TimeSpan.FromMilliseconds(1800000),
-				TimeSpan.FromMilliseconds(3600000),
-				TimeSpan.FromMilliseconds(3600000 * 2),
-				TimeSpan.FromMilliseconds(3600000 * 5),
-				TimeSpan.FromMilliseconds(3600000 * 10)			
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_HOUR),
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_HOUR * 2),
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_HOUR * 5),
+				TimeSpan.FromMilliseconds(ZoomTimeManager.MS_PER_HOUR * 10)			
 			};
 		/// <summary>
 		/// Steps up to and including 750 ms show milliseconds in their labels. Steps of 1 s and
@@ -90,15 +90,15 @@ namespace WelveRel.SelraZo.Gui.View
 		/// from the array, because the lookup result is cast straight to int.
 		/// </summary>
 		protected Hashtable _zoomingStepArrayIndexMap = new Hashtable(ZOOMING_STEPS_BIG_DASH.Length);
-		protected TimeSpan _currentZoomingStep = TimeSpan.FromMilliseconds (60000);
+		protected TimeSpan _currentZoomingStep = TimeSpan.FromMilliseconds (ZoomTimeManager.MS_PER_MINUTE);
 		protected bool _displayMillis = false;
 
 		protected int _marginLeft = 0;
 
 		protected bool _borderBottomVisible = true;
-		protected TimeSpan _intervalBigDash = TimeSpan.FromMilliseconds (60000);
+		protected TimeSpan _intervalBigDash = TimeSpan.FromMilliseconds (ZoomTimeManager.MS_PER_MINUTE);
 		protected TimeSpan _intervalSmallDash = TimeSpan.FromMilliseconds (6000);
-		protected TimeSpan _intervalTimeMark = TimeSpan.FromMilliseconds (60000);
+		protected TimeSpan _intervalTimeMark = TimeSpan.FromMilliseconds (ZoomTimeManager.MS_PER_MINUTE);
 		protected Point _mouseMovePosition;
 		protected bool _mouseInside = false;
 		protected bool _drawUserPosition = true;
