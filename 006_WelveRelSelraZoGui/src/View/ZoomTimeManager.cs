@@ -12,7 +12,7 @@ namespace WelveRel.SelraZo.Gui.View
 	{
 		#region fields
 		/// <summary>
-		/// These are millisecond conversion constants; they are not used in the shown code.
+		/// These are millisecond conversion constants.
 		/// </summary>
 		public const int MS_PER_SECOND = 1000;
 		public const int MS_PER_MINUTE = 60000;
