@@ -79,6 +79,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		~AnimationRepresentation()
 		{
 			// abmelden da sonst Representation trotz Loeschung auf der View erhalten bleibt.
+			UnregisterEventHandlers();
+		}
+
+		/// <summary>
+		/// Detaches the handlers attached to the represented model object.
+		/// </summary>
+		private void UnregisterEventHandlers()
+		{
 			if (_representedAnimation != null)
 			{
 				_representedAnimation.KeyFrameAdded -= new Animation.KeyFrameAddedDelegate(this.OnKeyFrameAdded);
@@ -183,12 +191,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		public override void Dispose()
 		{
 			// Keyframes are disposed but stay in the list; the model handlers are detached.
-			if (_representedAnimation != null)
-			{
-				_representedAnimation.KeyFrameAdded -= new Animation.KeyFrameAddedDelegate(this.OnKeyFrameAdded);
-				_representedAnimation.KeyFrameRemoved -= new Animation.KeyFrameRemovedDelegate(this.OnKeyFrameRemoved);
-				_representedAnimation.KeyFrameReplaced -= new Animation.KeyFrameReplacedDelegate(this.OnKeyFrameReplaced);
-			}
+			UnregisterEventHandlers();
 
 			foreach (KeyFrameRepresentation rep in _keyFrames)
 				rep.Dispose();

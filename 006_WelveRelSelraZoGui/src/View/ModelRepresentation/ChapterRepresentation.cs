@@ -164,6 +164,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		/// </summary>
 		~ChapterRepresentation()
 		{
+			UnregisterEventHandlers();
+		}
+
+		/// <summary>
+		/// Detaches the handlers attached to the represented model object.
+		/// </summary>
+		private void UnregisterEventHandlers()
+		{
 			if ( _representedChapter != null )
 			{
 				_representedChapter.TrackAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackAddedDelegate( this.OnTrackAdded );					
@@ -414,24 +422,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 			{
 				ext.Dispose();
 			}
-			if ( _representedChapter != null )
-			{
-				_representedChapter.TrackAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackAddedDelegate( this.OnTrackAdded );
-				_representedChapter.TrackRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackRemovedDelegate( this.OnTrackRemoved );
-				_representedChapter.TrackReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.TrackReplacedDelegate( this.OnTrackReplaced );
-
-				_representedChapter.BookmarkAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkAddedDelegate( this.OnBookmarkAdded );
-				_representedChapter.BookmarkRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkRemovedDelegate( this.OnBookmarkRemoved );
-				_representedChapter.BookmarkReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.BookmarkReplacedDelegate( this.OnBookmarkReplaced );
-
-				_representedChapter.TriggerAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerAddedDelegate( this.OnTriggerAdded );
-				_representedChapter.TriggerRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerRemovedDelegate( this.OnTriggerRemoved );
-				_representedChapter.TriggerReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.TriggerReplacedDelegate( this.OnTriggerReplaced );
-
-				_representedChapter.ExternalCommandAdded -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandAddedDelegate( this.OnExternalCommandAdded );
-				_representedChapter.ExternalCommandRemoved -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandRemovedDelegate( this.OnExternalCommandRemoved );
-				_representedChapter.ExternalCommandReplaced -= new WelveRel.SelraZo.Gui.Model.Chapter.ExternalCommandReplacedDelegate( this.OnExternalCommandReplaced );
-			}
+			UnregisterEventHandlers();
 		}
 		#region track
 		private void OnTrackAdded( WelveRel.SelraZo.Gui.Model.Chapter sender, int idx, WelveRel.SelraZo.Gui.Model.Track newTrack )

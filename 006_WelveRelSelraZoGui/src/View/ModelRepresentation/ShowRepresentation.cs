@@ -72,6 +72,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		
 		~ShowRepresentation()
 		{
+			UnregisterEventHandlers();
+		}
+
+		/// <summary>
+		/// Detaches the handlers attached to the represented model object.
+		/// </summary>
+		private void UnregisterEventHandlers()
+		{
 			if(_representedShow != null)
 			{
 				//Events of show
@@ -158,18 +166,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
         public override void Dispose()
         {
             // The child representations are disposed and the model event handlers are detached.
-            if(_representedShow != null)
-            {
-                _representedShow.ChapterAdded 	-= new Show.ChapterAddedDelegate(OnChapterAdded);
-                _representedShow.ChapterRemoved 	-= new Show.ChapterRemovedDelegate(OnChapterRemoved);
-                _representedShow.ChapterReplaced 		-= new Show.ChapterReplacedDelegate(OnChapterReplaced);
-                _representedShow.ChapterSwapped 	-= new Show.ChapterSwappedDelegate(OnChapterSwapped);
-                _representedShow.PropertyChanged 	-= OnPropertyChanged;
-                _representedShow.LayerList.LayerAdded 	-= OnLayerAdded;
-                _representedShow.LayerList.LayerRemoved 	-= OnLayerRemoved;
-                _representedShow.LayerList.LayerReplaced 		-= OnLayerReplaced;
-                _representedShow.LayerList.PropertyChanged 	-= OnPropertyChanged;
-            }
+            UnregisterEventHandlers();
 
             foreach(ChapterRepresentation chapterRepresentation in Chapters)
                 chapterRepresentation.Dispose();

@@ -97,6 +97,14 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		/// </summary>
 		~TrackRepresentation()
 		{
+			UnregisterEventHandlers();
+		}
+
+		/// <summary>
+		/// Detaches the handlers attached to the represented model object.
+		/// </summary>
+		private void UnregisterEventHandlers()
+		{
 			if (_representedTrack != null)
 			{
 				// Removing a newly created delegate works because delegates bound to the same
@@ -275,12 +283,7 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		{
 			// The item representations are disposed and the event handlers on the track are
 			// detached.
-			if (_representedTrack != null)
-			{
-				_representedTrack.MediaObjectAdded -= new Track.MediaObjectAddedDelegate(OnMediaObjectAdded);
-				_representedTrack.MediaObjectRemoved -= new Track.MediaObjectRemovedDelegate(OnMediaObjectRemoved);
-				_representedTrack.MediaObjectReplaced -= new Track.MediaObjectReplacedDelegate(OnMediaObjectReplaced);
-			}
+			UnregisterEventHandlers();
 			foreach(MediaObjectRepresentation rep in _mediaObjects)
 			{
 				rep.Dispose();
