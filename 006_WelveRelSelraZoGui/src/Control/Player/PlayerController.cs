@@ -453,7 +453,9 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					// resets the counter to 0. OnSync zeroes it before each new load.
 					if (_readyInClusterIsSynchronizing > 2) {
 						_isCurrentlyLoadingShow = false;
-						_synchronizationCompleted(this, EventArgs.Empty);
+						if (_synchronizationCompleted != null) {
+							_synchronizationCompleted( this, EventArgs.Empty );
+						}
 						_readyInClusterIsSynchronizing = 0;
 						this.RefreshPlayerControls();
 					}
@@ -469,7 +471,9 @@ namespace WelveRel.SelraZo.Gui.Control.Player {
 					// threshold.
 					if (_readyInClusterIsSynchronizing > 2) {
 						_isCurrentlyLoadingShow = false;
-						_synchronizationCompleted( this, EventArgs.Empty );
+						if (_synchronizationCompleted != null) {
+							_synchronizationCompleted( this, EventArgs.Empty );
+						}
 						_readyInClusterIsSynchronizing = 0;
 						this.RefreshPlayerControls();
 					}
