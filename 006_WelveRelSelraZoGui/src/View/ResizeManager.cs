@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace WelveRel.SelraZo.Gui.View
@@ -121,8 +122,11 @@ namespace WelveRel.SelraZo.Gui.View
 		
 		public void CheckSize() {
 			// AutoScroll is turned off while resizing so scrollbar appearance does not change the
-			// client rectangle between the width and height checks.
+			// client rectangle between the width and height checks. Turning it off scrolls the
+			// parent back to the origin, so its scroll position is put back afterwards.
+			Point scrollPosition = Point.Empty;
 			if (_parentPanel.Parent is ScrollableControl) {
+				scrollPosition = (_parentPanel.Parent as ScrollableControl).AutoScrollPosition;
 				(_parentPanel.Parent as ScrollableControl).AutoScroll = false;
 			}
 
@@ -131,6 +135,8 @@ namespace WelveRel.SelraZo.Gui.View
 
 			if (_parentPanel.Parent is ScrollableControl) {
 				(_parentPanel.Parent as ScrollableControl).AutoScroll = true;
+				// AutoScrollPosition is read as negative offsets and set as positive ones.
+				(_parentPanel.Parent as ScrollableControl).AutoScrollPosition = new Point(-scrollPosition.X, -scrollPosition.Y);
 			}
 		}
 	}
