@@ -153,6 +153,56 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void DomeImageOnADomeLayerBecomesADome()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Track track = program.AddChapter().GetTrack(0);
+				track.Layer.Type = LayerType.Dome;
+				MediaObject dome = GuiJobsProgram.Place(track, program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
+				Assert.IsType<Dome>(dome);
+			}
+		}
+
+		[Fact]
+		public void LayerWithASphereStaysPlain()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Track track = program.AddChapter().GetTrack(0);
+				Assert.IsType<Sphere>(GuiJobsProgram.Place(track, program.AddImage(TextureMapping.Cube), TimeSpan.Zero));
+				// the choices the property grid offers for the layer's type
+				Assert.True(track.Layer.ValidLayerTypes.Contains(LayerType.Plain));
+			}
+		}
+
+		[Fact]
+		public void LayerWithASphereOfADomeImageIsNotMadeADomeLayer()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Track track = program.AddChapter().GetTrack(0);
+				Sphere sphere = new Sphere();
+				sphere.Resource = program.AddImage(TextureMapping.Dome);
+				sphere.Track = track;
+				sphere.Initialize();
+				track.AddMediaObject(sphere);
+
+				ShowConstraintResult refused = ShowConstraintResult.OK;
+				try
+				{
+					track.Layer.Type = LayerType.Dome;
+				}
+				catch (ShowConstraintException e)
+				{
+					refused = e.Result;
+				}
+				Assert.Equal(ShowConstraintResult.LayerMediaObjectCombinationInvalid, refused);
+				Assert.Equal(LayerType.Plain, track.Layer.Type);
+			}
+		}
+
+		[Fact]
 		public void MediaObjectsOnATrackKeepApartAndPlacingIsUndone()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())

@@ -14,14 +14,18 @@ namespace WelveRel.SelraZo.Gui.Model {
 		/// <param name="mediaObject">Media object for the check</param>
 		/// <returns>True, if layer type/media object combination is valid, false otherwise</returns>
 		public static bool IsCombinationValid(LayerType layerType, MediaObject mediaObject, bool mappingIsDefined) {
-			// With a real resource, validity is decided by the resource kind. Otherwise it is
-			// decided by the media object's class.
+			// With a real resource, validity is decided by the types the resource admits on this
+			// layer. Otherwise it is decided by the media object's class.
 			IMediaObjectWithResource mowr = mediaObject as IMediaObjectWithResource;
 			if (mowr != null && mowr.Resource != null && !(mowr.Resource is NullResource)) {
 				Type[] validTypes = GetValidMediaObjectTypes(layerType, mowr.Resource, mappingIsDefined);
-				// Only non-emptiness matters: the combination is valid if the resource admits any
-				// media type on this layer, whatever the media object's own class.
-				return validTypes.Length > 0;
+				// The combination is valid if the media object's class is one of these types.
+				foreach (Type validType in validTypes) {
+					if (validType.IsInstanceOfType(mediaObject)) {
+						return true;
+					}
+				}
+				return false;
 			} else {
 				return LayerMediaObjectHelper.GetValidLayerTypes(mediaObject).Contains(layerType);
 			}
@@ -130,8 +134,7 @@ namespace WelveRel.SelraZo.Gui.Model {
 		/// <param name="layerType">Type of the layer</param>    
 		/// <returns>Type of the media object</returns>
 		public static Type MediaObjectTypeFromMapping(TextureMapping mapping, LayerType layerType) {
-			// Dome mapping gives Dome on plain layers and Sphere on every other layer type.
-			// Unspecified gives null.
+			// Dome mapping gives Dome on every layer type. Unspecified gives null.
 			switch (layerType) {
 				case LayerType.Plain: {
 					if (mapping == TextureMapping.Dome) {
@@ -147,7 +150,7 @@ namespace WelveRel.SelraZo.Gui.Model {
 				}
 				default:	{
 					if (mapping == TextureMapping.Dome) {
-						return typeof(Sphere);
+						return typeof(Dome);
 					} else if (mapping == TextureMapping.Panorama) {
 						return typeof(Panorama);
 					} else if (mapping == TextureMapping.Planar) {
@@ -217,9 +220,9 @@ namespace WelveRel.SelraZo.Gui.Model {
 		/// </returns>    
 		public static IList GetValidLayerTypes(MediaObject mediaObject) {
 			IList types = new ArrayList();
-			// Sphere is caught here, so it counts as dome-only. A class not listed gets an empty
-			// list, which empties any layer intersection it joins.
-			if (mediaObject is Dome || mediaObject is Sphere) {
+			// A class not listed gets an empty list, which empties any layer intersection it
+			// joins.
+			if (mediaObject is Dome) {
 				types.Add(LayerType.Dome);
 			}	else if (mediaObject is Sound || mediaObject is ExternalDevice || mediaObject is Uniview) {
 				types.Add(LayerType.Dome);
