@@ -340,6 +340,33 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void ExternalDeviceCommandReachesAnAddressListEndingInASeparator()
+		{
+			TcpListener fog = new TcpListener(IPAddress.Loopback, 0);
+			fog.Start();
+			string devices = "<AnalogDevice device=\"Fog\" addresses=\"127.0.0.1:" + ((IPEndPoint)fog.LocalEndpoint).Port + ";\">" +
+				"<Command id=\"FogReset\" name=\"Reset\" command=\"02,46,03\" parameter=\"false\" /></AnalogDevice>";
+			try
+			{
+				using (GuiJobsProgram program = new GuiJobsProgram(Config(FreePort(), "-", "", devices)))
+				{
+					Run(program, "FogReset", null);
+					using (TcpClient connection = fog.AcceptTcpClient())
+					{
+						byte[] received = new byte[3];
+						Assert.Equal(3, connection.GetStream().Read(received, 0, 3));
+						Assert.Equal(new byte[] { 0x02, 0x46, 0x03 }, received);
+					}
+					Assert.Empty(program.Boxes.Texts);
+				}
+			}
+			finally
+			{
+				fog.Stop();
+			}
+		}
+
+		[Fact]
 		public void SyncOfAUniviewShowNeedsTheUniviewWindow()
 		{
 			int servicePort = FreePort();

@@ -85,7 +85,7 @@ namespace WelveRel.SelraZo.Gui.Model
 				
 				// ... split at ";" and
 				// look for IP, then port ":"
-				string[] connections = addresses.Split(';');
+				string[] connections = addresses.Split(new char[] {';'}, StringSplitOptions.RemoveEmptyEntries);
 				// Setting this again replaces both the socket array and tcpConnectionInfos,
 				// so the two stay in step.
 				tcpConnections = new Socket[connections.Length];
