@@ -67,8 +67,8 @@ namespace WelveRel.SelraZo.Gui.Control
 		}
 
 		/// <summary>
-		/// These lists have no setter and are never allocated here, so the serializer is left to
-		/// fill them. Code that reads them before a load may see null.
+		/// These lists have no setter. They start empty and the serializer adds the configured
+		/// elements to them.
 		/// </summary>
 		[XmlElement("PlanetariumObjectType", Type=typeof(PlanetariumObjectTypeDescriptor))]
 		public IList PlanetariumObjectTypes
