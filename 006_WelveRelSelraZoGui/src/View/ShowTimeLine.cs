@@ -227,10 +227,11 @@ namespace WelveRel.SelraZo.Gui.View
 			{
 				// The condition admits a null value only when a cursor already exists, so a null
 				// argument with no cursor is a no-op; otherwise the old representation is detached
-				// from picking, drawing and its position event before being replaced.
-				if (((_playCursor == null) && (value != null)) || ((_playCursor != null) && (!_playCursor.RepresentedPlayCursor.Equals (value))))
+				// from picking, drawing and its position event before being replaced. A
+				// representation of a null cursor was never attached, so it is only replaced.
+				if (((_playCursor == null) && (value != null)) || ((_playCursor != null) && (!Object.Equals (_playCursor.RepresentedPlayCursor, value))))
 				{
-					if (_playCursor != null)
+					if ((_playCursor != null) && (_playCursor.RepresentedPlayCursor != null))
 					{
 						_pickingManager.Unregister(_playCursor);
 						_drawingManagerUnbuffered.UnregisterItem(_playCursor);
@@ -1343,7 +1344,7 @@ namespace WelveRel.SelraZo.Gui.View
 			
 			// A missing cursor or zoom manager leaves the cursor geometry unchanged instead of
 			// throwing.
-			if ((_playCursor == null) || (_zoomTimeManager == null))
+			if ((_playCursor == null) || (_playCursor.RepresentedPlayCursor == null) || (_zoomTimeManager == null))
 				return;
 				
 			int posInPixel;
