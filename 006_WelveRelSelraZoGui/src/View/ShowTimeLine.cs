@@ -995,8 +995,8 @@ namespace WelveRel.SelraZo.Gui.View
 			
 			_oldMouseMovePickedObject = _mouseMovePickedObject;
 			// Picking here goes through the show rather than the picking manager used elsewhere;
-			// this throws if no show is set.
-			_mouseMovePickedObject = _show.PickObject(_mouseMovePosition, PERMITTED_PICKING_TYPES);
+			// with no show set nothing is picked.
+			_mouseMovePickedObject = (_show != null) ? _show.PickObject(_mouseMovePosition, PERMITTED_PICKING_TYPES) : null;
 			HandleTooltip(_oldMouseMovePickedObject, _mouseMovePickedObject);
 			
 			base.OnTimePerPixelChanged(sender, oldValue);
