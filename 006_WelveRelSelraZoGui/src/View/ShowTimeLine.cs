@@ -133,8 +133,9 @@ namespace WelveRel.SelraZo.Gui.View
 				if (_show != value)
 				{
 					// The old show's bookmarks, triggers and external commands are unregistered
-					// from the buffered drawing manager one by one, because they were registered
-					// individually when added.
+					// from the buffered drawing manager and their property events one by one,
+					// because they were registered individually when added; the chapter handler
+					// then drops each chapter's own subscriptions.
 					if (_show != null)
 					{
 						_pickingManager.Unregister(_show);
@@ -144,17 +145,22 @@ namespace WelveRel.SelraZo.Gui.View
 							foreach (WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation bookmark in chapter.BookmarkRepresentationList)
 							{
 								_drawingManagerDoubleBuffer.UnregisterItem(bookmark);
+								bookmark.RepresentedBookmark.PropertyChanged -= new ShowObjectBase.PropertyChangedDelegate(this.OnPropertyChanged);
 							}
 							
 							foreach (WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation trigger in chapter.TriggerRepresentationList)
 							{
 								_drawingManagerDoubleBuffer.UnregisterItem(trigger);
+								trigger.RepresentedTrigger.PropertyChanged -= new ShowObjectBase.PropertyChangedDelegate(this.OnPropertyChanged);
 							}
 							
 							foreach (WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation extCmd in chapter.ExternalCommandRepresentationList)
 							{
 								_drawingManagerDoubleBuffer.UnregisterItem(extCmd);
+								extCmd.RepresentedExternalCommand.PropertyChanged -= new ShowObjectBase.PropertyChangedDelegate(this.OnPropertyChanged);
 							}
+							
+							OnChapterRepresentationRemoved (_show, _show.Chapters.IndexOf (chapter), chapter);
 						}
 						
 						_show.ChapterRepresentationAdded -= new ShowRepresentation.ChapterRepresentationAddedDelegate (this.OnChapterRepresentationAdded);
