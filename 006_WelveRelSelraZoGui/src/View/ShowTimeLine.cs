@@ -788,14 +788,25 @@ namespace WelveRel.SelraZo.Gui.View
 		/// </summary>
 		private void OnChapterRepresentationSwapped (ShowRepresentation sender, ChapterRepresentation chapterRepresenation1, ChapterRepresentation chapterRepresenation2, Int32 oldIndex1, Int32 oldIndex2)
 		{
-			// After a swap both chapters have new start times, so visibility is refreshed for
-			// both. Marker pixel positions are not recalculated here.
+			// After a swap both chapters, and any chapter between them, have new start times,
+			// so marker pixel positions are recalculated for all chapters and visibility is
+			// refreshed for both.
+			foreach (WelveRel.SelraZo.Gui.View.ModelRepresentation.ChapterRepresentation chapter in GetChaptersToPaint())
+			{
+				UpdateBookmarkDimensions (chapter);
+				UpdateTriggerDimensions (chapter);
+				UpdateExternalCommandDimensions (chapter);
+			}
+			
 			UpdateBookmarkVisibility (chapterRepresenation1);
 			UpdateBookmarkVisibility (chapterRepresenation2);
 			UpdateTriggerVisibility (chapterRepresenation1);
 			UpdateTriggerVisibility (chapterRepresenation2);
 			UpdateExternalCommandVisibility (chapterRepresenation1);
 			UpdateExternalCommandVisibility (chapterRepresenation2);
+			
+			UpdateDoubleBuffer ();
+			Invalidate ();
 		}
 		
 		/// <summary> Is called when the duration of a chapter is changed.
