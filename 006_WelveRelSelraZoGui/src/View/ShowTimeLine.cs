@@ -782,6 +782,24 @@ namespace WelveRel.SelraZo.Gui.View
 			newChapter.ExternalCommandRepresentationReplaced += new ChapterRepresentation.ExternalCommandRepresentationReplacedDelegate (this.OnExternalCommandRepresentationReplaced);
 			
 			newChapter.RepresentedChapter.DurationChanged += new Chapter.DurationChangedDelegate(this.OnChapterDurationChanged);
+			
+			// The old chapter's markers were removed one by one before the replace; the new
+			// chapter's markers are added through the same handlers used for live additions,
+			// as when a show is assigned.
+			for (int j = 0; j < newChapter.BookmarkRepresentationList.Count; ++j)
+			{
+				OnBookmarkRepresentationAdded (newChapter, j, newChapter.BookmarkRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation);
+			}
+			
+			for (int j = 0; j < newChapter.TriggerRepresentationList.Count; ++j)
+			{
+				OnTriggerRepresentationAdded (newChapter, j, newChapter.TriggerRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation);
+			}
+			
+			for (int j = 0; j < newChapter.ExternalCommandRepresentationList.Count; ++j)
+			{
+				OnExternalCommandRepresentationAdded (newChapter, j, newChapter.ExternalCommandRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation);
+			}
 		}
 		
 		/// <summary> Is called when two chapter representations have been swapped within the linked show representation.
