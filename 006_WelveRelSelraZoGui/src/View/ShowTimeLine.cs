@@ -630,7 +630,8 @@ namespace WelveRel.SelraZo.Gui.View
 				{
 					// The enabled state changes marker visibility unless the flag to show disabled
 					// chapters' bookmarks is set, so dimensions and visibility are recalculated
-					// for all three kinds of marker.
+					// for all three kinds of marker, and the buffer they are painted into is
+					// rebuilt.
 					if (propDesc.Name == "Enabled")
 					{
 						UpdateBookmarkDimensions(chapter);
@@ -639,6 +640,8 @@ namespace WelveRel.SelraZo.Gui.View
 						UpdateBookmarkVisibility(chapter);
 						UpdateTriggerVisibility(chapter);
 						UpdateExternalCommandVisibility(chapter);
+						UpdateDoubleBuffer();
+						Invalidate();
 					}
 				}
 			}
