@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using QuartzTypeLib;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.Gui.View.Player;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 using Xunit;
@@ -228,6 +229,114 @@ namespace WelveRel.SelraZo.Tests.GuiControls
 				ListBox list = (ListBox)GuiForms.Find(dialog, typeof(ListBox));
 				Assert.Equal(2, list.Items.Count);
 				Assert.Equal(1, list.SelectedIndex);
+			}
+		}
+
+		/// <summary>
+		/// A chapter of the given length, added to the show, with a bookmark one second in.
+		/// </summary>
+		private static Chapter AddChapterWithBookmark(Show show, int seconds)
+		{
+			Chapter chapter = new Chapter();
+			show.AddChapter(chapter);
+			Layer layer = new Layer();
+			show.LayerList.AddLayer(layer);
+			Track track = new Track();
+			track.Layer = layer;
+			chapter.AddTrack(track);
+			Circle circle = new Circle();
+			circle.Duration = TimeSpan.FromSeconds(seconds);
+			track.AddMediaObject(circle);
+			Bookmark bookmark = new Bookmark();
+			bookmark.Time = TimeSpan.FromSeconds(1);
+			chapter.AddBookmark(bookmark);
+			return chapter;
+		}
+
+		/// <summary>
+		/// A show time line with its own zoom over a new representation of the show.
+		/// </summary>
+		private static ShowTimeLine CreateShowTimeLine(Show show)
+		{
+			ShowTimeLine timeLine = new ShowTimeLine();
+			timeLine.ZoomTimeManager = new ZoomTimeManager();
+			timeLine.CurrentShow = new ShowRepresentation(show);
+			return timeLine;
+		}
+
+		/// <summary>
+		/// Where the time line puts a bookmark: its time in the show, in pixels, right of the margin.
+		/// </summary>
+		private static int BookmarkCenter(ShowTimeLine timeLine, Bookmark bookmark)
+		{
+			return timeLine.ZoomTimeManager.TimeToPixel(bookmark.Time + bookmark.OwningChapter.AbsoluteStartTime) + timeLine.MarginLeft;
+		}
+
+		[Fact]
+		public void ShowTimeLineZoomsBeforeItHasAShow()
+		{
+			using (ShowTimeLine timeLine = new ShowTimeLine())
+			{
+				timeLine.ZoomTimeManager = new ZoomTimeManager();
+				timeLine.ZoomTimeManager.TimePerPixel = TimeSpan.FromMilliseconds(200);
+			}
+		}
+
+		[Fact]
+		public void ShowTimeLineTakesANewPlayCursorAfterItsCursorWasCleared()
+		{
+			using (ShowTimeLine timeLine = CreateShowTimeLine(new Show()))
+			{
+				timeLine.PlayCursor = new PlayCursor();
+				timeLine.PlayCursor = null;
+				timeLine.ZoomTimeManager.TimePerPixel = TimeSpan.FromMilliseconds(200);
+				PlayCursor cursor = new PlayCursor();
+				timeLine.PlayCursor = cursor;
+				Assert.Same(cursor, timeLine.PlayCursor);
+			}
+		}
+
+		[Fact]
+		public void ShowTimeLineLeavesTheBookmarksOfItsFormerShow()
+		{
+			Show show = new Show();
+			Bookmark bookmark = (Bookmark)AddChapterWithBookmark(show, 10).Bookmarks[0];
+			using (ShowTimeLine timeLine = CreateShowTimeLine(show))
+			{
+				Show other = new Show();
+				AddChapterWithBookmark(other, 10);
+				timeLine.CurrentShow = new ShowRepresentation(other);
+				bookmark.Time = TimeSpan.FromSeconds(2);
+			}
+		}
+
+		[Fact]
+		public void ShowTimeLineTakesTheBookmarksOfAReplacingChapter()
+		{
+			Show show = new Show();
+			AddChapterWithBookmark(show, 10);
+			Chapter replacing = new Chapter();
+			Bookmark bookmark = new Bookmark();
+			bookmark.Id = "ReplacingBookmark";
+			replacing.AddBookmark(bookmark);
+			using (ShowTimeLine timeLine = CreateShowTimeLine(show))
+			{
+				show.SetChapter(0, replacing);
+				bookmark.Time = TimeSpan.FromSeconds(3);
+				Assert.Equal(BookmarkCenter(timeLine, bookmark), ((BookmarkRepresentation)timeLine.CurrentShow.GetRepresentation(bookmark)).Center);
+			}
+		}
+
+		[Fact]
+		public void ShowTimeLineMovesTheBookmarksOfSwappedChapters()
+		{
+			Show show = new Show();
+			AddChapterWithBookmark(show, 10);
+			Bookmark bookmark = (Bookmark)AddChapterWithBookmark(show, 20).Bookmarks[0];
+			using (ShowTimeLine timeLine = CreateShowTimeLine(show))
+			{
+				show.SwapChapters(0, 1);
+				Assert.Equal(BookmarkCenter(timeLine, bookmark), ((BookmarkRepresentation)timeLine.CurrentShow.GetRepresentation(bookmark)).Center);
 			}
 		}
 	}
