@@ -235,6 +235,24 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 		}
 
 		[Fact]
+		public void TimeChangeOfAnObjectIsUndoneAndRedone()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Track track = program.AddChapter().GetTrack(0);
+				MediaObject dome = GuiJobsProgram.Place(track, program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
+				dome.SetTime(TimeSpan.FromSeconds(5), TimeSpan.FromSeconds(8));
+
+				program.Controller.Undo();
+				Assert.Equal(TimeSpan.Zero, dome.StartTime);
+				Assert.Equal(TimeSpan.FromSeconds(10), dome.Duration);
+				program.Controller.Redo();
+				Assert.Equal(TimeSpan.FromSeconds(5), dome.StartTime);
+				Assert.Equal(TimeSpan.FromSeconds(8), dome.Duration);
+			}
+		}
+
+		[Fact]
 		public void RepeatsOfAnObjectMayReachPastAnObjectOnAnotherTrack()
 		{
 			using (GuiJobsProgram program = new GuiJobsProgram())

@@ -21,8 +21,8 @@ namespace WelveRel.SelraZo.Gui.Control
 
 		public override UndoableChange Undo()
 		{
-			// The redo record carries the same old values, not the times current before this undo.
-			MediaObjectTimeChange redo = new MediaObjectTimeChange(_mediaObject,_oldStartTime, _oldDuration);
+			// The redo record carries the times current before this undo, so redo restores them.
+			MediaObjectTimeChange redo = new MediaObjectTimeChange(_mediaObject,_mediaObject.StartTime, _mediaObject.Duration);
 			_mediaObject.SetTime(_oldStartTime, _oldDuration);
 			return redo;
 		}
