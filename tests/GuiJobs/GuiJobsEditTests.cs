@@ -1,9 +1,13 @@
 using System;
 using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Model;
+using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Tests.GuiJobs
 {
@@ -383,6 +387,29 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.Equal(2, animation.NumKeyFrames());
 				Assert.Equal(1.0, animation.GetKeyFrame(1).Key);
 				Assert.Empty(program.Boxes.Texts);
+			}
+		}
+
+		[Fact]
+		public void AnimationEditorNarrowedToItsNamesKeepsAPositiveMaximumZoom()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				MediaObject dome = GuiJobsProgram.Place(program.AddChapter().GetTrack(0), program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
+				using (AnimationEditorDialog dialog = new AnimationEditorDialog(program.Controller, (IAnimatableMediaObject)dome))
+				{
+					BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+					ScrollableControl scrollPanel = (ScrollableControl)typeof(AnimationEditorDialog).GetField("_scrollPanel", field).GetValue(dialog);
+					ZoomTimeManager zoom = (ZoomTimeManager)typeof(AnimationEditorDialog).GetField("_zoomTimeManager", field).GetValue(dialog);
+
+					// narrowed (in two steps, the first one lays the dialog out) until the scroll panel is 10 pixels
+					// wider than the start of the media object, which leaves it less than no width; then resized once more
+					dialog.Width -= scrollPanel.Width - dialog.MediaObjectStartPixelWithinParameterControl - 10;
+					dialog.Width -= scrollPanel.Width - dialog.MediaObjectStartPixelWithinParameterControl - 10;
+					Assert.Equal(-5, dialog.MaxFittingWidthMediaObject);
+					dialog.Height += 10;
+					Assert.True(zoom.MaxTimePerPixel > TimeSpan.Zero);
+				}
 			}
 		}
 

@@ -759,22 +759,20 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 		}
 
 		/// <summary>
-		/// width must be positive: duration ticks are divided by it, so zero throws and a negative
-		/// value gives a negative time per pixel. The guard only checks that the scroll panel is
-		/// wider than the start offset.
+		/// Duration ticks are divided by width, so a width that is not positive leaves the zoom
+		/// unchanged, as does a scroll panel no wider than the start offset.
 		/// </summary>
 		private void FitMediaObjectToWidth(int width)
 		{
-			if ((_animatableObject != null) && (_scrollPanel.Width > this.MediaObjectStartPixelWithinParameterControl))
+			if ((_animatableObject != null) && (_scrollPanel.Width > this.MediaObjectStartPixelWithinParameterControl) && (width > 0))
 				_zoomTimeManager.TimePerPixel = new TimeSpan(_animatableObject.RepresentedAnimatableMediaObject.Duration.Ticks / width);
 		}
 
 		private void SetMaxTimePerPixel()
 		{
 			// The largest time per pixel is the zoom at which the whole duration fits into
-			// MaxFittingWidthMediaObject. With a panel no wider than the start offset the maximum
-			// is left unchanged.
-			if ((_animatableObject != null) && (_scrollPanel.Width > this.MediaObjectStartPixelWithinParameterControl))
+			// MaxFittingWidthMediaObject. With no fitting width left the maximum is left unchanged.
+			if ((_animatableObject != null) && (this.MaxFittingWidthMediaObject > 0))
 				_zoomTimeManager.MaxTimePerPixel = new TimeSpan(_animatableObject.RepresentedAnimatableMediaObject.Duration.Ticks / this.MaxFittingWidthMediaObject);
 		}
 
