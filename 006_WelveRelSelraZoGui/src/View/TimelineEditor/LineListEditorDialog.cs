@@ -487,7 +487,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 
 				// Font values are left to the FontResourceSelectionEditor and type conversion;
 				// otherwise the old name would always be kept.
-				if(evtArgs.Property.TypeName == typeof(System.Drawing.Font).AssemblyQualifiedName)
+				if(evtArgs.Property.TypeName == typeof(FontResource).AssemblyQualifiedName)
 					return; //NOTE: lass FontResourceSelectionEditor machen bzw. TypeConversion benutzen; sonst behält man immer alten Namen!!
 
 				evtArgs.Value = l.GetType().GetProperty(evtArgs.Property.PropertyName).GetValue(l, null);
@@ -500,7 +500,7 @@ namespace WelveRel.SelraZo.Gui.View.TimelineEditor
 			{
 				Line l = lineListBox.SelectedItem.ItemData as Line;
 
-				if(evtArgs.Property.TypeName == typeof(System.Drawing.Font).AssemblyQualifiedName)
+				if(evtArgs.Property.TypeName == typeof(FontResource).AssemblyQualifiedName)
 					return; //NOTE: lass FontResourceSelectionEditor machen bzw. TypeConversion benutzen; sonst behält man immer alten Namen!!
 
 				l.GetType().GetProperty(evtArgs.Property.PropertyName).SetValue(l, evtArgs.Value, null);
