@@ -7,6 +7,7 @@ using Xunit;
 using WelveRel.SelraZo.Gui.Control;
 using WelveRel.SelraZo.Gui.Model;
 using WelveRel.SelraZo.Gui.View;
+using WelveRel.SelraZo.Gui.View.ModelRepresentation;
 using WelveRel.SelraZo.Gui.View.TimelineEditor;
 
 namespace WelveRel.SelraZo.Tests.GuiJobs
@@ -65,6 +66,25 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				controller.Undo();
 				Assert.Equal(1, show.NumChapters());
 				Assert.Empty(program.Boxes.Texts);
+			}
+		}
+
+		[Fact]
+		public void ChapterViewsKeepTheShowsOrderAfterAMoveAndADuplication()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				Show show = program.Controller.Show;
+				program.AddChapter();
+				Chapter second = program.AddChapter();
+				ShowRepresentation view = program.Controller.EditorController.CreateViewRepresentation();
+				program.ChapterMenu("menuItemMoveChapterLeft", second);
+				program.ChapterMenu("menuItemDuplicateChapter", second);
+				Assert.Equal(3, view.Chapters.Count);
+				for (int i = 0; i < show.NumChapters(); ++i)
+				{
+					Assert.Same(show.GetChapter(i), ((ChapterRepresentation)view.Chapters[i]).RepresentedChapter);
+				}
 			}
 		}
 

@@ -199,13 +199,15 @@ namespace WelveRel.SelraZo.Gui.View.ModelRepresentation
 		}
 
         /// <summary>
-        /// Only the event is raised; _chapters keeps its order here. Subscribers receive the old
-        /// indices and must reorder the views themselves.
+        /// The two views trade places in _chapters as their chapters did in the show. Subscribers
+        /// receive the old indices.
         /// </summary>
         void OnChapterSwapped(Show sender, Chapter chapter1, Chapter chapter2, int oldIndex1, int oldIndex2)
 		{
 			ChapterRepresentation cRepresentation1 = GetRepresentation(chapter1) as ChapterRepresentation;
 			ChapterRepresentation cRepresentation2 = GetRepresentation(chapter2) as ChapterRepresentation;
+			_chapters[oldIndex1] = cRepresentation2;
+			_chapters[oldIndex2] = cRepresentation1;
 
             if (ChapterRepresentationSwapped != null)
                 ChapterRepresentationSwapped(this, cRepresentation1, cRepresentation2, oldIndex1, oldIndex2);
