@@ -3,6 +3,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
+using WelveRel.SelraZo.Gui.Control.Player;
+using WelveRel.SelraZo.Gui.Model;
+using WelveRel.SelraZo.Gui.View;
 using WelveRel.SelraZo.Gui.View.Player;
 
 namespace WelveRel.SelraZo.Tests.GuiJobs
@@ -37,6 +40,38 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				program.Controller.ExecutePlayerCommand("0");
 				program.Controller.ExecutePlayerCommand("1");
 				Assert.Empty(program.Boxes.Texts);
+			}
+		}
+
+		[Fact]
+		public void FirstCursorMoveAfterSynchronizingSeeks()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				program.AddChapter();
+				PlayerController player = program.Controller.PlayerController;
+				player.OnShowIsSynced(program.Controller);
+				GuiForms.Pump(200);
+
+				// what a click on the overview's timeline ends in
+				program.Form.PlayerControl.ShowOverviewControl.PlayCursor.SetCurrentPosition(player.SynchronizedShow.GetChapter(0), TimeSpan.Zero);
+				Assert.True(player.SeekCommandPending);
+			}
+		}
+
+		[Fact]
+		public void ShowIsSynchronizedIntoAnOverviewOfNoWidth()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				GuiJobsProgram.Place(program.AddChapter().GetTrack(0), program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
+				program.Form.ShowPlayerView();
+				ShowOverviewControl overview = program.Form.PlayerControl.ShowOverviewControl;
+				// as a minimized window leaves it
+				program.Form.ClientSize = System.Drawing.Size.Empty;
+				program.Controller.PlayerController.OnShowIsSynced(program.Controller);
+				GuiForms.Pump(200);
+				Assert.True(GuiForms.Find(overview, typeof(ZoomControl)).Enabled);
 			}
 		}
 	}

@@ -428,17 +428,9 @@ namespace WelveRel.SelraZo.Gui.View.Player
 					// UniviewControl specific: Set PreSeekChapter Property before seeking so that ChapterChanged message from
 					// graphbuilder later can be associated with oldest position before seek and is handled correctly.
 					WelveRel.SelraZo.Gui.Control.UniviewControl.Instance.PreSeekTime = (float) oldPosition.CurrentTimeInChapter.TotalSeconds;
-					// A null chapter in the old position (for example right after a reset) ends
-					// the handler here, so no seek is issued and the play cursor regions are not
-					// invalidated.
-					try
-					{
-						WelveRel.SelraZo.Gui.Control.UniviewControl.Instance.PreSeekChapter = oldPosition.CurrentChapter.Id;
-					}
-					catch (NullReferenceException)
-					{ 
-						return;
-					}
+					// The old position has no chapter right after a reset; the seek then names no
+					// pre-seek chapter.
+					WelveRel.SelraZo.Gui.Control.UniviewControl.Instance.PreSeekChapter = (oldPosition.CurrentChapter == null ? null : oldPosition.CurrentChapter.Id);
 					this._controller.Seek(sender.CurrentChapter, sender.CurrentTimeInChapter);
 				}
 
@@ -715,13 +707,13 @@ namespace WelveRel.SelraZo.Gui.View.Player
 		/// </summary>
 		private void InitializeZoomingLevel()
 		{
-			if (this._controller.SynchronizedShow != null)
+			// A zero client width (a minimized window) has nothing to fit into, so the zoom stays.
+			if (this._controller.SynchronizedShow != null && this._scrollEventControl.ClientRectangle.Width > 0)
 			{
 				// Fit the whole show into the visible client width
 				double showDurationInMs = this._controller.SynchronizedShow.TotalDuration.TotalMilliseconds;
 				double scrollClientWidthInPixel = this._scrollEventControl.ClientRectangle.Width;
-				// Example: a 600 s show in 800 px gives 750 ms per pixel. A zero client width
-				// gives an infinite value here.
+				// Example: a 600 s show in 800 px gives 750 ms per pixel.
 				double timePerPixelInMs = showDurationInMs / scrollClientWidthInPixel;
 				this._zoomTimeManager.TimePerPixel = TimeSpan.FromMilliseconds(timePerPixelInMs);
 			}
