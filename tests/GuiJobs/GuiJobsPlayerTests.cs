@@ -74,5 +74,30 @@ namespace WelveRel.SelraZo.Tests.GuiJobs
 				Assert.True(GuiForms.Find(overview, typeof(ZoomControl)).Enabled);
 			}
 		}
+
+		[Fact]
+		public void OverviewKeepsItsScrollPositionWhenTheWindowIsResized()
+		{
+			using (GuiJobsProgram program = new GuiJobsProgram())
+			{
+				GuiJobsProgram.Place(program.AddChapter().GetTrack(0), program.AddImage(TextureMapping.Dome), TimeSpan.Zero);
+				program.Form.Show();
+				program.Form.ShowPlayerView();
+				program.Controller.PlayerController.OnShowIsSynced(program.Controller);
+				GuiForms.Pump(200);
+				MultiChapterPanel panel = (MultiChapterPanel)GuiForms.Find(program.Form.PlayerControl.ShowOverviewControl, typeof(MultiChapterPanel));
+				// zoomed in, so the show is wider than the view
+				panel.ZoomTimeManager.TimePerPixel = TimeSpan.FromMilliseconds(5);
+				GuiForms.Pump(200);
+				ScrollableControl scrolled = (ScrollableControl)panel.Parent;
+				scrolled.AutoScrollPosition = new System.Drawing.Point(300, 0);
+				GuiForms.Pump(100);
+				Assert.Equal(-300, scrolled.AutoScrollPosition.X);
+
+				program.Form.Width -= 100;
+				GuiForms.Pump(200);
+				Assert.Equal(-300, scrolled.AutoScrollPosition.X);
+			}
+		}
 	}
 }
