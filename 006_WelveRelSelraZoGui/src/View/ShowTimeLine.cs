@@ -190,24 +190,7 @@ namespace WelveRel.SelraZo.Gui.View
 							// because it subscribes to the chapter's add, remove and replace
 							// events.
 							OnChapterRepresentationAdded (_show, i, chapter);
-						
-							for (int j = 0; j < chapter.BookmarkRepresentationList.Count; ++j)
-							{
-								WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation bookmark = (chapter.BookmarkRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation);
-								OnBookmarkRepresentationAdded (chapter, j, bookmark);
-							}
-						
-							for (int j = 0; j < chapter.TriggerRepresentationList.Count; ++j)
-							{
-								WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation trigger = (chapter.TriggerRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation);
-								OnTriggerRepresentationAdded (chapter, j, trigger);
-							}
-							
-							for (int j = 0; j < chapter.ExternalCommandRepresentationList.Count; ++j)
-							{
-								WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation extCmd = (chapter.ExternalCommandRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation);
-								OnExternalCommandRepresentationAdded (chapter, j, extCmd);
-							}
+							AddMarkerRepresentations (chapter);
 						}
 					}
 					
@@ -787,21 +770,31 @@ namespace WelveRel.SelraZo.Gui.View
 			newChapter.RepresentedChapter.DurationChanged += new Chapter.DurationChangedDelegate(this.OnChapterDurationChanged);
 			
 			// The old chapter's markers were removed one by one before the replace; the new
-			// chapter's markers are added through the same handlers used for live additions,
-			// as when a show is assigned.
-			for (int j = 0; j < newChapter.BookmarkRepresentationList.Count; ++j)
+			// chapter's markers are added as when a show is assigned.
+			AddMarkerRepresentations (newChapter);
+		}
+		
+		/// <summary> Replays a chapter's bookmarks, triggers and external commands through the
+		/// handlers used for live additions.
+		/// </summary>
+		private void AddMarkerRepresentations (ChapterRepresentation chapter)
+		{
+			for (int j = 0; j < chapter.BookmarkRepresentationList.Count; ++j)
 			{
-				OnBookmarkRepresentationAdded (newChapter, j, newChapter.BookmarkRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation);
+				WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation bookmark = (chapter.BookmarkRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.BookmarkRepresentation);
+				OnBookmarkRepresentationAdded (chapter, j, bookmark);
+			}
+		
+			for (int j = 0; j < chapter.TriggerRepresentationList.Count; ++j)
+			{
+				WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation trigger = (chapter.TriggerRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation);
+				OnTriggerRepresentationAdded (chapter, j, trigger);
 			}
 			
-			for (int j = 0; j < newChapter.TriggerRepresentationList.Count; ++j)
+			for (int j = 0; j < chapter.ExternalCommandRepresentationList.Count; ++j)
 			{
-				OnTriggerRepresentationAdded (newChapter, j, newChapter.TriggerRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.TriggerRepresentation);
-			}
-			
-			for (int j = 0; j < newChapter.ExternalCommandRepresentationList.Count; ++j)
-			{
-				OnExternalCommandRepresentationAdded (newChapter, j, newChapter.ExternalCommandRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation);
+				WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation extCmd = (chapter.ExternalCommandRepresentationList [j] as WelveRel.SelraZo.Gui.View.ModelRepresentation.ExternalCommandRepresentation);
+				OnExternalCommandRepresentationAdded (chapter, j, extCmd);
 			}
 		}
 		
